@@ -1,0 +1,16 @@
+using DevExpress.Mvvm.POCO;
+using FirstFloor.ModernUI.Presentation;
+using Salary.ViewModels.Database;
+
+namespace Salary.Classes
+{
+    /// <summary>
+    /// Fixed user role ids starting at 1; 0 maps to no role.
+    /// </summary>
+    public enum UsersEnm
+    {
+        Admin = 1,
+        Office = 2,
+        User = 3
+    }
+}

@@ -1,0 +1,9 @@
+using System.Web.UI;
+
+public class CopyRight
+{
+
+    public static void Check(Page page)
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using Microsoft.Office.Interop.Word;
+
+namespace Salary.Pages
+{
+    public enum FileTypes
+    {
+        /// <summary>
+        /// Output formats for exported files.
+        /// </summary>
+        PDF,
+        JPG
+    }
+}
