@@ -1,4 +1,3 @@
-using OMEGA.DataExport;
 using PropertyChanged;
 using Salary.Properties;
 using System;

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using Salary.Properties;
 using PropertyChanged;
-using OMEGA.DataExport;
 
 namespace Salary
 {

@@ -1,4 +1,3 @@
-using OMEGA.DataExport;
 using Salary.Properties;
 using System.ComponentModel.DataAnnotations;
 using System.Security.Cryptography.X509Certificates;

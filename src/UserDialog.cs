@@ -1,7 +1,5 @@
 using FirstFloor.ModernUI.Windows.Controls;
 using Salary.Classes;
-using Salary.MVVM.Model;
-using Salary.MVVM.ViewModel;
 using System;
 using System.Data.Entity;
 using System.Globalization;

@@ -14,6 +14,11 @@ namespace Salary.Classes
 {
     public partial class IsNonZeroConverter : System.Windows.Data.IValueConverter
     {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return value != null && System.Convert.ToDecimal(value, culture) != 0;
+        }
+
         /// <summary>
         /// Bindings through this converter are one-way; nothing is ever written back to the source.
         /// </summary>

@@ -1,4 +1,3 @@
-using DevExpress.ClipboardSource.SpreadsheetML;
 using FirstFloor.ModernUI.Presentation;
 using MailKit;
 using Salary.Classes.Database;

@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using System.Windows;
 using Salary.Pages.Database;
-using TelegramBot;
 
 namespace Salary.Classes
 {

@@ -1,4 +1,3 @@
-using DevExpress.Mvvm.POCO;
 using FirstFloor.ModernUI.Presentation;
 using Salary.ViewModels.Database;
 

@@ -1,5 +1,6 @@
 using Salary.Classes.Validators;
 using System.ComponentModel.DataAnnotations;
+using RequiredAttribute = Salary.Classes.Validators.RequiredAttribute;
 
 namespace Salary.Models
 {

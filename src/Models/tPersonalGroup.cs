@@ -4,7 +4,6 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System;
 using System.ComponentModel;
-using Salary.Global;
 
 namespace Salary.Models
 {

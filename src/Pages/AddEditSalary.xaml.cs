@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Telerik.Windows;
 using Telerik.Windows.Controls;
-using Telerik.Windows.Controls.Input;
 
 namespace Salary.Pages
 {

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
 using Salary.ViewModels;
-using Salary.Enums;
 using Telerik.Windows.Controls;
 using Salary.Classes.Database;
 

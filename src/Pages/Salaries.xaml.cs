@@ -1,4 +1,3 @@
-using CompanyManager.API.Models;
 using FirstFloor.ModernUI.Windows.Controls;
 using Salary.ViewModels;
 using System.Data.Entity;

@@ -86,6 +86,35 @@ namespace Salary.Classes.Aggregates
 
 
 
+        /// <summary>
+        /// Gives each exported number the Excel format that matches its column's display format.
+        /// </summary>
+        public static void Grid_ElementExportingToDocument(object sender, GridViewElementExportingToDocumentEventArgs e)
+        {
+            DataTypes type;
+            switch (e.Value)
+            {
+                case int _:
+                case long _:
+                case short _:
+                case byte _:
+                    type = DataTypes.Int;
+                    break;
+                case decimal _:
+                    type = DataTypes.Decimal;
+                    break;
+                case double _:
+                case float _:
+                    type = DataTypes.Double;
+                    break;
+                default:
+                    type = DataTypes.String;
+                    break;
+            }
+            if (type != DataTypes.String)
+                e.NumberFormat = CellFormat(e.Column.DataFormatString, type != DataTypes.Int);
+        }
+
         public static void GridToExcel(Dispatcher dispatue, RadGridView grid, Stream output)
         {
             // The grid belongs to the UI thread, so the export runs through its dispatcher; Invoke

@@ -150,7 +150,7 @@ namespace Salary.Classes.Letters
         {
             try
             {
-                Documents docs = WordApplication.Documents;
+                Microsoft.Office.Interop.Word.Documents docs = WordApplication.Documents;
                 object fileName = inputFile;
                 object readOnly = false;
                 object password = "";
@@ -210,10 +210,10 @@ namespace Salary.Classes.Letters
             try
             {
                 var openAppResult = OpenMSWord(false);
-                if (openAppResult.Code != ExitCode.OK)
+                if (openAppResult.Code != ExitCode.Success)
                     return openAppResult;
                 var openDocResult = OpenDocument(fileName, out Document doc, false);
-                if (openDocResult.Code != ExitCode.OK)
+                if (openDocResult.Code != ExitCode.Success)
                 {
                     CloseMSWord();
                     return openDocResult;
@@ -243,17 +243,17 @@ namespace Salary.Classes.Letters
             try
             {
                 var openAppResult = OpenMSWord(false);
-                if (openAppResult.Code != ExitCode.OK)
+                if (openAppResult.Code != ExitCode.Success)
                     return openAppResult;
                 var openDocResult = OpenDocument(templeteFileName, out docTemplete, false);
-                if (openDocResult.Code != ExitCode.OK)
+                if (openDocResult.Code != ExitCode.Success)
                 {
                     CloseMSWord();
                     return openDocResult;
                 }
 
                 var openDocResult1 = OpenDocument(textFileName, out textDoc, false);
-                if (openDocResult1.Code != ExitCode.OK)
+                if (openDocResult1.Code != ExitCode.Success)
                 {
                     CloseDocument(docTemplete);
                     return openDocResult1;

@@ -520,7 +520,7 @@ namespace Salary.Classes.Letters
                         // inserted in order. The template paragraph is removed afterwards.
                         foreach (var line in copy.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries))
                         {
-                            lastAdded = lastAdded.InsertAfterSelf(add.CloneNode(true));
+                            lastAdded = lastAdded.InsertAfterSelf((Paragraph)add.CloneNode(true));
                             lastAdded.Descendants<Text>().First().Text = line;
                         }
                         add.Remove();
@@ -567,7 +567,7 @@ namespace Salary.Classes.Letters
                     // Only paragraphs and tables are copied. Section properties and other body
                     // children of the source are ignored, so the letter keeps its own page layout.
                     var childes = remplate.MainDocumentPart.Document.Body.ChildElements.Where(x => x is Paragraph || x is Table).ToList();
-                    var lastAdded = start;
+                    OpenXmlElement lastAdded = start;
                     foreach (var element in childes)
                     {
                         lastAdded = lastAdded.InsertAfterSelf(element.CloneNode(true));

@@ -25,9 +25,9 @@ namespace Salary.Classes.Salaries
         {
             bool r = true;
             var errorList = new List<string>();
-            // ACC is checked against Tejarat accounts, with the extra rule that the account number
+            // TejaratCD is checked against Tejarat accounts, with the extra rule that the account number
             // must be exactly 10 characters.
-            var firstBank = bank == PaymentBanks.ACC ? PaymentBanks.Tejarat : bank;
+            var firstBank = bank == PaymentBanks.TejaratCD ? PaymentBanks.Tejarat : bank;
 
             foreach (var dept in depts)
             {
@@ -36,7 +36,7 @@ namespace Salary.Classes.Salaries
                 if (!string.IsNullOrEmpty(dept.BankAccount) &&
                     dept.BankId != null &&
                     dept.BankId == (int)firstBank &&
-                    (bank != PaymentBanks.ACC || dept.BankAccount.Length == 10))
+                    (bank != PaymentBanks.TejaratCD || dept.BankAccount.Length == 10))
                     continue;
 
                 errorList.Add(dept.FullName);

@@ -1,4 +1,3 @@
-using Salary.Pages.Salaries;
 using System.Security.Policy;
 
 namespace Salary.Classes.Salaries

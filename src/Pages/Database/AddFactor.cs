@@ -1,7 +1,6 @@
 using FirstFloor.ModernUI.Windows.Controls;
 using Salary.Classes;
 using Salary.Classes.Aggregates;
-using Salary.Pages.Database.ProductInvoice;
 using Salary.ViewModels.Database;
 using System;
 using System.Collections.Generic;

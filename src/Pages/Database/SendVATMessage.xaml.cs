@@ -1,5 +1,4 @@
 using Salary.Classes;
-using Salary.Controllers.Retailer;
 using Salary.ViewModels.Database;
 using System;
 using System.Collections.Generic;

@@ -5,8 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
 using Telerik.Windows.Controls;
-using Telerik.Windows.Controls.Input;
-using Telerik.Windows.Controls.Navigation;
 using Salary.Classes;
 using Salary.Properties;
 

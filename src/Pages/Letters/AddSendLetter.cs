@@ -15,7 +15,6 @@ using System.Windows;
 using System.Windows.Input;
 using Telerik.Windows;
 using Telerik.Windows.Controls;
-using Telerik.Windows.Documents.Fixed.Model;
 using Telerik.Windows.Controls.GridView;
 using System.Xml.Linq;
 using Salary.ViewModels.Letters;
@@ -24,8 +23,6 @@ using Salary.Classes.Letters;
 using Salary.Models;
 using System.Security.Cryptography;
 using System.Security.Claims;
-using Telerik.Windows.Controls.Navigation;
-using Salary.Pages.Initiatives;
 
 namespace Salary.Pages.Letters
 {

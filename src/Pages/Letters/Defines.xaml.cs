@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DevExpress.Xpf.Core;
 using Salary.Models;
 using System.Windows.Forms;
-using DevExpress.Xpf.Core.Serialization;
 using System.Windows;
 using Salary.Classes;
 using Newtonsoft.Json.Linq;

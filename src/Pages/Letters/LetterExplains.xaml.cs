@@ -2,7 +2,6 @@ using DevExpress.Mvvm.UI.Interactivity;
 using FirstFloor.ModernUI.Windows.Controls;
 using OMEGA.HTML;
 using Salary.Classes;
-using Salary.Classes.Files;
 using Salary.ViewModels.Letters;
 using System;
 using System.Collections.Generic;

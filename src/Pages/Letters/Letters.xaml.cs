@@ -9,8 +9,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Telerik.Reporting;
 using Telerik.Windows.Data;
-using Telerik.Windows.Documents.FormatProviders.OpenXml.Docx;
-using Telerik.Windows.Documents.FormatProviders.Pdf;
 using DataTable = System.Data.DataTable;
 
 namespace Salary.Pages.Letters

@@ -2,7 +2,6 @@ using FirstFloor.ModernUI.Windows.Controls;
 using Salary.Classes;
 using Salary.Models;
 using Salary.ViewModels.Letters;
-using Salary.Views.Letters;
 using Sarir.Database;
 using System.ComponentModel;
 using System.Data.Entity;

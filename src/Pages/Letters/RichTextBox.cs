@@ -14,14 +14,10 @@ using System.Linq;
 using Salary.Models;
 using System.Data.Entity;
 using System.IO;
-using DevExpress.Office;
 using DevExpress.Xpf.Bars;
-using Salary.Classes.Files;
-using Telerik.Windows.Documents.Model;
 using Telerik.Windows.Controls;
 using System.ComponentModel;
 using System.Windows.Controls;
-using DevExpress.Mvvm.POCO;
 using DevExpress.Xpf.Core;
 
 namespace Salary.Pages.Letters

@@ -4,8 +4,6 @@ using Microsoft.Win32;
 using Salary.Classes;
 using Salary.Models;
 using Salary.ViewModels.Letters;
-using Salary.ViewModels.Monthly;
-using Salary.Windows;
 using System;
 using System.ComponentModel;
 using System.Globalization;
@@ -18,7 +16,6 @@ using System.Windows.Interop;
 using System.Windows.Threading;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
-using Telerik.Windows.Documents.Spreadsheet.Utilities;
 using Window = System.Windows.Window;
 
 namespace Salary.Pages.Letters

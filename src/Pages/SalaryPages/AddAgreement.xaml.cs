@@ -1,6 +1,5 @@
 using FirstFloor.ModernUI.Windows.Controls;
 using Salary.Classes;
-using Salary.Database;
 using System;
 using System.Data.Entity;
 using System.Linq;

@@ -1,7 +1,6 @@
 using FirstFloor.ModernUI.Windows.Controls;
 using Salary.Classes;
 using Salary.Classes.Aggregates;
-using Salary.Interfaces;
 using Salary.ViewModels;
 using System;
 using System.Collections.Generic;
@@ -16,7 +15,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
-using Salary.Database;
 using Salary.Classes.Salaries;
 using Salary.ViewModels.Salaries;
 

@@ -1,6 +1,5 @@
 using FirstFloor.ModernUI.Windows.Controls;
 using Salary.Classes;
-using Salary.Database;
 using Salary.Models.WorkTime;
 using Salary.ViewModels.Salaries;
 using System;

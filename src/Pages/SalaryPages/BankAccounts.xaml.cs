@@ -5,7 +5,6 @@ using System.Data.Entity;
 using System.Linq;
 using System.Windows;
 using Telerik.Windows.Controls;
-using Telerik.Windows.Controls.Input;
 
 namespace Salary.Pages.SalaryPages
 {

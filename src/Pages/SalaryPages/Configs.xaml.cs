@@ -4,7 +4,6 @@ using Salary.Classes;
 using System;
 using System.Linq;
 using System.Windows;
-using Telerik.Windows.Controls.Input;
 
 namespace Salary.Pages.SalaryPages
 {

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Salary.Classes;
 using Salary.Classes.Database;
-using Salary.Classes.Reports;
 using Telerik.Windows.Controls;
 using FirstFloor.ModernUI.Windows.Controls;
 using System.ComponentModel;

@@ -17,7 +17,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
-using Telerik.Windows.Controls.TabControl;
 using VM = Salary.ViewModels.Salaries.InsuranceListViewModel;
 
 namespace Salary.Pages.SalaryPages

@@ -1,4 +1,3 @@
-using DevExpress.Data.Filtering.Exceptions;
 using DevExpress.Xpf.Core;
 using Salary.Classes;
 using System;

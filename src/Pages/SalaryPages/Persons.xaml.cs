@@ -1,11 +1,8 @@
 using FirstFloor.ModernUI.Windows;
 using FirstFloor.ModernUI.Windows.Controls;
 using Google.Authenticator;
-using Salary.Annotations.Annotations;
 using Salary.Classes;
-using Salary.ListedViewModels;
 using Salary.ViewModels.Salaries;
-using Salary.Windows;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;

@@ -1,4 +1,3 @@
-using Database;
 using Salary.Classes;
 using Salary.ViewModels.Salaries;
 using System;
@@ -10,7 +9,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using ModernUI;
 using FirstFloor.ModernUI.Windows.Controls;
 using System.Globalization;
 using FirstFloor.ModernUI.Presentation;

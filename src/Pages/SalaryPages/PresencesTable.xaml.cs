@@ -5,8 +5,6 @@ using Salary.Models;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Windows;
-using Salary.Pages.Rotations;
-using Salary.Pages.Persons;
 using System.Windows.Controls;
 using DocumentFormat.OpenXml.Wordprocessing;
 

@@ -10,8 +10,6 @@ using Salary.Classes;
 using Salary.Models;
 using Salary.Reports;
 using Salary.ViewModels;
-using Salary.ViewModels.AttendancesAndLeaves;
-using Salary.ViewModels.Payrolls;
 using Salary.ViewModels.Salaries;
 using Telerik.Reporting;
 using Telerik.Windows.Controls;

@@ -9,11 +9,8 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;
-using pk_arm;
-using Salary.Pages.Payrolls;
 using System.Data.Entity;
 using System.Data.OleDb;
-using Salary.Pages.Employer;
 
 namespace Salary.Pages.SalaryPages
 {

@@ -11,7 +11,6 @@ using MimeKit.Tnef;
 using Salary.Models.SepidarOnline;
 using Salary.Models.SepidarOffline;
 using Salary.Classes;
-using Telerik.Windows.Documents.Spreadsheet.Expressions;
 
 namespace Salary.Pages.Stock
 {

@@ -1,4 +1,3 @@
-using Accounting.Classes;
 using Salary.Classes;
 using Salary.Properties;
 using System;

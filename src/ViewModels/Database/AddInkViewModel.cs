@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using FirstFloor.ModernUI.Presentation;
 using System.Windows;
-using Accounting.Classes;
 using EntityState = System.Data.Entity.EntityState;
 
 namespace Salary.ViewModels.Database

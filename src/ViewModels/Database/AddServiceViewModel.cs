@@ -1,11 +1,8 @@
 using Salary.Classes;
 using Salary.ViewModels.Letters;
-using Salary.Views.Letters;
 using System;
 using FirstFloor.ModernUI.Presentation;
 using System.Windows;
-using Telerik.Windows.Controls.RadTabControlAutomationPeers;
-using Telerik.Windows.Documents.Spreadsheet.Expressions.Functions;
 
 namespace Salary.ViewModels.Database
 {

@@ -1,8 +1,4 @@
-using Accounting.Classes;
-using Accounting.Views;
 using Salary.Classes;
-using Salary.Functions;
-using Salary.Views.Database;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

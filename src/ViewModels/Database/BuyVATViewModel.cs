@@ -1,5 +1,4 @@
 using Salary.Classes;
-using Salary.Database.Entities;
 using System;
 using System.Collections.Generic;
 using System.Linq;

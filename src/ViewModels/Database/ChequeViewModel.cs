@@ -1,6 +1,5 @@
 using FirstFloor.ModernUI.Presentation;
 using Salary.Classes;
-using Salary.Database.Entities;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;

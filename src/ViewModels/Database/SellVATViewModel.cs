@@ -1,6 +1,5 @@
 #pragma warning disable 1591
 
-using FirstFloor.ModernUI.Helpers;
 using Salary.Classes;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using Accounting.Classes;
 using Salary;
 using Salary.Classes;
 using System;

@@ -5,7 +5,6 @@ using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
-using Telerik.Windows.Documents.Fixed.Model;
 
 namespace Salary.ViewModels.Documents
 {

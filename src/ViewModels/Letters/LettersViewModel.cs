@@ -5,11 +5,9 @@ using System.Data.Entity;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
-using FirstFloor.ModernUI.Dialogs;
 using Telerik.Windows.Controls;
 using Salary.Classes;
 using Salary.Models;
-using IranSystemConvertor;
 
 namespace Salary.ViewModels.Letters
 {

@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Windows;
-using DevExpress.XtraRichEdit.Model;
 using Salary.Classes.Letters.Mail;
 
 namespace Salary.ViewModels.Letters

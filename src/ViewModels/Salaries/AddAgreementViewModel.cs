@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using Salary.Annotations;
 
 namespace Salary.ViewModels.Salaries
 {

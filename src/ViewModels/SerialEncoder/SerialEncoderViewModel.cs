@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using FirstFloor.ModernUI.Presentation;
-using Salary.Annotations;
 using Salary.Classes;
 
 namespace Salary.ViewModels.SerialEncoder

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using FirstFloor.ModernUI.Windows.Controls;
-using Salary.Annotations;
 using Salary.Classes;
 using Salary.Classes.User;
 

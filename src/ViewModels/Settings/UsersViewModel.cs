@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using FirstFloor.ModernUI.Presentation;
-using Salary.Annotations;
 using Salary.Classes;
 using Salary.Classes.User;
 

@@ -6,7 +6,6 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows;
 using FirstFloor.ModernUI.Windows.Controls;
-using Salary.Annotations;
 using Salary.Classes;
 using Salary.Models.SepidarOffline;
 using Salary.Models.SepidarOnline;

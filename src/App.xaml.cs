@@ -1,0 +1,107 @@
+using Salary.Classes;
+using System;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows;
+using System.Windows.Interop;
+using System.Windows.Threading;
+
+namespace Salary
+{
+    /// <summary>
+    /// Starts with UserDialog; each dialog hands over by becoming MainWindow before it closes, and
+    /// the application ends when the current MainWindow closes.
+    /// </summary>
+    public partial class App : Application
+    {
+        /// <summary>
+        /// After this long without keyboard or mouse input the application ends, unless a
+        /// keep-alive is held by a long operation (an upload, an open letter editor, ...).
+        /// </summary>
+        private static readonly TimeSpan IdleTimeout = TimeSpan.FromMinutes(30);
+        private const int HotKeyId = 1;
+        private const int WM_HOTKEY = 0x0312;
+        private const uint MOD_ALT = 0x1, MOD_CONTROL = 0x2, VK_S = 0x53;
+
+        private static int keepAliveCount;
+        private DispatcherTimer idleTimer;
+
+        public static App Instance { get; private set; }
+
+        public App()
+        {
+            Instance = this;
+        }
+
+        protected override void OnStartup(StartupEventArgs e)
+        {
+            base.OnStartup(e);
+            idleTimer = new DispatcherTimer { Interval = TimeSpan.FromMinutes(1) };
+            idleTimer.Tick += IdleTimer_Tick;
+            idleTimer.Start();
+
+            var dialog = new UserDialog();
+            MainWindow = dialog;
+            dialog.Show();
+        }
+
+        /// <summary>
+        /// Each call must be paired with one ReleaseFromKeepAlive.
+        /// </summary>
+        public static void KeepAlive()
+        {
+            Interlocked.Increment(ref keepAliveCount);
+        }
+
+        public static void ReleaseFromKeepAlive()
+        {
+            Interlocked.Decrement(ref keepAliveCount);
+        }
+
+        private void IdleTimer_Tick(object sender, EventArgs e)
+        {
+            if (keepAliveCount > 0)
+                return;
+            var info = new LASTINPUTINFO();
+            info.cbSize = (uint)Marshal.SizeOf(info);
+            if (GetLastInputInfo(ref info) && TimeSpan.FromMilliseconds(unchecked((uint)Environment.TickCount - info.dwTime)) >= IdleTimeout)
+                Shutdown();
+        }
+
+        /// <summary>
+        /// Ctrl+Alt+S brings the main window to the front from any program. Called once the user
+        /// has signed in.
+        /// </summary>
+        public void StartGlobalHotKey()
+        {
+            if (RegisterHotKey(IntPtr.Zero, HotKeyId, MOD_CONTROL | MOD_ALT, VK_S))
+                ComponentDispatcher.ThreadFilterMessage += ComponentDispatcher_ThreadFilterMessage;
+        }
+
+        private void ComponentDispatcher_ThreadFilterMessage(ref MSG msg, ref bool handled)
+        {
+            if (msg.message == WM_HOTKEY && (int)msg.wParam == HotKeyId && MainWindow != null)
+            {
+                if (MainWindow.WindowState == WindowState.Minimized)
+                    MainWindow.WindowState = WindowState.Normal;
+                MainWindow.Activate();
+                handled = true;
+            }
+        }
+
+        protected override void OnExit(ExitEventArgs e)
+        {
+            UnregisterHotKey(IntPtr.Zero, HotKeyId);
+            base.OnExit(e);
+        }
+
+        [DllImport("user32.dll")]
+        private static extern bool GetLastInputInfo(ref LASTINPUTINFO info);
+
+        [DllImport("user32.dll")]
+        private static extern bool RegisterHotKey(IntPtr hWnd, int id, uint fsModifiers, uint vk);
+
+        [DllImport("user32.dll")]
+        private static extern bool UnregisterHotKey(IntPtr hWnd, int id);
+    }
+}

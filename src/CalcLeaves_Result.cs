@@ -1,0 +1,9 @@
+namespace Salary
+{
+    /// <summary>
+    /// No caller reads a column of this result yet.
+    /// </summary>
+    public partial class CalcLeaves_Result
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Salary
+{
+    public partial class FormalGoodsSepidar
+    {
+        public int Id { get; set; }
+    }
+}

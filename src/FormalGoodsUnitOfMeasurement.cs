@@ -1,0 +1,7 @@
+namespace Salary
+{
+    public partial class FormalGoodsUnitOfMeasurement
+    {
+        public int Id { get; set; }
+    }
+}

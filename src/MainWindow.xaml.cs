@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Salary
+{
+    /// <summary>
+    /// Hosts the pages. Each link button carries its page type in Tag; a page is made on its
+    /// first visit and reused afterwards.
+    /// </summary>
+    public partial class MainWindow : Window
+    {
+        private readonly Dictionary<Type, FrameworkElement> pages = new Dictionary<Type, FrameworkElement>();
+        private FrameworkElement currentPage;
+
+        public MainWindow()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Opens the page of the button at this position in the database group. The caller sets
+        /// DatabaseOperator.NavigationParameter first; the page reads it when it loads.
+        /// </summary>
+        public static Task Navigate(MainWindowButtons button)
+        {
+            var window = (MainWindow)Application.Current.MainWindow;
+            var link = (Button)window.DatabaseGroup.Children[(int)button];
+            return window.NavigateTo((Type)link.Tag);
+        }
+
+        /// <summary>
+        /// The current page may refuse to be left and the new page may refuse to be shown (for
+        /// example without permission); otherwise the page is shown and then told it was
+        /// navigated to.
+        /// </summary>
+        public async Task NavigateTo(Type pageType)
+        {
+            if (!pages.TryGetValue(pageType, out var page))
+            {
+                page = (FrameworkElement)Activator.CreateInstance(pageType);
+                pages[pageType] = page;
+            }
+            if (page == currentPage)
+                return;
+
+            var e = new CancelEventArgs();
+            (currentPage as IPageContent)?.OnNavigatingFrom(e);
+            if (e.Cancel)
+                return;
+            (page as IPageContent)?.OnNavigatingTo(e);
+            if (e.Cancel)
+                return;
+
+            var oldPage = currentPage;
+            currentPage = page;
+            PageHost.Content = page;
+            (oldPage as IPageContent)?.OnNavigatedFrom();
+            if (page is IPageContent content)
+                await content.OnNavigatedTo();
+        }
+
+        private async void Link_Click(object sender, RoutedEventArgs e)
+        {
+            if (e.OriginalSource is Button link && link.Tag is Type pageType)
+                await NavigateTo(pageType);
+        }
+    }
+}
