@@ -20,7 +20,7 @@ namespace Salary.Pages.Database
     /// <summary>
     /// Interaction logic for FormalFactors.xaml 
     /// </summary>
-    public partial class FormalFactors : System.Windows.Controls.UserControl, FirstFloor.ModernUI.Presentation.IPageContent
+    public partial class FormalFactors : System.Windows.Controls.UserControl, IPageContent
     {
         #region IPageContent
 
