@@ -4,6 +4,7 @@ using Salary.Models.SepidarOnline;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
+using System.Data.Entity.Core.Objects;
 using System.Linq;
 using Xunit;
 
@@ -18,6 +19,8 @@ namespace Salary.Tests
         public static IEnumerable<object[]> Contexts => new[]
         {
             new object[] { typeof(LettersDatabaseEntities) },
+            new object[] { typeof(SepidarOnlineEntities) },
+            new object[] { typeof(SepidarOfflineEntities) },
         };
 
         [Theory]
@@ -29,6 +32,20 @@ namespace Salary.Tests
                 var sets = contextType.GetProperties().Where(p => p.PropertyType.IsGenericType && p.PropertyType.GetGenericTypeDefinition() == typeof(DbSet<>));
                 foreach (var set in sets)
                     Assert.Contains("FROM [", set.GetValue(db).ToString());
+            }
+        }
+
+        private static string Sql(IQueryable query) => ((ObjectQuery)query).ToTraceString();
+
+        [Fact]
+        public void Stock_functions_turn_into_sql()
+        {
+            using (var offline = new SepidarOfflineEntities())
+            using (var online = new SepidarOnlineEntities())
+            {
+                Assert.Contains("[dbo].[HashItem]()", Sql(offline.HashItem()));
+                Assert.Contains("[dbo].[OnlineHashStock]()", Sql(online.OnlineHashStock()));
+                Assert.Contains("[dbo].[fItemStockSummeryTotal](@FiscalYearRef, @EstablishYearFiscalRef)", Sql(online.fItemStockSummeryTotal(1402, 1390)));
             }
         }
     }
