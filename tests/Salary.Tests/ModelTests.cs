@@ -18,6 +18,8 @@ namespace Salary.Tests
     {
         public static IEnumerable<object[]> Contexts => new[]
         {
+            new object[] { typeof(DatabaseEntities) },
+            new object[] { typeof(WorkTimeDatabaseEntities) },
             new object[] { typeof(LettersDatabaseEntities) },
             new object[] { typeof(SepidarOnlineEntities) },
             new object[] { typeof(SepidarOfflineEntities) },
@@ -36,6 +38,19 @@ namespace Salary.Tests
         }
 
         private static string Sql(IQueryable query) => ((ObjectQuery)query).ToTraceString();
+
+        [Fact]
+        public void Database_functions_turn_into_sql()
+        {
+            using (var db = new DatabaseEntities())
+            using (var workTime = new WorkTimeDatabaseEntities())
+            {
+                Assert.Contains("[dbo].[FormalFactorsDisplay](@headerID)", Sql(db.FormalFactorsDisplay(5)));
+                Assert.Contains("[dbo].[SellVATReport](@fromDate, @toDate, @isReturnOnSalesInvoice, @masterCompanyId)", Sql(db.SellVATReport(DateTime.Today, DateTime.Today, false, 2)));
+                Assert.Contains("[dbo].[GetBoughtComponents](@customerId)", Sql(db.GetBoughtComponents(12)));
+                Assert.Contains("[dbo].[CalcLeaves](@fkPersonID, @Year, @Month)", Sql(workTime.CalcLeaves(3, 1403, 7)));
+            }
+        }
 
         [Fact]
         public void Stock_functions_turn_into_sql()
