@@ -1,17 +1,16 @@
 using System.Windows;
-using System.Windows.Controls;
 
 namespace Salary.Classes
 {
     /// <summary>
-    /// A right-to-left message box over the owner's window.
+    /// A right-to-left message box over the window that holds Parent.
     /// </summary>
     public static class Alert
     {
-        public static void Show(string message, string title = "", ContentControl owner = null)
+        public static void Show(string message, string title = "", DependencyObject Parent = null)
         {
             const MessageBoxOptions options = MessageBoxOptions.RtlReading | MessageBoxOptions.RightAlign;
-            var window = owner == null ? null : owner as Window ?? Window.GetWindow(owner);
+            var window = Parent == null ? null : Parent as Window ?? Window.GetWindow(Parent);
             if (window != null)
                 MessageBox.Show(window, message, title, MessageBoxButton.OK, MessageBoxImage.Information, MessageBoxResult.OK, options);
             else
