@@ -4,7 +4,7 @@ using System.Data.Entity;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using static Salary.Classes.Salaries;
+using Salary.Classes.Salaries;
 
 namespace Salary.Pages
 {
@@ -285,9 +285,9 @@ namespace Salary.Pages
                 ViewModel.IsBusy = true;
                 // long.Parse throws on an empty or non-numeric Mobile. That is caught and reported
                 // as a failure, not thrown.
-                var ret = await Classes.SendMessage.Send(smsRow.PersonalNumber, Classes.MessageTypes.SMS, long.Parse(smsRow.Mobile), new Classes.SMSArgs(Classes.MessageBodyIds.SalaryFish, smsArgs));
+                var ret = await Classes.SendMessage.Send(smsRow.PersonalNumber, Classes.MessageTypes.SMS, long.Parse(smsRow.Mobile), new Classes.SMSArgs(Classes.MessageBodyIds.SalaryFish, smsArgs), null);
                 ViewModel.IsBusy = false;
-                return (ret.smsMessage.Success, ret.smsMessage.Message);
+                return (ret.Item1.Success, ret.Item1.Message);
             }
             catch (System.Exception ex)
             {
@@ -312,13 +312,11 @@ namespace Salary.Pages
             {
                 if (radGridView.SelectedItems.Count > 0)
                 {
-                    int totalSalaries = 0;
+                    long totalSalaries = 0;
                     System.Collections.Generic.List<string> txt = new System.Collections.Generic.List<string>();
-                    // Every selected item must be a DisplaySalaries_Result, or the cast throws.
-                    foreach (DisplaySalaries_Result row in radGridView.SelectedItems)
+                    // Every selected item is a grid row, a vSalaryList.
+                    foreach (vSalaryList row in radGridView.SelectedItems)
                     {
-                        // The running total is an int, so a very large selection wraps silently in
-                        // the default unchecked context.
                         totalSalaries += row.Total.Value;
                         string temp = row.BankAccount;
                         
@@ -406,20 +404,20 @@ namespace Salary.Pages
             {
                 if (radGridView.SelectedItems.Count > 0)
                 {
-                    int totalSalaries = 0;
+                    long totalSalaries = 0;
                     // All persons are loaded once so each row can be looked up without a new
                     // query. First() throws if a row's person is missing.
                     var persons = new WorkTimeDatabaseEntities().tbl_Persons.ToList();
                     System.Collections.Generic.List<string> txt = new System.Collections.Generic.List<string>();
                     foreach (object item in radGridView.SelectedItems)
                     {
-                        DisplaySalaries_Result row = (DisplaySalaries_Result)item;
+                        vSalaryList row = (vSalaryList)item;
                         totalSalaries += row.Total.Value;
                         // Unlike the fixed-width bank file, this one is comma-separated: account,
                         // total, description.
                         string temp = $"{row.BankAccount},";
                         temp += $"{row.Total.Value},";
-                        var p = persons.Where(x => x.pkID == row.fkPerson).First();
+                        var p = persons.Where(x => x.pkID == row.PersonId).First();
                         // Month.Substring(5) requires a Month string of at least 5 characters.
                         temp += $"حقوق {row.Month.Substring(5)} ماه {row.Year} {p.Name} {p.Family}";
                         txt.Add(temp);
@@ -471,8 +469,8 @@ namespace Salary.Pages
                     Classes.DatabaseOperator.ConvertNumbersToPersian(dept.TotalPayments.Value.ToString("N0")),
                     Classes.DatabaseOperator.ConvertNumbersToPersian((dept.Dept - dept.TotalPayments).Value.ToString("N0"))
                 };
-                    var results = await Classes.SendMessage.Send(person.PersonalNumber, Classes.MessageTypes.SMS, long.Parse(dept.Mobile), new Classes.SMSArgs(Classes.MessageBodyIds.PaySalary, smsArgs));
-                    ret = results.smsMessage;
+                    var results = await Classes.SendMessage.Send(person.PersonalNumber, Classes.MessageTypes.SMS, long.Parse(dept.Mobile), new Classes.SMSArgs(Classes.MessageBodyIds.PaySalary, smsArgs), null);
+                    ret = results.Item1;
                 }
                 catch (System.Exception ex)
                 {
@@ -498,9 +496,9 @@ namespace Salary.Pages
                     // A Tejarat file needs the company's source account first. If it can't be
                     // read, nothing is recorded.
                     var ttt = await Classes.Salaries.MakePaymentFile.GetTejarkBankAccount(db);
-                    if (!ttt.success)
+                    if (!ttt.isOk)
                         return false;
-                    bankAccountNo = ttt.message;
+                    bankAccountNo = ttt.bankAccountNo;
                 }
 
                 if (!Classes.Salaries.MakePaymentFile.CheckBankAccounts(dlg.Depts, dlg.PaymentBank, out string msg))

@@ -158,16 +158,11 @@ namespace Salary.Reports
         private Telerik.Reporting.TextBox textBox116;
 
         /// <summary>
-        /// Builds the whole layout through the designer-generated InitializeComponent, then loads
-        /// the logo. Each new instance repeats this, so one instance per rendered slip gets its own
-        /// control tree.
+        /// Loads the logo; the constructor calls it after the designer-generated
+        /// InitializeComponent.
         /// </summary>
-        public SalaryFish1405()
+        private void SetValue()
         {
-            //
-            // Required for telerik Reporting designer support
-            //
-            InitializeComponent();
             // This assignment must come after InitializeComponent, because the picture box is
             // created there; set earlier, the field would still be null and the call would throw.
             // A logo value set in the designer is replaced here by the embedded resource.

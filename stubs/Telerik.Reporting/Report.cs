@@ -56,6 +56,9 @@ namespace Telerik.Reporting
         public ReportParameterType? Type { get; set; }
 
         public object Value { get; set; }
+
+        /// <summary>Whether the viewer asks the user for the value.</summary>
+        public bool Visible { get; set; }
     }
 
     /// <summary>A report's parameters, also found by name.</summary>
