@@ -116,6 +116,26 @@ namespace Salary.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] DSKKAR {
+            get {
+                object obj = ResourceManager.GetObject("DSKKAR", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] DSKWOR {
+            get {
+                object obj = ResourceManager.GetObject("DSKWOR", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to ناموفق.
         /// </summary>
         internal static string Message_Faild {

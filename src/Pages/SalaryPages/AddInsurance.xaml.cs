@@ -518,7 +518,7 @@ namespace Salary.Pages.SalaryPages
                             var insType = (InsuranceTypes)salary.InsuranceType;
                             var KarSaati = salary.KarSaati;
 
-                            tbl_Holidays[] holidays = salary.HolidaysOfMonth(db, salary.PersonStartWork);
+                            List<tbl_Holidays> holidays = salary.HolidaysOfMonth(db, salary.PersonStartWork);
                             // People with WithoutInsurace get no row.
                             if (insType != InsuranceTypes.WithoutInsurace)
                             {

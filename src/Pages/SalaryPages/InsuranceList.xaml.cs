@@ -38,7 +38,7 @@ namespace Salary.Pages.SalaryPages
 
             // The grid's P2 format shows the ratio PaidInsurace / AgreementPrice as a percentage:
             // 1,200,000 paid against a 10,000,000 agreement gives 0.12, shown as 12.00%.
-            agreementExpCol.Expression = (System.Linq.Expressions.Expression<Func<vInsuraceAgreementTotal, double>>)(x => x.PaidInsurace / x.AgreementPrice);
+            agreementExpCol.Expression = (System.Linq.Expressions.Expression<Func<vInsuraceAgreementTotal, double>>)(x => (double)x.PaidInsurace / x.AgreementPrice);
         }
 
         public void OnNavigatingTo(CancelEventArgs e)
@@ -445,7 +445,9 @@ namespace Salary.Pages.SalaryPages
         {
             var tab = sender as RadTabControl;
 
-            switch (tab.SelectedIndex)
+            // SelectedIndex still holds the tab being left here, so the tab being opened is found
+            // from the added item.
+            switch (tab.Items.IndexOf(e.AddedItems[0]))
             {
                 case 1:
                     if (!isInsuranceDetialFilled)
