@@ -219,7 +219,7 @@ namespace Salary.Classes.Salaries
                     if (mCount >= 6)
                     {
                         missionsResult.EncouragementLeaveDays += mCount / 6;
-                        missionsResult.EncouragementLeaveHours = mCount % 6;
+                        missionsResult.EncouragementLeaveHours += mCount % 6;
                     }
                     else
                         missionsResult.EncouragementLeaveHours += mCount;

@@ -1,4 +1,5 @@
 using DevExpress.Xpf.Core;
+using Salary.Classes;
 using System;
 using System.Linq;
 using System.Windows;

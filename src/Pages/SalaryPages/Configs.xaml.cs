@@ -2,6 +2,7 @@ using DevExpress.Xpf.Core;
 using FirstFloor.ModernUI.Windows.Controls;
 using Salary.Classes;
 using System;
+using System.Data.Entity;
 using System.Linq;
 using System.Windows;
 
@@ -27,7 +28,8 @@ namespace Salary.Pages.SalaryPages
                 db = new WorkTimeDatabaseEntities();
                 // The rows are tracked by db, so grid edits are what SaveDatabase writes. Only the
                 // current company's configs are shown.
-                grid.ItemsSource = db.tConfigs.Where(x => x.CompanyId == User.CompanyId);
+                db.tConfigs.Where(x => x.CompanyId == User.CompanyId).Load();
+                grid.ItemsSource = db.tConfigs.Local;
                 grid.IsBusy = false;
                 BtnOK.IsEnabled = true;
             }

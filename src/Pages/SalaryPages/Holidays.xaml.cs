@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
@@ -43,6 +44,17 @@ namespace Salary.Pages.SalaryPages
             }
             catch (Exception e) { DatabaseOperator.ConnectError(null, null); }
             await ViewModel.FillList();
+            ShowDates();
+        }
+
+        /// <summary>
+        /// The calendar shows the view model's dates as its selection; the user edits them there.
+        /// </summary>
+        void ShowDates()
+        {
+            calendar.SelectedDates.Clear();
+            foreach (var date in ViewModel.DateList)
+                calendar.SelectedDates.Add(date);
         }
 
         public void OnNavigatingFrom(CancelEventArgs e)
@@ -63,9 +75,11 @@ namespace Salary.Pages.SalaryPages
             if (!User.GetPermission(Actions.AddSalary)) return;
             // The view model pushes calendar edits into the context before saving, then reloads so
             // the list reflects stored data.
+            ViewModel.DateList = calendar.SelectedDates.ToList();
             ViewModel.UpdateList();
             await DatabaseOperator.SaveDatabase(db);
             await ViewModel.FillList();
+            ShowDates();
         }
     }
 }

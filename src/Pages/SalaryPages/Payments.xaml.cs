@@ -101,7 +101,7 @@ namespace Salary.Pages.SalaryPages
             }
 
             // The bank comes from the clicked button's CommandParameter, so that string must match
-            // a PaymentBanks member name exactly ("Tejarat", "Tejarat_CD" or "Datin").
+            // a PaymentBanks member name exactly ("Tejarat", "TejaratCD" or "Datin").
             var bank = (PaymentBanks)Enum.Parse(typeof(PaymentBanks),
                 (sender as Button).CommandParameter.ToString());
 
@@ -146,7 +146,7 @@ namespace Salary.Pages.SalaryPages
                         {
                             MakePaymentFile.MakeTejarat(persons, dialog.SelectedPath, clientId);
                         }
-                        else if (bank == PaymentBanks.Tejarat_CD)
+                        else if (bank == PaymentBanks.TejaratCD)
                         {
                             MakePaymentFile.MakeTejaratCD(persons, dialog.SelectedPath);
                         }
@@ -176,9 +176,10 @@ namespace Salary.Pages.SalaryPages
         private async void RadTabControl_PreviewSelectionChanged(object sender,
             Telerik.Windows.Controls.RadSelectionChangedEventArgs e)
         {
-            // SelectedIndex is read in PreviewSelectionChanged, so it may still hold the
-            // previously selected tab rather than the new one.
-            switch ((sender as RadTabControl).SelectedIndex)
+            // In PreviewSelectionChanged SelectedIndex may still hold the previously selected
+            // tab, so the new tab is taken from the added item.
+            var tabControl = sender as RadTabControl;
+            switch (tabControl.Items.IndexOf(e.AddedItems[0]))
             {
                 case 1:
                     {

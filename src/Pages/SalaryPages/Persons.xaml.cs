@@ -112,7 +112,7 @@ namespace Salary.Pages.SalaryPages
         EntranceDate = DateTime.Now,
         CompanyId = User.CompanyId,
         Password = "123456",
-        IsActive = new bool?(true),
+        IsActive = true,
         ComputeIncentiveLeave = new bool?(true)
       };
       ((GridViewDataControl) this.grid).CurrentColumn = ((GridViewDataControl) this.grid).Columns[0];
@@ -142,7 +142,7 @@ namespace Salary.Pages.SalaryPages
 
     private (string, string) SendSSHCommnad(string commnad)
     {
-      using (Renci.SshNet.SshClient client = new Renci.SshNet.SshClient("192.168.10.5", "pi", "YOUR_DEVICE_PASSWORD"))
+      using (Renci.SshNet.SshClient client = new Renci.SshNet.SshClient(this.DeviceIPs[0], "pi", "YOUR_DEVICE_PASSWORD"))
       {
         client.Connect();
         Renci.SshNet.SshCommand sshCommand = client.CreateCommand(commnad);

@@ -369,7 +369,7 @@ namespace Salary.Pages.SalaryPages
                                 // leave.
                                 if (preset.Count == 0 && !IsEqualTimeSpan(entrance, exit))
                                 {
-                                    var leave = new tbl_Presences() {fkPerson = ViewModel.DefaultPerson.pkID, EntranceTime = entrance, ExitTime = exit, Date = date, fkWorkType=(int)DatabaseOperator.WorkType.Leave };
+                                    var leave = new tbl_Presences() {fkPerson = ViewModel.DefaultPerson.pkID, EntranceTime = entrance, ExitTime = exit, Date = date, fkWorkType=(int)Salary.Models.WorkTypes.LeaveNormal };
                                     leaves.Add(leave);
                                 }
                                 else
@@ -385,12 +385,12 @@ namespace Salary.Pages.SalaryPages
                                             {
                                                 if (k == preset.Count-1 && !IsEqualTimeSpan(preset[k].ExitTime, exit))
                                                 {
-                                                    var leave = new tbl_Presences() { fkPerson = ViewModel.DefaultPerson.pkID, EntranceTime = preset[k].ExitTime, ExitTime = exit, Date = date, fkWorkType = (int)DatabaseOperator.WorkType.Leave };
+                                                    var leave = new tbl_Presences() { fkPerson = ViewModel.DefaultPerson.pkID, EntranceTime = preset[k].ExitTime, ExitTime = exit, Date = date, fkWorkType = (int)Salary.Models.WorkTypes.LeaveNormal };
                                                     leaves.Add(leave);
                                                 }
                                                 else if (k < preset.Count - 1 && !IsEqualTimeSpan(preset[k].ExitTime, preset[k + 1].EntranceTime))
                                                 {
-                                                    var leave = new tbl_Presences() { fkPerson = ViewModel.DefaultPerson.pkID, EntranceTime = preset[k].ExitTime, ExitTime = preset[k+1].EntranceTime, Date = date, fkWorkType = (int)DatabaseOperator.WorkType.Leave };
+                                                    var leave = new tbl_Presences() { fkPerson = ViewModel.DefaultPerson.pkID, EntranceTime = preset[k].ExitTime, ExitTime = preset[k+1].EntranceTime, Date = date, fkWorkType = (int)Salary.Models.WorkTypes.LeaveNormal };
                                                     leaves.Add(leave);
                                                 }
                                         }

@@ -17,11 +17,11 @@ namespace Salary.ViewModels.Salaries
         /// Persons starts as an empty list, not null, so bindings see no items until a list is
         /// assigned.
         /// </summary>
-        List<Models.WorkTime.tbl_Persons> _Persons = new List<Models.WorkTime.tbl_Persons>();
+        List<tbl_Persons> _Persons = new List<tbl_Persons>();
         /// <summary>
         /// اشخاص
         /// </summary>
-        public List<Models.WorkTime.tbl_Persons> Persons
+        public List<tbl_Persons> Persons
         {
             get { return _Persons; }
             set

@@ -71,7 +71,7 @@ namespace Salary.ViewModels.Salaries
                 Waiting = true;
                 // Only rows of the current user's company are read, and AsNoTracking keeps them
                 // out of the context's change tracking.
-                var res = await new Models.WorkTime.WorkTimeDatabaseEntities().vSalaryDetail.Where(x => x.CompanyId == Classes.User.CompanyId).AsNoTracking().ToArrayAsync();
+                var res = await new WorkTimeDatabaseEntities().vSalaryDetail.Where(x => x.CompanyId == Classes.User.CompanyId).AsNoTracking().ToArrayAsync();
                 SalaryFishes = res;
             }
             catch (Exception )

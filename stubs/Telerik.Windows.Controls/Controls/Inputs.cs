@@ -274,10 +274,51 @@ namespace Telerik.Windows.Controls
     /// <summary>
     /// WPF's calendar; Calendar names the calendar system asked for (the project asks for
     /// "Persian"); the stand-in keeps the name and shows WPF's calendar for the Language set.
+    /// SelectionMode is Telerik's: Single picks one date, Multiple toggles each clicked date in
+    /// SelectedDates, Extended selects ranges with Ctrl and Shift.
     /// </summary>
     public class RadCalendar : System.Windows.Controls.Calendar
     {
+        private SelectionMode selectionMode = SelectionMode.Single;
+
         public string Calendar { get; set; }
+
+        public new SelectionMode SelectionMode
+        {
+            get
+            {
+                return selectionMode;
+            }
+            set
+            {
+                selectionMode = value;
+                base.SelectionMode = value == SelectionMode.Single ? CalendarSelectionMode.SingleDate : CalendarSelectionMode.MultipleRange;
+            }
+        }
+
+        protected override void OnPreviewMouseLeftButtonDown(MouseButtonEventArgs e)
+        {
+            if (selectionMode == SelectionMode.Multiple)
+            {
+                var source = e.OriginalSource as DependencyObject;
+                while (source != null && !(source is CalendarDayButton))
+                {
+                    source = source is System.Windows.Media.Visual
+                        ? System.Windows.Media.VisualTreeHelper.GetParent(source)
+                        : LogicalTreeHelper.GetParent(source);
+                }
+                if (source is CalendarDayButton day && day.DataContext is DateTime date && !day.IsBlackedOut)
+                {
+                    if (!SelectedDates.Remove(date))
+                    {
+                        SelectedDates.Add(date);
+                    }
+                    e.Handled = true;
+                    return;
+                }
+            }
+            base.OnPreviewMouseLeftButtonDown(e);
+        }
     }
 
     public class RadProgressBar : ProgressBar
