@@ -101,7 +101,7 @@ namespace Salary.Pages.SalaryPages
             }
 
             // The bank comes from the clicked button's CommandParameter, so that string must match
-            // a PaymentBanks member name exactly ("Tejarat", "TejaratCD" or "Datin").
+            // a PaymentBanks member name exactly ("Tejarat", "TejaratCD" or "Resalat").
             var bank = (PaymentBanks)Enum.Parse(typeof(PaymentBanks),
                 (sender as Button).CommandParameter.ToString());
 
