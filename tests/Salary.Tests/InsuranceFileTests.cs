@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Resources;
 using System.Text;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Salary.Tests
@@ -20,52 +21,30 @@ namespace Salary.Tests
     public class InsuranceFileTests
     {
         /// <summary>
-        /// Runs program code in an application domain of its own. The program assembly embeds the
-        /// same Entity Framework models as Salary.Logic, and EF looks for res://* models in every
-        /// loaded assembly, so loading the program here would break the model tests.
+        /// Signs in the company whose insurance number heads both files; for each test, as other
+        /// tests sign in companies of their own.
         /// </summary>
-        private static T InProgram<T>(Func<string, T> run, string argument = null)
+        public InsuranceFileTests()
         {
-            var domain = AppDomain.CreateDomain("program", null, AppDomain.CurrentDomain.SetupInformation);
-            try
-            {
-                domain.SetData("run", run);
-                domain.SetData("argument", argument);
-                domain.DoCallBack(() => AppDomain.CurrentDomain.SetData("result",
-                    ((Func<string, T>)AppDomain.CurrentDomain.GetData("run"))((string)AppDomain.CurrentDomain.GetData("argument"))));
-                return (T)domain.GetData("result");
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
+            program::Salary.Classes.User.CurrentCompany = new program::Salary.tCompany { Insurance_No = "1234567890" };
         }
 
-        /// <summary>The program's side: the signed-in company, the templates and a worker's row.</summary>
-        private static class Program
+        /// <summary>Writes the template out as BtnGetFiles_Click does (Properties.Resources.NAME).</summary>
+        private static string Template(string name)
         {
-            static Program()
-            {
-                program::Salary.Classes.User.CurrentCompany = new program::Salary.tCompany { Insurance_No = "1234567890" };
-            }
-
-            /// <summary>Writes the template out as BtnGetFiles_Click does (Properties.Resources.NAME).</summary>
-            public static string Template(string name)
-            {
-                var resources = new ResourceManager("Salary.Properties.Resources", typeof(DBF).Assembly);
-                var path = Path.ChangeExtension(Path.GetTempFileName(), "dbf");
-                File.WriteAllBytes(path, (byte[])resources.GetObject(name));
-                return path;
-            }
-
-            public static vSubInsurance Worker(string name, string nationalNo) => new vSubInsurance
-            {
-                FullName = name + " رضا", Year = 1403, Month = 2, InsuranceId = "0012345678", Name = name, Family = "رضا", FatherName = "عباس",
-                NationalNo = nationalNo, DateOfBirth = new DateTime(1990, 6, 15), EntranceDate = new DateTime(2024, 5, 5),
-                ExitDate = null, WorkDays = 31, DailyWage = 4_000_000, MonthWage = 124_000_000, Benefit = 26_000_000.4m,
-                Mashmool = 150_000_000, Total = 180_000_000, EmployeeInsurance = 10_500_000, Sex = "مرد", JobId = "12345", Spouse = 5_000_000
-            };
+            var resources = new ResourceManager("Salary.Properties.Resources", typeof(DBF).Assembly);
+            var path = Path.ChangeExtension(Path.GetTempFileName(), "dbf");
+            File.WriteAllBytes(path, (byte[])resources.GetObject(name));
+            return path;
         }
+
+        private static vSubInsurance Worker(string name, string nationalNo) => new vSubInsurance
+        {
+            FullName = name + " رضا", Year = 1403, Month = 2, InsuranceId = "0012345678", Name = name, Family = "رضا", FatherName = "عباس",
+            NationalNo = nationalNo, DateOfBirth = new DateTime(1990, 6, 15), EntranceDate = new DateTime(2024, 5, 5),
+            ExitDate = null, WorkDays = 31, DailyWage = 4_000_000, MonthWage = 124_000_000, Benefit = 26_000_000.4m,
+            Mashmool = 150_000_000, Total = 180_000_000, EmployeeInsurance = 10_500_000, Sex = "مرد", JobId = "12345", Spouse = 5_000_000
+        };
 
         /// <summary>A dBASE table read back: its header and each record's fields by name.</summary>
         private class Table
@@ -106,13 +85,11 @@ namespace Salary.Tests
         private static byte[] Padded(int length, params byte[] bytes) => bytes.Concat(Enumerable.Repeat((byte)' ', length - bytes.Length)).ToArray();
 
         [Fact]
-        public void Workers_file_gets_one_record_per_worker()
+        public async Task Workers_file_gets_one_record_per_worker()
         {
-            var (path, result) = InProgram(_ =>
-            {
-                var file = Program.Template("DSKWOR");
-                return (file, DBF.InsertWorkers(file, new List<vSubInsurance> { Program.Worker("علی", "0012345679"), Program.Worker("مهدی", "0012345680") }).Result);
-            });
+            var path = Template("DSKWOR");
+
+            var result = await DBF.InsertWorkers(path, new List<vSubInsurance> { Worker("علی", "0012345679"), Worker("مهدی", "0012345680") });
 
             Assert.Equal((true, ""), result);
             var table = new Table(path);
@@ -135,16 +112,14 @@ namespace Salary.Tests
         }
 
         [Fact]
-        public void Workshop_file_gets_the_agreement_totals()
+        public async Task Workshop_file_gets_the_agreement_totals()
         {
-            var (path, result) = InProgram(_ =>
+            var path = Template("DSKKAR");
+
+            var result = await DBF.InsertWork(path, new vSubInsuranceTotal
             {
-                var file = Program.Template("DSKKAR");
-                return (file, DBF.InsertWork(file, new vSubInsuranceTotal
-                {
-                    Year = 1403, Month = 12, NoRecords = 2, TotalDays = 62, TotalMashmool = 300_000_000, TotalEmployerInsurance = 60_000_000,
-                    TotalUnemploymentInsurance = null, CompanyName = "عباس", Desctiption = "پیمان", AgreementRow = "2"
-                }).Result);
+                Year = 1403, Month = 12, NoRecords = 2, TotalDays = 62, TotalMashmool = 300_000_000, TotalEmployerInsurance = 60_000_000,
+                TotalUnemploymentInsurance = null, CompanyName = "عباس", Desctiption = "پیمان", AgreementRow = "2"
             });
 
             Assert.True(result);
@@ -171,13 +146,11 @@ namespace Salary.Tests
         [InlineData("می\u200Cشود", "A2 F8 AA FC F5")] // the non-joiner parts the letters
         [InlineData("پلاک 12", "31 32 20 ED F2 95")] // the number keeps its order
         [InlineData("كريم", "F4 FE A4 EE")]          // Arabic kaf and yeh are the Persian ones
-        public void Persian_text_is_written_in_Iran_System(string text, string expected)
+        public async Task Persian_text_is_written_in_Iran_System(string text, string expected)
         {
-            var (path, result) = InProgram(address =>
-            {
-                var file = Program.Template("DSKKAR");
-                return (file, DBF.InsertWork(file, new vSubInsuranceTotal { Year = 1403, Month = 1, CompanyAddress = address }).Result);
-            }, text);
+            var path = Template("DSKKAR");
+
+            var result = await DBF.InsertWork(path, new vSubInsuranceTotal { Year = 1403, Month = 1, CompanyAddress = text });
 
             Assert.True(result);
             var bytes = expected.Split(' ').Select(x => Convert.ToByte(x, 16)).ToArray();
@@ -185,31 +158,23 @@ namespace Salary.Tests
         }
 
         [Fact]
-        public void A_value_longer_than_its_field_writes_nothing()
+        public async Task A_value_longer_than_its_field_writes_nothing()
         {
-            var (path, before, result) = InProgram(_ =>
-            {
-                var file = Program.Template("DSKWOR");
-                DBF.InsertWorkers(file, new List<vSubInsurance> { Program.Worker("علی", "0012345679") }).Wait();
-                var written = File.ReadAllBytes(file);
-                return (file, written, DBF.InsertWorkers(file, new List<vSubInsurance> { Program.Worker("رضا", "0012345680"), Program.Worker("علی", "00123456801") }).Result);
-            });
+            var path = Template("DSKWOR");
+            await DBF.InsertWorkers(path, new List<vSubInsurance> { Worker("علی", "0012345679") });
+            var before = File.ReadAllBytes(path);
 
-            Assert.False(result.Item1);
-            Assert.Contains("PER_NATCOD", result.Item2);
+            var (ok, error) = await DBF.InsertWorkers(path, new List<vSubInsurance> { Worker("رضا", "0012345680"), Worker("علی", "00123456801") });
+
+            Assert.False(ok);
+            Assert.Contains("PER_NATCOD", error);
             Assert.Equal(before, File.ReadAllBytes(path));
             Assert.Equal(1, new Table(path).Count);
 
-            var (work, overflow, missing) = InProgram(_ =>
-            {
-                var file = Program.Template("DSKKAR");
-                return (file, DBF.InsertWork(file, new vSubInsuranceTotal { Year = 1403, Month = 1, NoRecords = 123456 }).Result,
-                    DBF.InsertWork(file + ".missing", new vSubInsuranceTotal()).Result);
-            });
-
-            Assert.False(overflow);
+            var work = Template("DSKKAR");
+            Assert.False(await DBF.InsertWork(work, new vSubInsuranceTotal { Year = 1403, Month = 1, NoRecords = 123456 }));
             Assert.Equal(0, new Table(work).Count);
-            Assert.False(missing);
+            Assert.False(await DBF.InsertWork(work + ".missing", new vSubInsuranceTotal()));
         }
     }
 }

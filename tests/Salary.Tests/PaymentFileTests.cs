@@ -15,85 +15,44 @@ namespace Salary.Tests
     /// </summary>
     public class PaymentFileTests : IDisposable
     {
-        // PaymentBanks values, as ints so that no test's signature loads the program (see Program).
-        private const int Tejarat = 3, TejaratCD = 0, Mellat = 5;
-
-        [Serializable]
-        internal struct Row
-        {
-            public string Name, Account, Explain;
-            public long Amount;
-            public int? BankId;
-
-            public Row(string name, string account, long amount, int? bankId = Tejarat, string explain = null)
-            {
-                Name = name; Account = account; Amount = amount; BankId = bankId; Explain = explain;
-            }
-        }
-
-        /// <summary>
-        /// Runs the program's code in an AppDomain of its own: Entity Framework reads the models of
-        /// every loaded assembly (res://*), and the program embeds the same models as Salary.Logic,
-        /// so loading it beside the model tests makes each model type stand twice. It is internal, so
-        /// that test discovery, which reads public types, does not load the program either.
-        /// </summary>
-        internal class Program : MarshalByRefObject
-        {
-            private static PersonDept[] Depts(Row[] rows) => rows.Select(r => new PersonDept
-            {
-                FullName = r.Name, BankAccount = r.Account, TotalPayments = r.Amount, BankId = r.BankId, Mobile = "09120000000", Explain = r.Explain
-            }).ToArray();
-
-            /// <summary>
-            /// SaveFile writes the file and then shows the total in a message box, which fails
-            /// under Mono (no WPF); the file is already written by then, so the failure is recorded
-            /// and the file is read.
-            /// </summary>
-            public string[] Make(string format, Row[] rows, string folder)
-            {
-                Record.Exception(() =>
-                {
-                    if (format == "Datin")
-                        MakePaymentFile.MakeDatin(Depts(rows), folder);
-                    else if (format == "Tejarat")
-                        MakePaymentFile.MakeTejarat(Depts(rows), folder, "7777777777");
-                    else
-                        MakePaymentFile.MakeTejaratCD(Depts(rows), folder);
-                });
-                return File.ReadAllLines(Assert.Single(Directory.GetFiles(folder)));
-            }
-
-            public bool Check(Row[] rows, int bank, out string error) => MakePaymentFile.CheckBankAccounts(Depts(rows), (Banks)bank, out error);
-
-            public string TejaratCDDate() => program::Salary.Classes.DatabaseOperator.Date2Persian(DateTime.Now).Substring(2).Replace("/", "");
-        }
-
         private readonly string folder = Path.Combine(Path.GetTempPath(), "PaymentFileTests-" + Guid.NewGuid().ToString("N"));
-        private readonly AppDomain domain = AppDomain.CreateDomain("program", null, AppDomain.CurrentDomain.SetupInformation);
-        private readonly Program program;
 
-        private static readonly Row[] Rows =
+        private static PersonDept Person(string name, string account, long amount, Banks? bank = Banks.Tejarat, string explain = null) => new PersonDept
         {
-            new Row("علی رضایی", "1234567890", 1500000),
-            new Row("مریم احمدی", "0987654321", 250000, explain: "عیدی"),
+            FullName = name, BankAccount = account, TotalPayments = amount, BankId = (int?)bank, Mobile = "09120000000", Explain = explain
+        };
+
+        private static readonly PersonDept[] People =
+        {
+            Person("علی رضایی", "1234567890", 1500000),
+            Person("مریم احمدی", "0987654321", 250000, explain: "عیدی"),
         };
 
         public PaymentFileTests()
         {
             Directory.CreateDirectory(folder);
-            program = (Program)domain.CreateInstanceAndUnwrap(typeof(Program).Assembly.FullName, typeof(Program).FullName);
         }
 
         public void Dispose()
         {
-            AppDomain.Unload(domain);
             Directory.Delete(folder, true);
+        }
+
+        /// <summary>
+        /// SaveFile writes the file and then shows the total in a message box, which fails
+        /// under Mono (no WPF); the file is already written by then, so the failure is recorded
+        /// and the file is read.
+        /// </summary>
+        private string[] Make(Action make)
+        {
+            Record.Exception(make);
+            return File.ReadAllLines(Assert.Single(Directory.GetFiles(folder)));
         }
 
         [Fact]
         public void Datin_file_has_one_account_amount_and_description_row_per_person()
         {
-            var lines = program.Make("Datin", Rows, folder);
+            var lines = Make(() => MakePaymentFile.MakeDatin(People, folder));
 
             Assert.Matches(@"Salary[0-9]{8}\.txt$", Directory.GetFiles(folder).Single());
             Assert.Equal(new[] { "1234567890,1500000,حقوق علی رضایی", "0987654321,250000,حقوق مریم احمدی" }, lines);
@@ -102,7 +61,7 @@ namespace Salary.Tests
         [Fact]
         public void Tejarat_file_starts_with_the_company_account_and_the_totals()
         {
-            var lines = program.Make("Tejarat", Rows, folder);
+            var lines = Make(() => MakePaymentFile.MakeTejarat(People, folder, "7777777777"));
 
             var date = lines[0].Split(',')[1];
             Assert.EndsWith(date + ".txt", Directory.GetFiles(folder).Single());
@@ -118,9 +77,9 @@ namespace Salary.Tests
         [Fact]
         public void TejaratCD_file_is_fixed_width_with_a_zero_account_header()
         {
-            var date = program.TejaratCDDate();
+            var date = program::Salary.Classes.DatabaseOperator.Date2Persian(DateTime.Now).Substring(2).Replace("/", "");
 
-            var lines = program.Make("TejaratCD", Rows, folder);
+            var lines = Make(() => MakePaymentFile.MakeTejaratCD(People, folder));
 
             Assert.EndsWith("trans.dat", Directory.GetFiles(folder).Single());
             Assert.Equal(new[]
@@ -132,24 +91,24 @@ namespace Salary.Tests
         }
 
         [Theory]
-        [InlineData(Tejarat)]
-        [InlineData(TejaratCD)]
-        public void Tejarat_accounts_pass_for_both_formats(int bank)
+        [InlineData(Banks.Tejarat)]
+        [InlineData(Banks.TejaratCD)]
+        public void Tejarat_accounts_pass_for_both_formats(Banks bank)
         {
-            Assert.True(program.Check(Rows, bank, out _));
+            Assert.True(MakePaymentFile.CheckBankAccounts(People, bank, out _));
         }
 
         [Theory]
-        [InlineData(Tejarat, "1234567890", Mellat)]
-        [InlineData(Tejarat, "1234567890", null)]
-        [InlineData(Tejarat, "", Tejarat)]
-        [InlineData(TejaratCD, "123456789", Tejarat)]
-        [InlineData(TejaratCD, "1234567890", TejaratCD)]
-        public void A_bad_account_is_rejected_by_name(int bank, string account, int? bankId)
+        [InlineData(Banks.Tejarat, "1234567890", Banks.Mellat)]
+        [InlineData(Banks.Tejarat, "1234567890", null)]
+        [InlineData(Banks.Tejarat, "", Banks.Tejarat)]
+        [InlineData(Banks.TejaratCD, "123456789", Banks.Tejarat)]
+        [InlineData(Banks.TejaratCD, "1234567890", Banks.TejaratCD)]
+        public void A_bad_account_is_rejected_by_name(Banks bank, string account, Banks? bankId)
         {
-            var rows = new[] { Rows[0], new Row("مریم احمدی", account, 1000, bankId) };
+            var people = new[] { People[0], Person("مریم احمدی", account, 1000, bankId) };
 
-            Assert.False(program.Check(rows, bank, out string error));
+            Assert.False(MakePaymentFile.CheckBankAccounts(people, bank, out string error));
             Assert.EndsWith(Environment.NewLine + "مریم احمدی", error);
         }
     }

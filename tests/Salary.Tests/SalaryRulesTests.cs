@@ -1,7 +1,6 @@
 extern alias program;
 
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
@@ -40,7 +39,9 @@ namespace Salary.Tests
         {
             ProgramUser.CurrentCompany = new Company { Id = 2 };
             // Made without its constructor: Entity Framework would read every type of the program
-            // assembly, which Mono cannot load (WPF), so the context only carries in-memory sets.
+            // assembly (in the constructor, and again to load the model for Local or Attach), which
+            // Mono cannot load (WPF), and its queries would go to SQL Server; so the context only
+            // carries in-memory sets.
             var db = (WorkTimeDb)FormatterServices.GetUninitializedObject(typeof(WorkTimeDb));
             db.tbl_Holidays = new Rows<Holiday>(holidays);
             db.tConfigs = new Rows<Config>(
@@ -144,9 +145,11 @@ namespace Salary.Tests
         }
 
         /// <summary>
-        /// A context set over in-memory rows; Entity Framework's async queries run on them at once.
+        /// A context set over in-memory rows. The rules query it with LINQ, which builds on its
+        /// expression and provider; the provider also answers Entity Framework's async calls
+        /// (FirstOrDefaultAsync asks for an IDbAsyncQueryProvider), at once.
         /// </summary>
-        private class Rows<T> : DbSet<T>, IQueryable<T> where T : class
+        private class Rows<T> : DbSet<T>, IQueryable<T>, IDbAsyncQueryProvider where T : class
         {
             private readonly IQueryable<T> rows;
 
@@ -155,33 +158,17 @@ namespace Salary.Tests
                 rows = items.AsQueryable();
             }
 
-            Type IQueryable.ElementType => rows.ElementType;
-
             Expression IQueryable.Expression => rows.Expression;
 
-            IQueryProvider IQueryable.Provider => new Provider(rows.Provider);
+            IQueryProvider IQueryable.Provider => this;
 
-            IEnumerator<T> IEnumerable<T>.GetEnumerator() => rows.GetEnumerator();
+            public IQueryable CreateQuery(Expression expression) => rows.Provider.CreateQuery(expression);
 
-            IEnumerator IEnumerable.GetEnumerator() => rows.GetEnumerator();
-        }
+            public IQueryable<TElement> CreateQuery<TElement>(Expression expression) => rows.Provider.CreateQuery<TElement>(expression);
 
-        private class Provider : IDbAsyncQueryProvider
-        {
-            private readonly IQueryProvider inner;
+            public object Execute(Expression expression) => rows.Provider.Execute(expression);
 
-            public Provider(IQueryProvider inner)
-            {
-                this.inner = inner;
-            }
-
-            public IQueryable CreateQuery(Expression expression) => inner.CreateQuery(expression);
-
-            public IQueryable<TElement> CreateQuery<TElement>(Expression expression) => inner.CreateQuery<TElement>(expression);
-
-            public object Execute(Expression expression) => inner.Execute(expression);
-
-            public TResult Execute<TResult>(Expression expression) => inner.Execute<TResult>(expression);
+            public TResult Execute<TResult>(Expression expression) => rows.Provider.Execute<TResult>(expression);
 
             public Task<object> ExecuteAsync(Expression expression, CancellationToken token) => Task.FromResult(Execute(expression));
 

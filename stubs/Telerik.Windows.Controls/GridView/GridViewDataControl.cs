@@ -1025,7 +1025,7 @@ namespace Telerik.Windows.Controls.GridView
 
         private void GenerateColumns()
         {
-            if (!AutoGenerateColumns || ItemsSource == null || Columns.Any(c => !generatedColumns.Contains(c)))
+            if (!AutoGenerateColumns || ItemsSource == null)
             {
                 return;
             }
@@ -1040,7 +1040,12 @@ namespace Telerik.Windows.Controls.GridView
                 return;
             }
 
-            var properties = type.GetProperties().Where(p => p.CanRead && p.GetIndexParameters().Length == 0 && IsSimple(p.PropertyType)).ToList();
+            // Generated columns come after the declared ones, for the properties no declared
+            // column shows.
+            var declared = new HashSet<string>(Columns.Where(c => !generatedColumns.Contains(c))
+                .SelectMany(c => new[] { c.UniqueName, ((c as GridViewDataColumn)?.DataMemberBinding as Binding)?.Path?.Path })
+                .Where(n => n != null));
+            var properties = type.GetProperties().Where(p => p.CanRead && p.GetIndexParameters().Length == 0 && IsSimple(p.PropertyType) && !declared.Contains(p.Name)).ToList();
             if (generatedColumns.Select(c => c.UniqueName).SequenceEqual(properties.Select(p => p.Name)))
             {
                 return;
@@ -1085,17 +1090,6 @@ namespace Telerik.Windows.Controls.GridView
                 column.Owner = this;
                 AddLogicalChild(column);
                 attachedColumns.Add(column);
-            }
-            // Columns given by XAML or code replace generated ones.
-            if (generatedColumns.Count > 0 && Columns.Any(c => !generatedColumns.Contains(c)))
-            {
-                Dispatcher.BeginInvoke(new Action(() =>
-                {
-                    foreach (GridViewColumn old in generatedColumns.ToList())
-                    {
-                        Columns.Remove(old);
-                    }
-                }));
             }
             RefreshRows();
         }
