@@ -26,7 +26,15 @@ namespace Microsoft.Office.Interop.Word
         void Quit(ref object saveChanges, ref object originalFormat, ref object routeDocument);
 
         void OrganizerCopy(string source, string destination, string name, WdOrganizerObject kind);
+
+        event ApplicationEvents4_DocumentBeforeSaveEventHandler DocumentBeforeSave;
+
+        event ApplicationEvents4_DocumentBeforeCloseEventHandler DocumentBeforeClose;
     }
+
+    public delegate void ApplicationEvents4_DocumentBeforeSaveEventHandler(Document Doc, ref bool SaveAsUI, ref bool Cancel);
+
+    public delegate void ApplicationEvents4_DocumentBeforeCloseEventHandler(Document Doc, ref bool Cancel);
 
     public interface Options
     {

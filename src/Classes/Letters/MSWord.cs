@@ -144,6 +144,35 @@ namespace Salary.Classes.Letters
             }
         }
 
+        /// <summary>
+        /// Opens the file in a visible Word for the user to edit. The document is kept as
+        /// TempleteDocument, so saving it raises Saved and closing it raises Closed; the file is
+        /// the one DeleteFiles removes.
+        /// </summary>
+        public MSWordReturn OpenWordForEdit(string fileName)
+        {
+            TempleteFileName = fileName;
+            try
+            {
+                var openAppResult = OpenMSWord(true);
+                if (openAppResult.Code != ExitCode.Success)
+                    return openAppResult;
+                var openDocResult = OpenDocument(fileName, out TempleteDocument, true);
+                if (openDocResult.Code != ExitCode.Success)
+                {
+                    CloseMSWord();
+                    return openDocResult;
+                }
+                WordApplication.DocumentBeforeSave += WordApplication_DocumentBeforeSave;
+                WordApplication.DocumentBeforeClose += WordApplication_DocumentBeforeClose;
+                return MSWordReturn.OK();
+            }
+            catch (Exception e)
+            {
+                return new MSWordReturn(ExitCode.FileOpenFailure, e);
+            }
+        }
+
         #endregion
         #region Open/Close MS Word Documents
         private MSWordReturn OpenDocument(string inputFile, out Document doc, bool visible = false)
@@ -218,6 +247,7 @@ namespace Salary.Classes.Letters
                     CloseMSWord();
                     return openDocResult;
                 }
+                document = doc;
                 return MSWordReturn.OK();
             }
             catch (Exception e)
@@ -308,6 +338,7 @@ namespace Salary.Classes.Letters
                 }
 
                 CloseDocument(textDoc);
+                CopyOfLetter(docTemplete, showCopyOfLetter && !string.IsNullOrEmpty(copyOfLetter), copyOfLetter ?? string.Empty);
                 ReplaceAll(docTemplete, replacements);
                 if (mergeLists != null && mergeLists.Count > 0)
                     ReplaceMergeFields(docTemplete, mergeLists);
@@ -446,7 +477,7 @@ namespace Salary.Classes.Letters
                 while (r != null);
             }
         }
-        private string FormatMailMerge(string value, string type)
+        internal static string FormatMailMerge(string value, string type)
         {
             try
             {

@@ -304,7 +304,7 @@ namespace Salary.Classes.Letters
 
         public void MailMerge(ICollection<MergeList> mergeLists)
         {
-            Regex regex = new Regex(@"^\s*MERGEFIELD\s+(\w+)\s+\\\*\s+MERGEFORMAT");
+            Regex regex = new Regex(@"^\s*MERGEFIELD\s+([\w:]+)\s+\\\*\s+MERGEFORMAT");
             var Starts = CurrentDocument.MainDocumentPart.Document.Descendants<FieldChar>().Where(x => x.FieldCharType == FieldCharValues.Begin).ToList();
             var Ends = CurrentDocument.MainDocumentPart.Document.Descendants<FieldChar>().Where(x => x.FieldCharType == FieldCharValues.End).ToList();
             var HeaderParts = CurrentDocument.MainDocumentPart.HeaderParts;
@@ -344,11 +344,13 @@ namespace Salary.Classes.Letters
                             var match = regex.Match(run.InnerText);
                             if (match.Success)
                             {
-                                var key = match.Groups[1].Value;
-                                var ms = mergeLists.Where(x => x.Title == key);
+                                // A field named "Amount:money" is the variable "Amount",
+                                // written in the "money" format.
+                                var key = match.Groups[1].Value.Split(':');
+                                var ms = mergeLists.Where(x => x.Title == key[0]);
                                 if (ms.Count() > 0)
                                 {
-                                    replaceValue = ms.First().Value;
+                                    replaceValue = MSWord.FormatMailMerge(ms.First().Value, key.Length > 1 ? key[1] : null);
                                 }
                                 else
                                 {
@@ -402,8 +404,7 @@ namespace Salary.Classes.Letters
         public string[] GetMailMerges()
         {
             HashSet<string> list = new HashSet<string>();
-            // Unlike MailMerge, this pattern allows ':' in names, so keys listed here may not all
-            // be mergeable there.
+            // As in MailMerge, a name may carry its format after ':' (for example Amount:money).
             Regex regex = new Regex(@"^\s*MERGEFIELD\s+([\w:]+)\s+\\\*\s+MERGEFORMAT");
             var Starts = CurrentDocument.MainDocumentPart.Document.Descendants<FieldChar>().Where(x => x.FieldCharType == FieldCharValues.Begin).ToList();
             var Ends = CurrentDocument.MainDocumentPart.Document.Descendants<FieldChar>().Where(x => x.FieldCharType == FieldCharValues.End).ToList();

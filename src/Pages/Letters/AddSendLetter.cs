@@ -23,6 +23,7 @@ using Salary.Classes.Letters;
 using Salary.Models;
 using System.Security.Cryptography;
 using System.Security.Claims;
+using User = Salary.Classes.User;
 
 namespace Salary.Pages.Letters
 {
@@ -220,7 +221,7 @@ namespace Salary.Pages.Letters
             signers1.Clear();
             foreach (var signer in this.cmbOtherSigners.SelectedItems)
             {
-                signers1.Add((Signers)signer);
+                signers1.Add((Models.Signers)signer);
             }
             ViewModel.Waiting = true;
             if (await DatabaseOperator.SaveDatabase(db))
@@ -574,7 +575,7 @@ namespace Salary.Pages.Letters
                     {
                         var list = new List<UploadDownloadArg> { new UploadDownloadArg(str, fileName) };
                         var r = await fileUploader.StartUpload(list);
-                        if (!r.Succeed)
+                        if (!r.success)
                         {
                             Alert.Show(r.error, "آپلود فایل", this);
                             return;
@@ -595,7 +596,7 @@ namespace Salary.Pages.Letters
         {
 
             var r = await fileUploader.StartDownload(new List<UploadDownloadArg> { new UploadDownloadArg(stream, fileName) });
-            if (!r.Succeed)
+            if (!r.success)
             {
                 Alert.Show(r.error, "دانلود فایل", this);
                 return false;
@@ -688,7 +689,7 @@ namespace Salary.Pages.Letters
                 int respId = 0;
                 if (cmbRecepiants.SelectedItem != null)
                 {
-                    respId = (cmbRecepiants.SelectedItem as Recepiants).RecepiantId;
+                    respId = (cmbRecepiants.SelectedItem as Models.Recepiants).RecepiantId;
                 }
                 // The group is cleared and then reselected from the reloaded list. This refreshes
                 // the recipients bound to it and restores the previous recipient when it still
@@ -699,7 +700,7 @@ namespace Salary.Pages.Letters
                 {
                     cmbGroups.SelectedItem = (cmbGroups.ItemsSource as IEnumerable).OfType<Groups>().First(x => x.GroupId == groupId);
                     if (respId > 0)
-                        cmbRecepiants.SelectedItem = (cmbRecepiants.ItemsSource as IEnumerable).OfType<Recepiants>().First(x => x.RecepiantId == respId);
+                        cmbRecepiants.SelectedItem = (cmbRecepiants.ItemsSource as IEnumerable).OfType<Models.Recepiants>().First(x => x.RecepiantId == respId);
                 }
                 catch
                 { }
@@ -805,7 +806,7 @@ namespace Salary.Pages.Letters
             if (group == null)
                 return;
             string text;
-            var recepiant = this.cmbCopyRecepiants.SelectedItem as Recepiants;
+            var recepiant = this.cmbCopyRecepiants.SelectedItem as Models.Recepiants;
             // Without a recipient, only the group's description is added. Each copy line is
             // appended on its own line.
             if (recepiant == null)

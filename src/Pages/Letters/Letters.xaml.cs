@@ -70,7 +70,7 @@ namespace Salary.Pages.Letters
                 }
                 else
                 {
-                    UndoChangesHelper.UndoDbContext(database);
+                    Classes.UndoChangesHelper.UndoDbContext(database);
                 }
             };
             addSendLetter.Show();
@@ -222,14 +222,14 @@ namespace Salary.Pages.Letters
                     filename = letter.FileNameWithCopy;
                 }
                 var result = await fileUploader.StartDownload(new List<UploadDownloadArg> { new UploadDownloadArg(ms, filename) });
-                if (!result.Success)
+                if (!result.success)
                 {
-                    var msg = result.Message;
+                    var msg = result.error;
                     // This exact message text from the downloader is matched to add the hint about
                     // re-signing, which regenerates the stored files.
-                    if (result.Message == "فایل یافت نشد")
+                    if (result.error == "فایل یافت نشد")
                     {
-                        msg = result.Message + Environment.NewLine + "برای حل این مشکل نامه را مجدد امضا کنید";
+                        msg = result.error + Environment.NewLine + "برای حل این مشکل نامه را مجدد امضا کنید";
                     }
                     Classes.Alert.Show(msg, "دانلود فایل", this);
                     return false;
@@ -543,9 +543,9 @@ namespace Salary.Pages.Letters
                         files.Add(new UploadDownloadArg(new MemoryStream(), item.FileName));
                     }
                     var result1 = await fileUploader.StartDownload(files);
-                    if (!result1.Success)
+                    if (!result1.success)
                     {
-                        Classes.Alert.Show(result1.Message, null, this);
+                        Classes.Alert.Show(result1.error, null, this);
                         success = false;
                     }
                     else
@@ -559,9 +559,9 @@ namespace Salary.Pages.Letters
                             file.Stream.Position = 0;
                         }
                         var result2 = await fileUploader.StartUpload(files);
-                        if (!result2.Success)
+                        if (!result2.success)
                         {
-                            Classes.Alert.Show(result2.Message, null, this);
+                            Classes.Alert.Show(result2.error, null, this);
                             success = false;
                         }
                         files.ForEach(x =>
@@ -637,7 +637,7 @@ namespace Salary.Pages.Letters
                 ms.Write(word, 0, word.Length);
                 ms.Seek(0, SeekOrigin.Begin);
                 var openXml = new Classes.Letters.OpenXML();
-                openXml.Open(ms);
+                openXml.Open(ms, null);
                 return openXml.ToHtml().ToString();
             }
         }
@@ -754,7 +754,7 @@ namespace Salary.Pages.Letters
                                     }
                                     var result1 = await fileUploader.StartUpload(attachments);
                                     var saveDb = false;
-                                    if (result1.Success)
+                                    if (result1.success)
                                     {
                                         ViewModel.DataBase.tReport.Add(report);
                                         if (await Classes.DatabaseOperator.SaveDatabase(ViewModel.DataBase))
@@ -966,7 +966,7 @@ namespace Salary.Pages.Letters
                                     // so the uploader control's own progress stays visible.
                                     ViewModel.Waiting = false;
                                     var result = await fileUploader.StartUpload(uploadList);
-                                    if (result.Success)
+                                    if (result.success)
                                     {
                                         ViewModel.Waiting = true;
                                         letter.IsSigned = true;
@@ -975,7 +975,7 @@ namespace Salary.Pages.Letters
                                         await Classes.DatabaseOperator.SaveDatabase(ViewModel.DataBase);
                                         return true;
                                     }
-                                    Classes.Alert.Show(result.Message, " بارگزاری فایل‌ها", this);
+                                    Classes.Alert.Show(result.error, " بارگزاری فایل‌ها", this);
                                 }
                                 else
                                 {
@@ -1083,14 +1083,14 @@ namespace Salary.Pages.Letters
                                     {
                                         hideWaiting.Invoke();
                                         var result = await fileUploadAndDownload.StartUpload(uploadList);
-                                        if (result.Success)
+                                        if (result.success)
                                         {
                                             showWaiting.Invoke();
                                             letter.IsSigned = true;
                                             await Classes.DatabaseOperator.SaveDatabase(db);
                                             return true;
                                         }
-                                        Classes.Alert.Show(result.Message, " بارگزاری فایل‌ها");
+                                        Classes.Alert.Show(result.error, " بارگزاری فایل‌ها");
                                     }
                                     else
                                     {

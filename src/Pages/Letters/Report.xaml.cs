@@ -19,6 +19,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
 using Telerik.Windows.Controls;
+using User = Salary.Classes.User;
 
 namespace Salary.Pages.Letters
 {
@@ -518,7 +519,7 @@ namespace Salary.Pages.Letters
                     WordApplication.Saved += WordApplication_Saved;
                     WordApplication.Closed += WordApplication_Closed;
                     var openResult = WordApplication.OpenWordForEdit(fileName);
-                    if (openResult.Code != Salary.Classes.Letters.ReturnCode.Success)
+                    if (openResult.Code != Salary.Classes.Letters.ExitCode.Success)
                     {
                         throw new Exception("خطا در باز کردن نرم‌افزار Word" + System.Environment.NewLine + openResult.Message);
                     }
@@ -706,6 +707,15 @@ namespace Salary.Pages.Letters
                 });
                 return false;
             }
+        }
+
+        /// <summary>
+        /// Called when making the updated PDF ends, on success or failure: the viewer is usable
+        /// again.
+        /// </summary>
+        private void UpdateActiveViewer()
+        {
+            waiting.Busy = false;
         }
 
         private void pdfViewer_Loaded(object sender, RoutedEventArgs e)
