@@ -2,6 +2,7 @@ using FirstFloor.ModernUI.Windows.Controls;
 using Salary.Classes;
 using Salary.Models;
 using Salary.ViewModels.Letters;
+using User = Salary.Classes.User;
 using System;
 using System.IO;
 using System.Linq;
@@ -17,14 +18,14 @@ namespace Salary.Pages.Letters
         public Cheques Cheque { get; private set; }
         private LettersDatabaseEntities db;
         private bool IsAddingMode;
-        public AddSigner(LettersDatabaseEntities database, Signers signer = null)
+        public AddSigner(LettersDatabaseEntities database, Salary.Models.Signers signer = null)
         {
             InitializeComponent();
             db = database;
             IsAddingMode = signer == null;
             if (signer == null)
             {
-                signer = new Signers { Comany = User.CompanyId, IsLetterSigner = true };
+                signer = new Salary.Models.Signers { Comany = User.CompanyId, IsLetterSigner = true };
             }
             // Only users of the current company can be picked and linked to the signer.
             var users = User.UserDatabase.Users.Where(x => x.Company == User.CurrentCompany.Id).ToArray();
@@ -76,8 +77,8 @@ namespace Salary.Pages.Letters
             {
                 BitmapImage logo = new BitmapImage();
                 logo.BeginInit();
-                // The file stream is kept by the bitmap and not closed here; the picture is only
-                // displayed and is not copied onto the signer.
+                // The file stream is kept by the bitmap and not closed here; the image's two-way
+                // binding writes the picture onto the signer's SignImage as base64 PNG.
                 logo.StreamSource = dlg.OpenFile();
                 logo.EndInit();
                 image.Source = logo;

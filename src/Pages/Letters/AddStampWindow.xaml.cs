@@ -2,6 +2,7 @@ using FirstFloor.ModernUI.Windows.Controls;
 using Salary.Classes;
 using Salary.Models;
 using Salary.ViewModels.Letters;
+using User = Salary.Classes.User;
 using System;
 using System.IO;
 using System.Linq;
@@ -19,14 +20,14 @@ namespace Salary.Pages.Letters
         public Cheques Cheque { get; private set; }
         private LettersDatabaseEntities db;
         private bool IsAddingMode;
-        public AddStamp(LettersDatabaseEntities database, Stamps stamp = null)
+        public AddStamp(LettersDatabaseEntities database, Salary.Models.Stamps stamp = null)
         {
             InitializeComponent();
             db = database;
             IsAddingMode = stamp == null;
             if (stamp == null)
             {
-                stamp = new Stamps { Company = User.CompanyId };
+                stamp = new Salary.Models.Stamps { Company = User.CompanyId };
             }
             ViewModel.Stamp = stamp;
         }
@@ -75,8 +76,8 @@ namespace Salary.Pages.Letters
             {
                 BitmapImage logo = new BitmapImage();
                 logo.BeginInit();
-                // The opened file stream stays with the bitmap and is not disposed here; the image
-                // is only shown and is not stored on the stamp.
+                // The opened file stream stays with the bitmap and is not disposed here; the image's
+                // two-way binding writes the picture onto the stamp's Image as base64 PNG.
                 logo.StreamSource = dlg.OpenFile();
                 logo.EndInit();
                 image.Source = logo;

@@ -3,6 +3,7 @@ using FirstFloor.ModernUI.Windows.Controls;
 using OMEGA.HTML;
 using Salary.Classes;
 using Salary.ViewModels.Letters;
+using User = Salary.Classes.User;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
@@ -118,11 +119,11 @@ namespace Salary.Pages.Letters
                     using (Stream stream = File.Create(tempFileName))
                     {
                         var res = await fileUploader.StartDownload(new List<UploadDownloadArg>() { new UploadDownloadArg(stream, file.FileName) });
-                        if (!res.Ok)
-                            Classes.Alert.Show(res.Msg, "دانلود فایل", this);
+                        if (!res.success)
+                            Classes.Alert.Show(res.error, "دانلود فایل", this);
                         // The file is opened only after a successful download and after the stream
                         // is disposed, so its content is flushed to disk first.
-                        show = res.Ok;
+                        show = res.success;
                     }
                     if (show)
                         Process.Start(tempFileName);

@@ -2,6 +2,7 @@ using FirstFloor.ModernUI.Windows.Controls;
 using Salary.Classes;
 using Salary.Models;
 using Salary.ViewModels.Letters;
+using User = Salary.Classes.User;
 using Sarir.Database;
 using System.ComponentModel;
 using System.Data.Entity;

@@ -112,7 +112,7 @@ namespace Salary.Pages.Letters
                     else
                     {
                         ViewModel.Signers.Remove(newSigner);
-                        UndoChangesHelper.UndoDbContext(ViewModel.DataBase);
+                        Classes.UndoChangesHelper.UndoDbContext(ViewModel.DataBase);
                     }
                 }
                 break;

@@ -4,6 +4,7 @@ using Microsoft.Win32;
 using Salary.Classes;
 using Salary.Models;
 using Salary.ViewModels.Letters;
+using User = Salary.Classes.User;
 using System;
 using System.ComponentModel;
 using System.Globalization;
