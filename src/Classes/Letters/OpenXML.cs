@@ -136,17 +136,16 @@ namespace Salary.Classes.Letters
                     var str = Encoding.UTF8.GetString(svgData);
                     // فقط رنگ‌های داخل fill: رو هدف بگیر (نه style مثل display:inline)
                     // pattern: fill:#XXXXXX  یا  fill: #XXXXXX  یا  fill="#XXXXXX"
-                    var pattern = @"fill\s*[:=]\s*[""']?#([0-9A-Fa-f]{6})[""']?";
+                    var pattern = @"(fill\s*[:=]\s*[""']?)#[0-9A-Fa-f]{6}";
                     var gray = "#B0B0B0";
-                    // Every six-digit fill colour is replaced with a grey fill to mark a preview.
-                    // Shorthand three-digit colours and non-hex colours are not matched.
-                    str = Regex.Replace(str, pattern, $"fill:{gray}");
+                    // Every six-digit fill colour is replaced with grey to mark a preview; the
+                    // attribute or style around it is kept. Shorthand three-digit colours and
+                    // non-hex colours are not matched.
+                    str = Regex.Replace(str, pattern, "${1}" + gray);
                     svgData = Encoding.UTF8.GetBytes(str);
                 }
-                // Writes the new data over the part's stream. This assumes the stream is
-                // positioned at its start; if the new data is shorter than the old, trailing bytes
-                // may remain, depending on how the part stream behaves.
-                using (BinaryWriter writer = new BinaryWriter(imagePart.GetStream()))
+                // The part's stream is emptied first, so no byte of a longer old image remains.
+                using (BinaryWriter writer = new BinaryWriter(imagePart.GetStream(FileMode.Create)))
                 {
                     writer.Write(svgData);
                 }

@@ -79,14 +79,15 @@ namespace Salary.Classes.Letters
                 var merges = new Dictionary<string, string>();
                 if (mergeLists != null)
                 {
-                    foreach (var item in mergeLists)
+                    foreach (var item in mergeLists.Where(x => x.Title != null))
                         merges[item.Title] = item.Value;
                 }
                 Word = Word ?? new MSWord();
                 Check(Word.Make(textFile, templateFile, merges, Replacements(wordFile, persianNumbers), showCopy, copy, out WordDocument));
                 WordDocument.Save();
                 template.SetLength(0);
-                using (var file = File.OpenRead(templateFile))
+                // Word still holds the file open.
+                using (var file = new FileStream(templateFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     file.CopyTo(template);
                 }

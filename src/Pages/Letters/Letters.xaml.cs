@@ -965,6 +965,9 @@ namespace Salary.Pages.Letters
                                     // The busy indicator is hidden during the upload, presumably
                                     // so the uploader control's own progress stays visible.
                                     ViewModel.Waiting = false;
+                                    // The made PDFs end where they were written; the upload reads
+                                    // from the stream's position.
+                                    uploadList.ForEach(x => x.Stream.Seek(0, SeekOrigin.Begin));
                                     var result = await fileUploader.StartUpload(uploadList);
                                     if (result.success)
                                     {
@@ -1082,6 +1085,7 @@ namespace Salary.Pages.Letters
                                     if (saveDb)
                                     {
                                         hideWaiting.Invoke();
+                                        uploadList.ForEach(x => x.Stream.Seek(0, SeekOrigin.Begin));
                                         var result = await fileUploadAndDownload.StartUpload(uploadList);
                                         if (result.success)
                                         {

@@ -420,12 +420,12 @@ namespace Salary.Pages.Letters
                             var letter = await new LettersDatabaseEntities().Letters_View.FirstOrDefaultAsync(x => x.LetterId == letterId);
                             string file;
                             var window = new ShowLetter(letter.AllowPrintOnSarbarg, letter.HasCopy.GetValueOrDefault());
+                            var viewModel = window.ViewModel as ShowLetterViewModel;
                             if (window.ShowDialog() != true)
                             {
                                 file = letter.FileNameWithSarbarg ?? letter.FileName;
                             }
-                            var viewModel = window.ViewModel as ShowLetterViewModel;
-                            if (viewModel.ShowBackground)
+                            else if (viewModel.ShowBackground)
                             {
                                 if (viewModel.ShowCopyOfLetter)
                                 {

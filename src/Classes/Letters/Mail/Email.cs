@@ -4,7 +4,6 @@ using MimeKit;
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
@@ -66,7 +65,7 @@ namespace Salary.Classes.Letters.Mail
 
         private static string MakeHtml(Arguments arguments)
         {
-            string encode(string text) => WebUtility.HtmlEncode(text ?? string.Empty);
+            string encode(string text) => (text ?? string.Empty).Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
             // The text is HTML; of a whole page only its body is taken.
             var text = arguments.Text ?? string.Empty;
             var body = Regex.Match(text, @"<body[^>]*>(.*)</body>", RegexOptions.Singleline | RegexOptions.IgnoreCase);
