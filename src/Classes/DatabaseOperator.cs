@@ -559,8 +559,8 @@ namespace Salary.Classes
             // Dates after this boundary use the newer tax coefficient and no toll; the boundary
             // day itself still gets the older rates.
             var dt1402 = new DateTime(2024, 3, 19);
-            var toll = date > dt1402 ? 0 : Settings.Default.TollCoef;
-            return (date > dt1402 ?
+            var toll = date.Date > dt1402 ? 0 : Settings.Default.TollCoef;
+            return (date.Date > dt1402 ?
                 Settings.Default.TaxCoef1403
                 : Settings.Default.TaxCoef, toll);
         }

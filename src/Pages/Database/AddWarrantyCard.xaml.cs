@@ -19,9 +19,9 @@ namespace Salary.Pages.Database
     public partial class AddWarrantyCard
     {
         int Id;
-        public WarrantyCards WarrantyCard { get { return ViewModel.WarrantyCard; } }
+        public Salary.WarrantyCards WarrantyCard { get { return ViewModel.WarrantyCard; } }
         public bool Print { get; private set; }
-        WarrantyCards Card;
+        Salary.WarrantyCards Card;
         bool IsAdded;
         /// <summary>
         /// A null card id means add mode with a new card for the customer; otherwise the card with
@@ -34,7 +34,7 @@ namespace Salary.Pages.Database
             if (warrantyCard == null)
             {
                 ViewModel.IsAddingMode = true;
-                Card = new WarrantyCards() { fkCustomerId = customer.customerID, customers = customer, WarrantyStart = DateTime.Now, WarrantyEnd = DateTime.Now };
+                Card = new Salary.WarrantyCards() { fkCustomerId = customer.customerID, customers = customer, WarrantyStart = DateTime.Now, WarrantyEnd = DateTime.Now };
             }
             else
                 Id = warrantyCard.Value;

@@ -111,9 +111,8 @@ namespace Salary.Pages.Database
 		/// </summary>
 		private async System.Threading.Tasks.Task ChequeDialog(AddCheque dlg)
 		{
-			// Gated on the AddFormalFactor permission, not AddCheque; without it the dialog is
-			// never shown.
-			if (!User.GetPermission(Actions.AddFormalFactor, true))
+			// Without the AddCheque permission the dialog is never shown.
+			if (!User.GetPermission(Actions.AddCheque, true))
 				return;
             try
             {

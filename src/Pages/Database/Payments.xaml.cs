@@ -72,8 +72,8 @@ namespace Salary.Pages.Database
         {
             ViewModel.Waiting = true;
             Button b = sender as Button;
-            // The grid binds CommandParameter to the row ID, so the receipt link is built as
-            // PaymentShowLink + "/" + ID.
+            // The grid binds CommandParameter to the payment's RefID, so the receipt link is built
+            // as PaymentShowLink + "/" + RefID.
             string id = b.CommandParameter.ToString();
             await Task.Run(() =>
             {

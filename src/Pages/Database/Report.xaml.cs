@@ -117,7 +117,7 @@ namespace Salary.Pages.Database
         bool _IsLabel = false;
 
         LabelTypes _type;
-        int _noCopeis;
+        int _noCopeis = 1;
         public ICommand PrintCommand
         {
             get;

@@ -124,7 +124,7 @@ public partial class Transfers : IPageContent
                 Application.Current.Dispatcher.Invoke(() =>
                 {
                     ViewModel.Waiting = false;
-                    System.Diagnostics.Process.Start($"{Settings.Default.BarnamehShowLink}/{url}");
+                    System.Diagnostics.Process.Start($"{Properties.Settings.Default.BarnamehShowLink}/{url}");
                 });
             }
             catch (Exception ex)
@@ -206,7 +206,7 @@ public partial class Transfers : IPageContent
                     // The found flag tells the dispatch page whether a post record already exists
                     // for this transfer.
                     System.Diagnostics.Process.Start(
-                        $"{Settings.Default.BarnamehSendPost}?id={id}&found={found}");
+                        $"{Properties.Settings.Default.BarnamehSendPost}?id={id}&found={found}");
                 });
             }
             catch (Exception ex)

@@ -1,6 +1,7 @@
 // Stand-in for Telerik UI for WPF, written from the project's callers: a busy overlay on
-// ContentControl, tabs on TabControl/TabItem, and a data pager that pages through a grid's rows
-// (templates in Themes/generic.xaml).
+// ContentControl, tabs on TabControl/TabItem, and a data pager that pages through a grid's rows,
+// or hands a grid bound to its PagedSource one page of its Source (templates in
+// Themes/generic.xaml).
 using System;
 using System.Collections;
 using System.Collections.Specialized;
@@ -67,7 +68,13 @@ namespace Telerik.Windows.Controls
         public static readonly DependencyProperty SourceProperty = DependencyProperty.Register(
             nameof(Source), typeof(IEnumerable), typeof(RadDataPager), new PropertyMetadata(null, OnSourceChanged));
 
+        private static readonly DependencyPropertyKey PagedSourcePropertyKey = DependencyProperty.RegisterReadOnly(
+            nameof(PagedSource), typeof(IEnumerable), typeof(RadDataPager), new PropertyMetadata(null));
+
+        public static readonly DependencyProperty PagedSourceProperty = PagedSourcePropertyKey.DependencyProperty;
+
         private int pageIndex;
+        private int pageSize;
         private TextBlock info;
 
         static RadDataPager()
@@ -81,7 +88,27 @@ namespace Telerik.Windows.Controls
             set { SetValue(SourceProperty, value); }
         }
 
-        public int PageSize { get; set; }
+        public int PageSize
+        {
+            get
+            {
+                return pageSize;
+            }
+            set
+            {
+                pageSize = value;
+                UpdatePagedSource();
+            }
+        }
+
+        /// <summary>
+        /// The rows of the current page of Source, for a grid bound to it; all of Source when
+        /// PageSize is 0.
+        /// </summary>
+        public IEnumerable PagedSource
+        {
+            get { return (IEnumerable)GetValue(PagedSourceProperty); }
+        }
 
         private int Count => Source == null ? 0 : (Source as ICollection)?.Count ?? Source.Cast<object>().Count();
 
@@ -113,7 +140,20 @@ namespace Telerik.Windows.Controls
             {
                 GridViewDataControl.FromItems(items)?.ScrollIntoView(items[pageIndex * PageSize]);
             }
+            UpdatePagedSource();
             ShowInfo();
+        }
+
+        private void UpdatePagedSource()
+        {
+            // A pager over a grid's own rows pages by scrolling; nothing is bound to its PagedSource.
+            if (Source is ItemCollection)
+            {
+                return;
+            }
+            SetValue(PagedSourcePropertyKey, Source == null || PageSize <= 0
+                ? Source
+                : Source.Cast<object>().Skip(pageIndex * PageSize).Take(PageSize).ToList());
         }
 
         private void ShowInfo()
@@ -136,12 +176,14 @@ namespace Telerik.Windows.Controls
                 newSource.CollectionChanged += pager.OnSourceCollectionChanged;
             }
             pager.pageIndex = 0;
+            pager.UpdatePagedSource();
             pager.ShowInfo();
         }
 
         private void OnSourceCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             pageIndex = Math.Min(pageIndex, PageCount - 1);
+            UpdatePagedSource();
             ShowInfo();
         }
     }

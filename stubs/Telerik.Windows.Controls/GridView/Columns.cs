@@ -364,22 +364,27 @@ namespace Telerik.Windows.Controls
     /// </summary>
     public class GridViewComboBoxColumn : GridViewDataColumn
     {
-        private IEnumerable itemsSource;
+        /// <summary>
+        /// A dependency property, so a view can bind it to a list of its view model (the column
+        /// sees the grid's DataContext).
+        /// </summary>
+        public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register(
+            nameof(ItemsSource), typeof(IEnumerable), typeof(GridViewComboBoxColumn),
+            new PropertyMetadata(null, (d, e) => ((GridViewComboBoxColumn)d).OnItemsSourceChanged((IEnumerable)e.NewValue)));
+
         private List<object> options;
 
         public IEnumerable ItemsSource
         {
-            get
-            {
-                return itemsSource;
-            }
-            set
-            {
-                itemsSource = value;
-                // A query is read once; a live collection is read on each lookup.
-                options = value == null || value is INotifyCollectionChanged ? null : value.Cast<object>().ToList();
-                Owner?.RefreshRows();
-            }
+            get { return (IEnumerable)GetValue(ItemsSourceProperty); }
+            set { SetValue(ItemsSourceProperty, value); }
+        }
+
+        private void OnItemsSourceChanged(IEnumerable value)
+        {
+            // A query is read once; a live collection is read on each lookup.
+            options = value == null || value is INotifyCollectionChanged ? null : value.Cast<object>().ToList();
+            Owner?.RefreshRows();
         }
 
         public string SelectedValueMemberPath { get; set; }
