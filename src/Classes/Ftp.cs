@@ -127,10 +127,11 @@ namespace Salary.Classes
                 long total = input.CanSeek ? input.Length - input.Position : 0;
                 using (var output = await request.GetRequestStreamAsync())
                     await Copy(input, output, total, token);
-                using (await request.GetResponseAsync())
-                {
-                }
-                Complete?.Invoke(null);
+                // The server's closing reply ("226 Transfer complete.") goes to Complete.
+                string status;
+                using (var response = (FtpWebResponse)await request.GetResponseAsync())
+                    status = response.StatusDescription;
+                Complete?.Invoke(status);
             }
             catch (Exception e) when (e is WebException || e is IOException || e is OperationCanceledException)
             {

@@ -15,7 +15,10 @@ namespace Salary.Classes
     /// </summary>
     public static class SMS
     {
-        private const string Url = "https://console.melipayamak.com";
+        /// <summary>
+        /// The SMS provider's address, from the SMSUrl setting.
+        /// </summary>
+        private static string Url => Properties.Settings.Default.SMSUrl;
 
         public static async Task<SMSResult> SendSMS(SMSArgs args, string phone, string key)
         {

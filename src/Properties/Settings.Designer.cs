@@ -255,7 +255,7 @@ namespace Salary.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost/accounts/official")]
         public global::System.String OfficialBankAccountUrl {
             get {
                 return ((global::System.String)(this["OfficialBankAccountUrl"]));
@@ -264,7 +264,7 @@ namespace Salary.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost/accounts")]
         public global::System.String UnofficialBankAccountUrl {
             get {
                 return ((global::System.String)(this["UnofficialBankAccountUrl"]));
@@ -349,6 +349,60 @@ namespace Salary.Properties {
         public global::System.Int32 SMTPPort {
             get {
                 return ((global::System.Int32)(this["SMTPPort"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost")]
+        public global::System.String SMSUrl {
+            get {
+                return ((global::System.String)(this["SMSUrl"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost/telegram")]
+        public global::System.String TelegramUrl {
+            get {
+                return ((global::System.String)(this["TelegramUrl"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost/telegrambot")]
+        public global::System.String TelegramBotUrl {
+            get {
+                return ((global::System.String)(this["TelegramBotUrl"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost/whatsapp")]
+        public global::System.String WhatsAppUrl {
+            get {
+                return ((global::System.String)(this["WhatsAppUrl"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost/factor")]
+        public global::System.String FactorShowLink {
+            get {
+                return ((global::System.String)(this["FactorShowLink"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost/payment")]
+        public global::System.String PaymentLink {
+            get {
+                return ((global::System.String)(this["PaymentLink"]));
             }
         }
         

@@ -11,6 +11,7 @@ using System.Windows.Controls;
 using System.Data;
 using Salary.ViewModels.Database;
 using System.Data.Entity;
+using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
 using System.Globalization;
 using System.Security.Cryptography;

@@ -31,7 +31,7 @@ namespace Salary.Pages.Database
         public AddInk(
             DatabaseEntities database,
             IQueryable<InkUseAndSell> inks,
-            customers customer)
+            customers customer = null)
         {
             InitializeComponent();
             this.db = database;

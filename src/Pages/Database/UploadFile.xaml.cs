@@ -41,9 +41,8 @@ public partial class UploadFile : FirstFloor.ModernUI.Windows.Controls.ModernWin
             try
             {
                 waiting.IsActive = true;
-                // Positional deconstruction puts the fourth element, the encrypted code, into
-                // fileName. That value becomes the remote file name.
-                var (exist, _, enCode, fileName) = await GetCode();
+                // The plain code becomes the remote file name, the name FactorIsExists looks for.
+                var (exist, _, fileName, enCode) = await GetCode();
                 if (exist)
                 {
                     var res =
@@ -57,9 +56,9 @@ public partial class UploadFile : FirstFloor.ModernUI.Windows.Controls.ModernWin
 
                 try
                 {
-                    var ftp = new Ftp(Settings.Default.FTPInvoiceServer,
-                        Settings.Default.FTPInvoiceUserName,
-                        Settings.Default.FTPInvoicePassword);
+                    var ftp = new Ftp(Properties.Settings.Default.FTPInvoiceServer,
+                        Properties.Settings.Default.FTPInvoiceUserName,
+                        Properties.Settings.Default.FTPInvoicePassword);
                     // The outcome arrives through these events rather than the awaited call.
                     // Complete and Error re-enable the button and stop the ring.
                     ftp.ProgressChanged += Ftp_ProgressChanged;

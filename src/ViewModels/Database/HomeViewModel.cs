@@ -1105,8 +1105,8 @@ public class HomeViewModel : NotifyPropertyChanged, IDataErrorInfo
         // isFormal selects the official or unofficial bank-account page. Callers pass true when
         // SendSMSSendInformal is false.
         var bankAccountUrl = isFormal
-            ? Settings.Default.OfficialBankAccountUrl
-            : Settings.Default.UnofficialBankAccountUrl;
+            ? Properties.Settings.Default.OfficialBankAccountUrl
+            : Properties.Settings.Default.UnofficialBankAccountUrl;
         smsBody = smsBody + "مشاهده شماره حساب:" + Environment.NewLine + bankAccountUrl + Environment.NewLine;
 
         #endregion
@@ -1205,8 +1205,8 @@ public class HomeViewModel : NotifyPropertyChanged, IDataErrorInfo
         message += paymentLine;
 
         var bankAccountUrl = isFormal
-            ? Settings.Default.OfficialBankAccountUrl
-            : Settings.Default.UnofficialBankAccountUrl;
+            ? Properties.Settings.Default.OfficialBankAccountUrl
+            : Properties.Settings.Default.UnofficialBankAccountUrl;
         message += "🏦 <a href=\"" + bankAccountUrl + "\">مشاهده شماره حساب</a>" +
                    Environment.NewLine;
 
@@ -1447,15 +1447,15 @@ public class HomeViewModel : NotifyPropertyChanged, IDataErrorInfo
             // every other type falls back to the Paya text.
             if ((RemittanceTypeEnum)RemittanceType == default(RemittanceTypeEnum))
             {
-                message = Settings.Default.BankDeposit;
+                message = Properties.Settings.Default.BankDeposit;
             }
             else if ((RemittanceTypeEnum)RemittanceType == RemittanceTypeEnum.Sahab)
             {
-                message = Settings.Default.SahabDeposit;
+                message = Properties.Settings.Default.SahabDeposit;
             }
             else
             {
-                message = Settings.Default.PayaDeposit;
+                message = Properties.Settings.Default.PayaDeposit;
             }
 
             message = message.Replace("{acc}", SendSMSAccountNo);
@@ -1484,7 +1484,7 @@ public class HomeViewModel : NotifyPropertyChanged, IDataErrorInfo
 
         try
         {
-            var message = Settings.Default.AutoDeposit;
+            var message = Properties.Settings.Default.AutoDeposit;
             // An account number must be selected first. SelectedAccountNumber is nulled on every
             // customer change, and a null value throws into the catch.
             message = message.Replace("{text}", SelectedAccountNumber.Text);

@@ -1,7 +1,9 @@
-// Part of the stand-in for the Telegram client: the message a Telegram send carries, written from
-// the project's callers (SendMessage, HomeViewModel).
 namespace Salary.Classes
 {
+    /// <summary>
+    /// What a Telegram send carries besides the text: the customer's names for the contact, and an
+    /// optional photo (the invoice image) with its caption.
+    /// </summary>
     public class TelegramArgs
     {
         public string FirstName { get; set; }
