@@ -104,10 +104,10 @@ namespace Salary.Pages.Database
                     if (e.PropertyName == nameof(ViewModel.Factor.Date))
                     {
                         var coefs = Classes.DatabaseOperator.GetTaxCoef(ViewModel.Factor.Date);
-                        ViewModel.Factor.taxCoef = coefs.taxCoef;
-                        ViewModel.Factor.AvarezCoef = coefs.rollCoef;
-                        totalFooter.RollCoef = coefs.rollCoef;
-                        totalFooter.TaxCoef = coefs.taxCoef;
+                        ViewModel.Factor.taxCoef = coefs.TaxCoef;
+                        ViewModel.Factor.AvarezCoef = coefs.TollCoef;
+                        totalFooter.RollCoef = coefs.TollCoef;
+                        totalFooter.TaxCoef = coefs.TaxCoef;
                     }
                 }, true);
 
@@ -226,7 +226,7 @@ namespace Salary.Pages.Database
         {
             try
             {
-                var formalRow = e.Cell.DataContext as FormalFactors;
+                var formalRow = e.Cell.DataContext as Salary.FormalFactors;
                 // Picking a good fills the unit price from its sell price; when the good has no
                 // sell price, the price already typed stays.
                 if (e.Cell.Column.UniqueName == "Goods")
@@ -272,7 +272,7 @@ namespace Salary.Pages.Database
                 {
                     try
                     {
-                        db.FormalFactors.Remove(item as FormalFactors);
+                        db.FormalFactors.Remove(item as Salary.FormalFactors);
                     }
                     catch { }
                 }
@@ -316,7 +316,7 @@ namespace Salary.Pages.Database
                 // Progress billing needs a chosen agreement with a positive Id.
                 if (id.Value > 0)
                 {
-                    var row = (sender as Button).CommandParameter as FormalFactors;
+                    var row = (sender as Button).CommandParameter as Salary.FormalFactors;
                     RadWindow.Prompt(new DialogParameters()
                     {
                         Content = "درصد پیشرفت پروژه",

@@ -16,6 +16,7 @@ using DocumentFormat.OpenXml.Wordprocessing;
 using FirstFloor.ModernUI.Windows;
 using System.Text.RegularExpressions;
 using Telerik.Windows.Data;
+using Telerik.Windows.Controls;
 using System.Data.SqlTypes;
 
 namespace Salary.Pages.Database
@@ -142,7 +143,9 @@ namespace Salary.Pages.Database
                             {
                                 adapter.Fill(ds);
                             });
-                            grid.ItemsSource = ds;
+                            // The first result set is shown; a statement that returns none
+                            // leaves the grid empty.
+                            grid.ItemsSource = ds.Tables.Count > 0 ? ds.Tables[0].DefaultView : null;
                         }
                     }
                     catch (Exception ex)

@@ -56,10 +56,6 @@ namespace Salary.Pages.Database
             }
         }
 
-        public void OnNavigatingFrom(CancelEventArgs e)
-        {
-        }
-
         public void OnNavigatedFrom()
         {
         }
@@ -77,7 +73,7 @@ namespace Salary.Pages.Database
 
             await ViewModel.FillData();
         }
-        public void OnNavigatingFrom(FirstFloor.ModernUI.Windows.Navigation.NavigatingCancelEventArgs e)
+        public void OnNavigatingFrom(CancelEventArgs e)
         {
             if (ViewModel.DataBase.ChangeTracker.HasChanges())
                 if (ModernDialog.ShowMessage("تغییرات ذخیره نشده است. آیا مایل به خروج هستید؟", "", MessageBoxButton.YesNo) ==
@@ -97,7 +93,7 @@ namespace Salary.Pages.Database
             // The CommandParameter must be a boxed int holding the transfer id. Null or any other
             // type throws here.
             var id = (int)((sender as Button)?.CommandParameter);
-            var print = new Transfers(false);
+            var print = new Salary.Reports.DatabaseReports.Transfers(false);
             print.ReportParameters["Id"].Value = id;
             var report = new Report(print, true, LabelTypes.Address);
             report.Show();
@@ -106,7 +102,7 @@ namespace Salary.Pages.Database
         private void btnPost_Click(object sender, RoutedEventArgs e)
         {
             var id = (int)((sender as Button)?.CommandParameter);
-            var print = new TransfersPost(false);
+            var print = new Salary.Reports.DatabaseReports.TransfersPost(false);
             print.ReportParameters["Id"].Value = id;
             var report = new Report(print, true, LabelTypes.Address);
             report.Show();
