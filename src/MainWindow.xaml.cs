@@ -1,6 +1,7 @@
+using FirstFloor.ModernUI.Windows;
+using FirstFloor.ModernUI.Windows.Navigation;
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
@@ -19,6 +20,8 @@ namespace Salary
         public MainWindow()
         {
             InitializeComponent();
+            // The customers page is where work starts.
+            Loaded += async (s, e) => await NavigateTo(typeof(Pages.Database.Customers));
         }
 
         /// <summary>
@@ -47,8 +50,10 @@ namespace Salary
             if (page == currentPage)
                 return;
 
-            var e = new CancelEventArgs();
+            // A few older pages use ModernUI's IContent hooks instead of IPageContent.
+            var e = new NavigatingCancelEventArgs();
             (currentPage as IPageContent)?.OnNavigatingFrom(e);
+            (currentPage as IContent)?.OnNavigatingFrom(e);
             if (e.Cancel)
                 return;
             (page as IPageContent)?.OnNavigatingTo(e);
@@ -59,6 +64,8 @@ namespace Salary
             currentPage = page;
             PageHost.Content = page;
             (oldPage as IPageContent)?.OnNavigatedFrom();
+            (oldPage as IContent)?.OnNavigatedFrom(new NavigationEventArgs());
+            (page as IContent)?.OnNavigatedTo(new NavigationEventArgs());
             if (page is IPageContent content)
                 await content.OnNavigatedTo();
         }
