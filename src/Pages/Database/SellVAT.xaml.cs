@@ -201,7 +201,7 @@ namespace Salary.Pages.Database
             ttms.KharidarNationalCode = row.formal_NationalCode;
             ttms.StateCode =  row.formal_state_TTMS_code;
             ttms.CityCode = row.formal_city_TTMS_code;
-            var saveSuccessful = Validators.DataValidator.Validate(ttms, out var results);
+            var saveSuccessful = Classes.Validators.DataValidator.Validate(ttms, out var results);
             return (saveSuccessful, results);
         }
         
