@@ -45,7 +45,8 @@ namespace Telerik.Reporting
 
     public enum ReportParameterType
     {
-        Integer
+        Integer,
+        Boolean
     }
 
     public class ReportParameter

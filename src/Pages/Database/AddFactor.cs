@@ -187,6 +187,12 @@ namespace Salary.Pages.Database
             }
         }
 
+        /// <summary>
+        /// The tax subject the invoice's own tax number is stored under: Return for a return on
+        /// sales, Normal otherwise, as the send window looks it up by the type it sends.
+        /// </summary>
+        int TaxTypeId => (int)(ViewModel.Factor.IsReturnInvoice ? OMEGA.TaxCollection.TaxInvoiceTypes.Return : OMEGA.TaxCollection.TaxInvoiceTypes.Normal);
+
         private void AddTaxIdToDatabase()
         {
             var company = User.CurrentCompany;
@@ -197,7 +203,7 @@ namespace Salary.Pages.Database
             var newItem = new tTaxInvoiceNumbers()
             {
                 fkHeaderId = ViewModel.Factor.Id,
-                fkTypeId = 1,
+                fkTypeId = TaxTypeId,
                 InternalInvoiceNumber = Internal,
                 TaxId = Tax
             };
@@ -293,12 +299,12 @@ namespace Salary.Pages.Database
                 DefaultFocusedButton = ResponseButton.Cancel,
                 Closed = (ss, ee) =>
                 {
-                    // Confirming drops the invoice's type 1 tax numbers and creates new ones; both
-                    // changes take effect only on the next save.
+                    // Confirming drops the invoice's own tax numbers (Normal, or Return for a
+                    // return) and creates new ones; both changes take effect only on the next save.
                     if (ee.DialogResult ?? false)
                     {
                         var item = from i in db.tTaxInvoiceNumbers
-                                   where i.fkTypeId == 1 && i.fkHeaderId == ViewModel.Factor.Id
+                                   where i.fkTypeId == TaxTypeId && i.fkHeaderId == ViewModel.Factor.Id
                                    select i;
                         db.tTaxInvoiceNumbers.RemoveRange(item);
                         AddTaxIdToDatabase();

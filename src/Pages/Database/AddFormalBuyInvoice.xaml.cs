@@ -20,10 +20,10 @@ namespace Salary.Pages.Database
     public partial class AddFormalBuyInvoice : ModernWindow
     {
         /// <summary>
-        /// Set by InitAsync in edit mode; the adding constructor puts the new header on
-        /// ViewModel.Factor instead.
+        /// The header on ViewModel.Factor: the new one the adding constructor makes, or the one
+        /// InitAsync loads in edit mode.
         /// </summary>
-        public FormalBuyInvoiceHeader Factor { get; private set; }
+        public FormalBuyInvoiceHeader Factor => ViewModel.Factor;
         DatabaseEntities db;
         /// <summary>
         /// True only when built for a new invoice; edit mode loads the header by Id on Loaded.
