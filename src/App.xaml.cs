@@ -53,9 +53,19 @@ namespace Salary
             Interlocked.Increment(ref keepAliveCount);
         }
 
+        /// <summary>
+        /// A release with no hold left is ignored, so an extra release can't cancel a later hold.
+        /// </summary>
         public static void ReleaseFromKeepAlive()
         {
-            Interlocked.Decrement(ref keepAliveCount);
+            int count;
+            do
+            {
+                count = keepAliveCount;
+                if (count == 0)
+                    return;
+            }
+            while (Interlocked.CompareExchange(ref keepAliveCount, count - 1, count) != count);
         }
 
         private void IdleTimer_Tick(object sender, EventArgs e)
