@@ -1,6 +1,3 @@
-using FirstFloor.ModernUI.Presentation;
-using Salary.ViewModels.Database;
-
 namespace Salary.Classes
 {
     /// <summary>

@@ -1,5 +1,3 @@
-using Microsoft.Office.Interop.Word;
-
 namespace Salary.Pages
 {
     public enum FileTypes

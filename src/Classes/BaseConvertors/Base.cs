@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text;
 
 namespace Salary.Classes.BaseConvertors
@@ -13,9 +14,9 @@ namespace Salary.Classes.BaseConvertors
 
         public string Encode(byte[] data)
         {
-            // BigInteger reads the bytes as little-endian two's complement, so a last byte of 0x80
-            // or more makes the value negative; the loop then emits only one digit.
-            System.Numerics.BigInteger intData = new System.Numerics.BigInteger(data);
+            // BigInteger reads the bytes as little-endian two's complement; the zero byte added at
+            // the top keeps a last byte of 0x80 or more from making the value negative.
+            System.Numerics.BigInteger intData = new System.Numerics.BigInteger(data.Concat(new byte[] { 0 }).ToArray());
             StringBuilder result = new StringBuilder();
             do
             {
@@ -34,7 +35,12 @@ namespace Salary.Classes.BaseConvertors
                 // right end.
                 result += val * System.Numerics.BigInteger.Pow(_alphabet.Length, data.Length - i - 1);
             }
-            return result.ToByteArray();
+            // ToByteArray adds a zero sign byte above a top byte of 0x80 or more; it is not part
+            // of the encoded data.
+            var bytes = result.ToByteArray();
+            if (bytes.Length > 1 && bytes[bytes.Length - 1] == 0)
+                Array.Resize(ref bytes, bytes.Length - 1);
+            return bytes;
         }
 
     }

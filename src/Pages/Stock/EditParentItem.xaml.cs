@@ -1,13 +1,9 @@
 using FirstFloor.ModernUI.Windows;
 using FirstFloor.ModernUI.Windows.Controls;
-using Newtonsoft.Json.Linq;
 using System;
 using System.Data.Entity;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Forms;
-using Telerik.Windows;
-using MimeKit.Tnef;
 using Salary.Models.SepidarOnline;
 using Salary.Models.SepidarOffline;
 using Salary.Classes;

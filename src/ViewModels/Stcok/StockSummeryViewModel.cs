@@ -72,9 +72,9 @@ namespace Salary.ViewModels.Stcok
             {
                 // The summary is read only after a successful sync. On failure the previous
                 // Summery stays on screen.
-                if (await Database.Sepidar.SyncDatabases())
+                if (await Classes.Database.Sepidar.SyncDatabases())
                 {
-                    var currentFiscalYear = await Database.Sepidar.GetCurrentFiscalYear(offlineDb);
+                    var currentFiscalYear = await Classes.Database.Sepidar.GetCurrentFiscalYear(offlineDb);
                     // The current fiscal year is passed as both arguments.
                     MainSummery = await OnlineDatabase.fItemStockSummeryTotal(currentFiscalYear, currentFiscalYear)
                         .ToListAsync();
