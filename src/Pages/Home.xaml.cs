@@ -57,7 +57,6 @@ namespace Salary.Pages
         private void showUserField()
         {
             gridConnectionError.Visibility = Visibility.Hidden;
-            txtUserName.Text = "sdsf";
         }
 
         private async Task FillData()

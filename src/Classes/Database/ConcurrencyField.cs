@@ -23,7 +23,7 @@ namespace Salary.Classes.Database
 		public object DatabaseDisplayValue { get; set; }
 		public string DatabaseFileExtension { get; set; }
 		public object ResultValue { get; set; }
-		public bool IsFile => UserValue is byte[];
+		public bool IsFile => UserValue is byte[] || DatabaseValue is byte[];
 		public List<ConcurrencyChoice> Choices { get; set; }
 		/// <summary>
 		/// Uses object.Equals, so byte[] values compare by reference and two identical files still

@@ -60,6 +60,7 @@ namespace Salary.Pages.Documents
             // long as it runs.
             ftp.Error += error =>
             {
+                fileUploaded = false;
                 ViewModel.Progress = 0;
                 btnUpload.IsEnabled = true;
                 btnOK.IsEnabled = true;
@@ -69,6 +70,8 @@ namespace Salary.Pages.Documents
             };
             ftp.Complete += error =>
             {
+                // Only the upload raises Complete here, so the file is on the server.
+                fileUploaded = true;
                 btnUpload.IsEnabled = true;
                 btnOK.IsEnabled = true;
                 btnCancel.IsEnabled = true;
@@ -238,8 +241,6 @@ namespace Salary.Pages.Documents
                 dlg.FileName , FTPPath);
 
                 extension = System.IO.Path.GetExtension(dlg.FileName);
-                // Set once the upload call returns, even if the Error event has fired.
-                fileUploaded = true;
             }
         }
         #endregion

@@ -37,6 +37,8 @@ namespace Salary.Pages.Documents
         {
             DatabaseOperator.ClearAllFilters(grid);
             await ViewModel.FillData(grid);
+            // Files are fetched from the company's folder that AddDocument uploads to.
+            fileUploader.FtpPath = ViewModel.FTPPath;
             // Clearing filters also cleared this distinct value, so after each load the grid
             // starts out showing only rows that are not revoked.
             grid.Columns["Revoked"].ColumnFilterDescriptor.DistinctFilter.AddDistinctValue(false);

@@ -50,8 +50,8 @@ namespace Salary.Pages.SalaryPages
             // Hidden column headers are saved whenever the page is left, so a column chooser
             // change persists across sessions; headers must be unique for the restore to match.
             var noVisibleColumns = (from x in grid.Columns where x.IsVisible == false select x.Header.ToString()).ToList();
-            Settings.Default.SalaryVisibleColumns = string.Join("|", noVisibleColumns);
-            Settings.Default.Save();
+            Properties.Settings.Default.SalaryVisibleColumns = string.Join("|", noVisibleColumns);
+            Properties.Settings.Default.Save();
         }
 
         public void OnNavigatedFrom()

@@ -27,10 +27,10 @@ namespace Salary.Pages.SalaryPages
             // therefore marshals back to the UI dispatcher before touching controls.
             Task.Run(async () =>
             {
-                var ftp = new Ftp(Settings.Default.FTPSalaryServer + "\\" +
-                                  Settings.Default.InsuranceFileFtpLocaton,
-                    Settings.Default.FTPSalaryUserName,
-                    Settings.Default.FTPSalaryPassword);
+                var ftp = new Ftp(Properties.Settings.Default.FTPSalaryServer + "\\" +
+                                  Properties.Settings.Default.InsuranceFileFtpLocaton,
+                    Properties.Settings.Default.FTPSalaryUserName,
+                    Properties.Settings.Default.FTPSalaryPassword);
 
                 ftp.ProgressChanged += Ftp_ProgressChanged;
                 ftp.Complete += Ftp_Complete;

@@ -18,18 +18,18 @@ namespace Salary.Pages.Settings
         /// Keeps the original name, user name and phone so Cancel can restore them on the shared
         /// entity.
         /// </summary>
-        Users initUser = new Users();
+        Salary.Users initUser = new Salary.Users();
         bool IsAddingMode;
-        Users _user;
+        Salary.Users _user;
         public AddUser()
         {
             InitializeComponent();
             // A new user belongs to the current user's company.
-            _user = new Users() { Company = Classes.User.CompanyId };
+            _user = new Salary.Users() { Company = Classes.User.CompanyId };
             IsAddingMode = true;
             this.Loaded += AddBuys_Loaded;
         }
-        public AddUser(Users user)
+        public AddUser(Salary.Users user)
         {
             InitializeComponent();
             _user = user;

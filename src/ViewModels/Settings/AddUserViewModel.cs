@@ -3,7 +3,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using FirstFloor.ModernUI.Windows.Controls;
 using Salary.Classes;
-using Salary.Classes.User;
+using static Salary.Classes.User;
 
 namespace Salary.ViewModels.Settings
 {

@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using FirstFloor.ModernUI.Presentation;
 using Salary.Classes;
-using Salary.Classes.User;
+using static Salary.Classes.User;
 
 namespace Salary.ViewModels.Settings
 {
