@@ -36,6 +36,17 @@ namespace Salary
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
+            // The entities' display names and validation rules live in these buddy classes.
+            DatabaseOperator.AddDataAnnonationClass(typeof(tbl_Presences), typeof(PresencesDataAnnonation));
+            DatabaseOperator.AddDataAnnonationClass(typeof(tInsurance), typeof(InsuranceDataAnnonation));
+            DatabaseOperator.AddDataAnnonationClass(typeof(tSubInsurance), typeof(tSubInsuranceDataAnnonation));
+            DatabaseOperator.AddDataAnnonationClass(typeof(tSubMissions), typeof(tSubMissionsDataAnnonation));
+            DatabaseOperator.AddDataAnnonationClass(typeof(tBankAccounts), typeof(tBankAccountsDataAnnonation));
+            DatabaseOperator.AddDataAnnonationClass(typeof(Models.SentLetters), typeof(Models.SentLettersAnnonates));
+            DatabaseOperator.AddDataAnnonationClass(typeof(Models.tAttachment), typeof(Models.AttachmentAnnonates));
+            DatabaseOperator.AddDataAnnonationClass(typeof(Models.Recepiants), typeof(Models.RecepiantsAnnonate));
+            DatabaseOperator.AddDataAnnonationClass(typeof(Models.Groups), typeof(Models.GroupsAnnonate));
+            DatabaseOperator.AddDataAnnonationClass(typeof(Models.tFiles), typeof(Models.tFilesAnnonates));
             idleTimer = new DispatcherTimer { Interval = TimeSpan.FromMinutes(1) };
             idleTimer.Tick += IdleTimer_Tick;
             idleTimer.Start();

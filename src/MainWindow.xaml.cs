@@ -72,7 +72,12 @@ namespace Salary
 
         private async void Link_Click(object sender, RoutedEventArgs e)
         {
-            if (e.OriginalSource is Button link && link.Tag is Type pageType)
+            if (!(e.OriginalSource is Button link && link.Tag is Type pageType))
+                return;
+            // A window (such as the users list) opens over the main window instead of in it.
+            if (typeof(Window).IsAssignableFrom(pageType))
+                ((Window)Activator.CreateInstance(pageType)).ShowDialog();
+            else
                 await NavigateTo(pageType);
         }
     }

@@ -228,7 +228,8 @@ namespace Salary.Classes
                 return true;
 
             var dlg = new Pages.ConcurrencyDialog(conflicts);
-            bool? result = dlg.ShowDialog();
+            dlg.ShowDialog();
+            bool? result = dlg.DialogResult;
             // Closing or cancelling the dialog leaves the entry unchanged and fails the save,
             // which stops handling of any remaining entries.
             if (result != true)

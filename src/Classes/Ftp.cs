@@ -64,9 +64,9 @@ namespace Salary.Classes
                 using (var reader = new StreamReader(response.GetResponseStream()))
                     return await reader.ReadToEndAsync();
             }
-            catch (WebException e)
+            catch (WebException)
             {
-                Error?.Invoke(e.Message);
+                // A folder not made yet lists as empty.
                 return string.Empty;
             }
         }
