@@ -15,9 +15,6 @@ namespace Salary.Reports
 
         public SalaryFish()
         {
-            //
-            // Required for telerik Reporting designer support
-            //
             this.InitializeComponent();
         }
 
@@ -52,18 +49,13 @@ namespace Salary.Reports
             // SalaryFish
             // 
             this.DataSource = this.sqlDataSource1;
-            this.Items.AddRange(new ReportItemBase[] {
-            this.detail});
-            this.Name = "SalaryFish";
-            this.PageSettings.Margins = new MarginsU(Unit.Mm(5D), Unit.Mm(5D), Unit.Mm(5D), Unit.Mm(5D));
-            this.PageSettings.PaperKind = System.Drawing.Printing.PaperKind.A5;
+            ReportLayout.Page(this, "SalaryFish", this.detail, 13.8D, 5D, System.Drawing.Printing.PaperKind.A5);
             foreach (var name in new[] { "Year", "Month", "PersonId" })
             {
-                var parameter = L.Parameter(name);
+                var parameter = ReportLayout.Parameter(name);
                 parameter.Visible = true;
                 this.ReportParameters.Add(parameter);
             }
-            this.Width = Unit.Cm(13.8D);
         }
     }
 }

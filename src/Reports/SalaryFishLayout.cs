@@ -10,8 +10,6 @@ namespace Salary.Reports
     /// </summary>
     internal static class SalaryFishLayout
     {
-        public const string FontName = "IRANSansX";
-
         /// <summary>
         /// The slip's figures, additions first and deductions second, as (label, field).
         /// </summary>
@@ -57,7 +55,7 @@ namespace Salary.Reports
                 Location = new PointU(Unit.Cm(left), Unit.Cm(top)),
                 Size = new SizeU(Unit.Cm(width), Unit.Cm(height)),
             };
-            textBox.Style.Font.Name = FontName;
+            textBox.Style.Font.Name = ReportLayout.FontName;
             textBox.Style.Font.Size = Unit.Point(bold ? 10D : 8D);
             textBox.Style.Font.Bold = bold;
             textBox.Style.TextAlign = align;
@@ -88,24 +86,7 @@ namespace Salary.Reports
         /// </summary>
         public static SqlDataSource DataSource(string view)
         {
-            var dataSource = new SqlDataSource
-            {
-                Name = "sqlDataSource1",
-                ConnectionString = "Salary.Properties.Settings.WorkTime",
-                SelectCommand = "SELECT *\r\n  FROM " + view + "\r\nWHERE  Year = @Year and Month = @Month and PersonId = @PersonId",
-            };
-            dataSource.Parameters.Add(new SqlDataSourceParameter("@Year", System.Data.DbType.Int32, "= Parameters.Year.Value"));
-            dataSource.Parameters.Add(new SqlDataSourceParameter("@Month", System.Data.DbType.Int32, "= Parameters.Month.Value"));
-            dataSource.Parameters.Add(new SqlDataSourceParameter("@PersonId", System.Data.DbType.Int32, "= Parameters.PersonId.Value"));
-            return dataSource;
-        }
-
-        public static ReportParameter Parameter(string name, bool isInteger = true)
-        {
-            var parameter = new ReportParameter { Name = name };
-            if (isInteger)
-                parameter.Type = ReportParameterType.Integer;
-            return parameter;
+            return ReportLayout.Sql("sqlDataSource1", "WorkTime", "SELECT *\r\n  FROM " + view + "\r\nWHERE  Year = @Year and Month = @Month and PersonId = @PersonId", "Year", "Month", "PersonId");
         }
     }
 }

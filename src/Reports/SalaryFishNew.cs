@@ -17,9 +17,6 @@ namespace Salary.Reports
 
         public SalaryFishNew()
         {
-            //
-            // Required for telerik Reporting designer support
-            //
             this.InitializeComponent();
         }
 
@@ -60,16 +57,11 @@ namespace Salary.Reports
             // SalaryFishNew
             // 
             this.DataSource = this.sqlDataSource1;
-            this.Items.AddRange(new ReportItemBase[] {
-            this.detail});
-            this.Name = "SalaryFishNew";
-            this.PageSettings.Margins = new MarginsU(Unit.Mm(5D), Unit.Mm(5D), Unit.Mm(5D), Unit.Mm(5D));
-            this.PageSettings.PaperKind = System.Drawing.Printing.PaperKind.A4;
-            this.ReportParameters.Add(L.Parameter("CompanyName", false));
-            this.ReportParameters.Add(L.Parameter("PersonId"));
-            this.ReportParameters.Add(L.Parameter("Year"));
-            this.ReportParameters.Add(L.Parameter("Month"));
-            this.Width = Unit.Cm(20D);
+            ReportLayout.Page(this, "SalaryFishNew", this.detail, 20D, 5D, System.Drawing.Printing.PaperKind.A4);
+            this.ReportParameters.Add(ReportLayout.Parameter("CompanyName", null));
+            this.ReportParameters.Add(ReportLayout.Parameter("PersonId"));
+            this.ReportParameters.Add(ReportLayout.Parameter("Year"));
+            this.ReportParameters.Add(ReportLayout.Parameter("Month"));
         }
     }
 }
