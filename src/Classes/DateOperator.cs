@@ -56,9 +56,8 @@ namespace Salary.Classes
                 default:
                     throw new ArgumentOutOfRangeException(nameof(selectDate));
             }
-            var lastMonth = firstMonth + noMonths - 1;
-            var fromDate = new DateTime(year, firstMonth, 1, pc);
-            var toDate = new DateTime(year, lastMonth, pc.GetDaysInMonth(year, lastMonth), 23, 59, 59, pc);
+            DatabaseOperator.GetStartEndDate(year, firstMonth, out var fromDate, out _);
+            DatabaseOperator.GetStartEndDate(year, firstMonth + noMonths - 1, out _, out var toDate);
             return (fromDate, toDate);
         }
     }
