@@ -2,6 +2,7 @@ using FirstFloor.ModernUI.Windows;
 using FirstFloor.ModernUI.Windows.Navigation;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
@@ -20,8 +21,13 @@ namespace Salary
         public MainWindow()
         {
             InitializeComponent();
-            // The customers page is where work starts.
-            Loaded += async (s, e) => await NavigateTo(typeof(Pages.Database.Customers));
+            // The customers page is where work starts. PasswordDialog shows this window before it
+            // loads the user's permissions and variables, so the page opens once it has closed.
+            var passwordDialog = Application.Current.Windows.OfType<PasswordDialog>().FirstOrDefault();
+            if (passwordDialog == null)
+                Loaded += async (s, e) => await NavigateTo(typeof(Pages.Database.Customers));
+            else
+                passwordDialog.Closed += async (s, e) => await NavigateTo(typeof(Pages.Database.Customers));
         }
 
         /// <summary>

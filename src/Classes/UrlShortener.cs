@@ -1,5 +1,6 @@
 using Salary.Properties;
 using System;
+using System.Net.Http;
 using System.Threading.Tasks;
 
 namespace Salary.Classes
@@ -46,12 +47,18 @@ namespace Salary.Classes
         }
 
         /// <summary>
-        /// Stand-in for the link-shortening service, which is not available here: the full link
-        /// is handed back and works the same.
+        /// Client of the link-shortening service at the ShortenerUrl setting: posts the full link
+        /// as JSON and hands back the short link that the service answers. A refused request or
+        /// an unreachable service throws.
         /// </summary>
-        public static Task<string> ShortenIt(string url)
+        public static async Task<string> ShortenIt(string url)
         {
-            return Task.FromResult(url);
+            using (var client = new HttpClientWithParams())
+            using (var response = await client.PostAsJsonAsync(Settings.Default.ShortenerUrl, new { url }))
+            {
+                response.EnsureSuccessStatusCode();
+                return (await response.Content.ReadAsStringAsync()).Trim();
+            }
         }
     }
 }

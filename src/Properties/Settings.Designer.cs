@@ -354,10 +354,19 @@ namespace Salary.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost")]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://console.melipayamak.com")]
         public global::System.String SMSUrl {
             get {
                 return ((global::System.String)(this["SMSUrl"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost/shortener")]
+        public global::System.String ShortenerUrl {
+            get {
+                return ((global::System.String)(this["ShortenerUrl"]));
             }
         }
         

@@ -43,7 +43,7 @@ namespace Salary.Tests
 
         public MessagingTests()
         {
-            foreach (var name in new[] { "SMSUrl", "TelegramUrl", "TelegramBotUrl", "WhatsAppUrl", "FactorShowLink", "PaymentLink" })
+            foreach (var name in new[] { "SMSUrl", "TelegramUrl", "TelegramBotUrl", "WhatsAppUrl", "FactorShowLink", "PaymentLink", "ShortenerUrl" })
                 Setting(name, server.Url);
             Operator.SMSKey = Key;
             // The pattern codes: the current company's rows only, matched by MessageBodyIds name.
@@ -141,13 +141,19 @@ namespace Salary.Tests
         }
 
         [Fact]
-        public async Task Links_are_composed_from_the_settings()
+        public async Task Links_are_shortened_by_the_service()
         {
-            Assert.Equal((server.Url + "/X+1=", server.Url + "/X+1="), await UrlShortener.ShortenFactor("X+1="));
+            server.Reply("/", 200, "https://l.example/AbC12");
 
+            Assert.Equal(("https://l.example/AbC12", server.Url + "/X+1="), await UrlShortener.ShortenFactor("X+1="));
             var link = await UrlShortener.ShortenPaymentLink("علی", "A&B", "0912", 2_000_000, null, 5, string.Empty, true);
 
-            Assert.Equal(server.Url + "?name=%D8%B9%D9%84%DB%8C&company=A%26B&mobile=0912&amount=2000000&email=&customer=5&description=&formal=1", link);
+            Assert.Equal("AbC12", SMS.ExtractShortUrl(link));
+            Assert.Equal(new[] { server.Url + "/X+1=", server.Url + "?name=%D8%B9%D9%84%DB%8C&company=A%26B&mobile=0912&amount=2000000&email=&customer=5&description=&formal=1" },
+                server.Requests.Select(x => (string)x.Body["url"]));
+
+            server.Reply("/", 503, "");
+            await Assert.ThrowsAsync<System.Net.Http.HttpRequestException>(() => UrlShortener.ShortenFactor("X"));
         }
 
         [Fact]

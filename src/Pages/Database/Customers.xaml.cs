@@ -467,8 +467,8 @@ namespace Salary.Pages.Database
 
        if (await DatabaseOperator.SaveDatabase(ViewModel.DataBase))
        {
-        // Only the update path sets id. A new transfer leaves it at 0 and passes showLastTransfer
-        // true, so the report works from the latest transfer instead of an id.
+        // The update path takes today's row's id; the insert path takes the new row's id after
+        // its save, so the receipt link matches the transfer that the label shows.
         id = todayTr.Id;
         showDialog = true;
         showLastTransfer = false;
@@ -498,6 +498,7 @@ namespace Salary.Pages.Database
       ViewModel.SelectedCustomer.Password = null;
       if (await DatabaseOperator.SaveDatabase(ViewModel.DataBase))
       {
+       id = tr.Id;
        showLastTransfer = true;
        showDialog = true;
       }
