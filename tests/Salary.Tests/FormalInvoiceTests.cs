@@ -75,6 +75,36 @@ namespace Salary.Tests
             Assert.Equal(words, Words.num2str(number));
         }
 
+        [Fact]
+        public void A_tax_number_holds_the_memory_id_date_serial_and_a_valid_check_digit()
+        {
+            var company = new program::Salary.tCompany { TaxMemoryId = "a1b2c3" };
+            var data = new OMEGA.TaxCollection.TaxData(company.TaxMemoryId, company.PrivateKeyBase64, company.CertificateBase64);
+
+            var (first, _) = data.GetInvoiceNumber(new System.DateTime(2024, 3, 20));
+            var (internalNumber, taxId) = data.GetInvoiceNumber(new System.DateTime(2024, 3, 20));
+
+            Assert.NotEqual(first, internalNumber);
+            Assert.Matches("^[0-9A-F]{10}$", internalNumber);
+            Assert.Equal(22, taxId.Length);
+            Assert.Equal("A1B2C3" + "04D5A" + internalNumber, taxId.Substring(0, 21));
+            var serial = System.Convert.ToInt64(internalNumber, 16).ToString("D12");
+            Assert.True(Verhoeff("2363") && Verhoeff("65" + "1" + "66" + "2" + "67" + "3" + "019802" + serial + taxId[21]));
+        }
+
+        /// <summary>A number ending in its Verhoeff check digit checks to zero.</summary>
+        private static bool Verhoeff(string digits)
+        {
+            int[,] d = { { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9 }, { 1, 2, 3, 4, 0, 6, 7, 8, 9, 5 }, { 2, 3, 4, 0, 1, 7, 8, 9, 5, 6 }, { 3, 4, 0, 1, 2, 8, 9, 5, 6, 7 }, { 4, 0, 1, 2, 3, 9, 5, 6, 7, 8 },
+                { 5, 9, 8, 7, 6, 0, 4, 3, 2, 1 }, { 6, 5, 9, 8, 7, 1, 0, 4, 3, 2 }, { 7, 6, 5, 9, 8, 2, 1, 0, 4, 3 }, { 8, 7, 6, 5, 9, 3, 2, 1, 0, 4 }, { 9, 8, 7, 6, 5, 4, 3, 2, 1, 0 } };
+            int[,] p = { { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9 }, { 1, 5, 7, 6, 2, 8, 3, 0, 9, 4 }, { 5, 8, 0, 3, 7, 9, 6, 1, 4, 2 }, { 8, 9, 1, 6, 0, 4, 3, 5, 7, 2 },
+                { 9, 4, 5, 3, 1, 2, 6, 8, 7, 0 }, { 4, 2, 8, 6, 5, 7, 3, 9, 0, 1 }, { 2, 7, 9, 3, 8, 0, 6, 4, 1, 5 }, { 7, 0, 4, 6, 9, 1, 3, 2, 5, 8 } };
+            var c = 0;
+            for (var i = 0; i < digits.Length; i++)
+                c = d[c, p[i % 8, digits[digits.Length - 1 - i] - '0']];
+            return c == 0;
+        }
+
         private static string Sql(IQueryable query) => ((ObjectQuery)query).ToTraceString();
 
         [Fact]

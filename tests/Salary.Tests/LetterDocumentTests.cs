@@ -10,10 +10,14 @@ using System.Text;
 using Xunit;
 using Arguments = program::Salary.Classes.Letters.Mail.Arguments;
 using Attachmets = program::Salary.Classes.Letters.Mail.Attachmets;
+using Company = program::Salary.tCompany;
 using DatabaseOperator = program::Salary.Classes.DatabaseOperator;
 using Email = program::Salary.Classes.Letters.Mail.Email;
 using MergeList = program::Salary.Models.MergeList;
+using PdfOperator = program::Salary.Classes.Letters.PdfOperator;
 using PNumberTString = program::Salary.Classes.PNumberTString;
+using ProgramUser = program::Salary.Classes.User;
+using SignResult = OMEGA.PdfSigner.SignResult;
 using WordFile = program::Salary.Models.Letters.WordFile;
 using WordOperator = program::Salary.Classes.Letters.WordOperator;
 
@@ -188,6 +192,47 @@ namespace Salary.Tests
 
                 Assert.Throws<NotSupportedException>(() => word.ConvertToPdf(new MemoryStream(), false, null));
             }
+        }
+
+        [Fact]
+        public void Encrypt_signs_the_pdf_with_the_company_certificate_unless_it_has_expired()
+        {
+            var pdf = new MemoryStream();
+            var document = new PdfSharp.Pdf.PdfDocument();
+            document.AddPage();
+            document.Save(pdf, false);
+            var unsigned = pdf.ToArray();
+
+            ProgramUser.CurrentCompany = new Company { FormalName = "شرکت", Certificate = Pfx(DateTime.Now.AddYears(1)), CertificatePassword = "secret" };
+            Assert.Equal(SignResult.Success, PdfOperator.Encrypt(pdf));
+            Assert.Contains("/ByteRange", Encoding.ASCII.GetString(pdf.ToArray()));
+
+            ProgramUser.CurrentCompany.Certificate = Pfx(DateTime.Now.AddDays(-1));
+            var expired = Stream(unsigned);
+            Assert.Equal(SignResult.Expired, PdfOperator.Encrypt(expired));
+            Assert.Equal(unsigned, expired.ToArray());
+        }
+
+        /// <summary>A self-signed certificate with its key, valid until the given time.</summary>
+        private static byte[] Pfx(DateTime notAfter)
+        {
+            var keys = new Org.BouncyCastle.Crypto.Generators.RsaKeyPairGenerator();
+            keys.Init(new Org.BouncyCastle.Crypto.KeyGenerationParameters(new Org.BouncyCastle.Security.SecureRandom(), 2048));
+            var pair = keys.GenerateKeyPair();
+            var name = new Org.BouncyCastle.Asn1.X509.X509Name("CN=Company");
+            var generator = new Org.BouncyCastle.X509.X509V3CertificateGenerator();
+            generator.SetSerialNumber(Org.BouncyCastle.Math.BigInteger.One);
+            generator.SetIssuerDN(name);
+            generator.SetSubjectDN(name);
+            generator.SetNotBefore(notAfter.AddYears(-2));
+            generator.SetNotAfter(notAfter);
+            generator.SetPublicKey(pair.Public);
+            var certificate = generator.Generate(new Org.BouncyCastle.Crypto.Operators.Asn1SignatureFactory("SHA256WITHRSA", pair.Private));
+            var store = new Org.BouncyCastle.Pkcs.Pkcs12StoreBuilder().Build();
+            store.SetKeyEntry("key", new Org.BouncyCastle.Pkcs.AsymmetricKeyEntry(pair.Private), new[] { new Org.BouncyCastle.Pkcs.X509CertificateEntry(certificate) });
+            var pfx = new MemoryStream();
+            store.Save(pfx, "secret".ToCharArray(), new Org.BouncyCastle.Security.SecureRandom());
+            return pfx.ToArray();
         }
 
         private static Arguments MailArguments(params Attachmets[] attachments) => new Arguments

@@ -2,11 +2,7 @@ using OMEGA.PdfSigner;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
-using PdfSharp.Pdf.Signatures;
-using System;
 using System.IO;
-using System.Security.Cryptography;
-using System.Security.Cryptography.X509Certificates;
 
 namespace Salary.Classes.Letters
 {
@@ -48,9 +44,10 @@ namespace Salary.Classes.Letters
 
         /// <summary>
         /// Signs the whole PDF in place with the current company's certificate (its digital
-        /// stamp); the stream is read from its start and, on success, rewritten with the signed
-        /// document. NotFound when the company has no certificate or it can't be opened with its
-        /// password, Expired when it is out of date; in both cases the stream keeps its document.
+        /// stamp) through the PDF signer; the stream is read from its start and, on success,
+        /// rewritten with the signed document. NotFound when the company has no certificate or it
+        /// can't be opened with its password, Expired when it is out of date; in both cases the
+        /// stream keeps its document.
         /// </summary>
         public static SignResult Encrypt(Stream pdf)
         {
@@ -58,41 +55,17 @@ namespace Salary.Classes.Letters
             if (company?.Certificate == null || company.Certificate.Length == 0)
                 return SignResult.NotFound;
 
-            X509Certificate2 certificate;
-            try
+            using (var pfx = new MemoryStream(company.Certificate))
+            using (var signed = new MemoryStream())
             {
-                certificate = new X509Certificate2(company.Certificate, company.CertificatePassword, X509KeyStorageFlags.Exportable);
-            }
-            catch (CryptographicException)
-            {
-                return SignResult.NotFound;
-            }
-
-            using (certificate)
-            {
-                if (!certificate.HasPrivateKey)
-                    return SignResult.NotFound;
-                if (certificate.NotAfter < DateTime.Now)
-                    return SignResult.Expired;
-
-                pdf.Seek(0, SeekOrigin.Begin);
-                var document = PdfReader.Open(pdf, PdfDocumentOpenMode.Modify);
-                var options = new DigitalSignatureOptions
+                var result = new Signer().WithPfx(pdf, signed, pfx, company.CertificatePassword, true);
+                if (result == SignResult.Success)
                 {
-                    ContactInfo = company.FormalName,
-                    Reason = company.FormalName,
-                    AppName = "Salary"
-                };
-                DigitalSignatureHandler.ForDocument(document, new PdfSharpDefaultSigner(certificate, PdfMessageDigestType.SHA256, null), options);
-
-                using (var signed = new MemoryStream())
-                {
-                    document.Save(signed, false);
                     pdf.SetLength(0);
                     signed.Seek(0, SeekOrigin.Begin);
                     signed.CopyTo(pdf);
                 }
-                return SignResult.Success;
+                return result;
             }
         }
 

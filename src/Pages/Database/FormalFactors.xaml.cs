@@ -698,9 +698,9 @@ namespace Salary.Pages.Database
             var notSent = rows.Where(x => !x.IsSentToTax);
             if (notSent.Count() == rows.Count())
             {
-                // The invoice type follows the return-on-sale toggle: the return type for
+                // The invoice type follows the return-on-sale toggle: the withdrawal type for
                 // returns, the normal type for sales.
-                var window = new SendTaxInvoiceMessage(true, rows, ViewModel.IsReturnOnSaleInvoices ? TaxInvoiceTypes.Return : TaxInvoiceTypes.Normal);
+                var window = new SendTaxInvoiceMessage(true, rows, ViewModel.IsReturnOnSaleInvoices ? TaxInvoiceTypes.SellWithdrawal : TaxInvoiceTypes.SalesNormal);
                 // Updates the row in place and rebinds the grid, so the status shows without
                 // reloading from the database.
                 window.ListChanged += delegate (int id, bool sent, bool confirm)
@@ -727,7 +727,7 @@ namespace Salary.Pages.Database
                 var notSent = rows.Where(x => !x.IsSentToTax);
                 if (notSent.Count() == rows.Count())
                 {
-                    var window = new SendTaxInvoiceMessage(true, rows, TaxInvoiceTypes.AmendmentOfTaxable);
+                    var window = new SendTaxInvoiceMessage(true, rows, TaxInvoiceTypes.Correction);
                     window.ListChanged += delegate (int id, bool sent, bool confirm)
                     {
                         FormalFactorView f = ViewModel.Factors.First(x => x.Id == id);
@@ -758,7 +758,7 @@ namespace Salary.Pages.Database
             var notSent = rows.Where(x => x.IsSentToTax && !x.IsConfirmedTax);
             if (notSent.Count() == rows.Count())
             {
-                var window = new SendTaxInvoiceMessage(false, rows, TaxInvoiceTypes.Normal);
+                var window = new SendTaxInvoiceMessage(false, rows, TaxInvoiceTypes.SalesNormal);
                 window.ListChanged += delegate (int id, bool sent, bool confirm)
                 {
                     FormalFactorView f = ViewModel.Factors.First(x => x.Id == id);
@@ -812,8 +812,8 @@ namespace Salary.Pages.Database
                 var notSent = rows.Where(x => x.IsSentToTax && !x.IsConfirmedTax);
                 if (notSent.Count() == rows.Count())
                 {
-                    // The query is opened with the Normal type even for canceled rows.
-                    var window = new SendTaxInvoiceMessage(false, rows, TaxInvoiceTypes.Normal);
+                    // The query is opened with the SalesNormal type even for canceled rows.
+                    var window = new SendTaxInvoiceMessage(false, rows, TaxInvoiceTypes.SalesNormal);
                     window.ListChanged += delegate (int id, bool sent, bool confirm)
                     {
                         FormalFactorViewCanceled f = ViewModel.SellCanceledInvoices.First(x => x.Id == id);

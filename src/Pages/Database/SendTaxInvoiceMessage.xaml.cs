@@ -178,10 +178,10 @@ namespace Salary.Pages.Database
                     }
                 }
                 if ((invoiceType == TaxInvoiceTypes.AmendmentOfTaxable) ||
-                    (invoiceType == TaxInvoiceTypes.Back))
+                    (invoiceType == TaxInvoiceTypes.AmendmentOfNotTaxable))
                 {
-                    // An amendment or a cancellation refers to the Normal submission by its TaxId;
-                    // without a sent Normal invoice there is nothing to amend or cancel.
+                    // An amendment refers to the Normal submission by its TaxId; without a sent
+                    // Normal invoice there is nothing to amend.
                     var x = sendTaxes.FirstOrDefault(y => y.fkTypeId == (int)TaxInvoiceTypes.Normal);
                     if (x == null)
                     {
@@ -205,12 +205,12 @@ namespace Salary.Pages.Database
                     return errors;
                 }
 
-                // The totals come from the database function with flags for return and
-                // cancellation, so the amounts sent already match the invoice type.
+                // The totals come from the database function with flags for return and non-taxable
+                // amendment, so the amounts sent already match the invoice type.
                 var header = await Database.FormalInvoiceTotalForTax(
                     company.Id,
                     invoiceType == TaxInvoiceTypes.Return,
-                    invoiceType == TaxInvoiceTypes.Back)
+                    invoiceType == TaxInvoiceTypes.AmendmentOfNotTaxable)
                     .FirstOrDefaultAsync(x => headerId == x.fkHeaderID, cancellationToken);
                 var dbInvoice = await Database.FormalFactorHeaders.
                     FirstOrDefaultAsync(x => x.Id == headerId);

@@ -1,8 +1,11 @@
 // Stand-in for the OMEGA library: OMEGA.PdfSigner.Signer, written from the project's callers.
-// Signing a PDF with a certificate needs a PDF signing engine that this stand-in does not have:
-// WithPfx and WithCertificate sign nothing, leave the output empty and report NotFound, which the
-// callers show as a failed signing. Choosing a certificate is done for real from the current
-// user's personal certificate store.
+// WithPfx and WithCertificate sign the whole PDF for real through PDFsharp's digital signature
+// handler. Choosing a certificate is done for real from the current user's personal certificate
+// store.
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.IO;
+using PdfSharp.Pdf.Signatures;
+using System;
 using System.IO;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
@@ -12,23 +15,54 @@ namespace OMEGA.PdfSigner
     public class Signer
     {
         /// <summary>
-        /// Would sign the PDF in <paramref name="input"/> into <paramref name="output"/> with the
-        /// certificate in the PFX stream. No signing engine here: returns NotFound and writes
-        /// nothing. The meaning of <paramref name="flag"/> is not shown by the callers.
+        /// Signs the PDF in <paramref name="input"/> into <paramref name="output"/> with the
+        /// certificate in the PFX stream; NotFound when the PFX can't be opened with the password.
+        /// The meaning of <paramref name="flag"/> is not shown by the callers.
         /// </summary>
         public SignResult WithPfx(Stream input, Stream output, Stream pfx, string password, bool flag)
         {
-            return SignResult.NotFound;
+            X509Certificate2 certificate;
+            try
+            {
+                var data = new MemoryStream();
+                pfx.CopyTo(data);
+                certificate = new X509Certificate2(data.ToArray(), password, X509KeyStorageFlags.Exportable);
+            }
+            catch (CryptographicException)
+            {
+                return SignResult.NotFound;
+            }
+
+            using (certificate)
+            {
+                return WithCertificate(input, output, certificate, flag, false);
+            }
         }
 
         /// <summary>
-        /// Would sign the PDF in <paramref name="input"/> into <paramref name="output"/> with the
-        /// given certificate. No signing engine here: returns NotFound and writes nothing. The
+        /// Signs the PDF in <paramref name="input"/>, read from its start, into
+        /// <paramref name="output"/>, which is left at its end. NotFound when the certificate has
+        /// no private key, Expired when it is no longer valid; then nothing is written. The
         /// meaning of the two flags is not shown by the callers.
         /// </summary>
         public SignResult WithCertificate(Stream input, Stream output, X509Certificate2 certificate, bool flag1, bool flag2)
         {
-            return SignResult.NotFound;
+            if (certificate == null || !certificate.HasPrivateKey)
+                return SignResult.NotFound;
+            if (certificate.NotAfter < DateTime.Now)
+                return SignResult.Expired;
+
+            input.Seek(0, SeekOrigin.Begin);
+            var document = PdfReader.Open(input, PdfDocumentOpenMode.Modify);
+            var options = new DigitalSignatureOptions
+            {
+                ContactInfo = certificate.GetNameInfo(X509NameType.SimpleName, false),
+                Reason = certificate.GetNameInfo(X509NameType.SimpleName, false),
+                AppName = "Salary"
+            };
+            DigitalSignatureHandler.ForDocument(document, new PdfSharpDefaultSigner(certificate, PdfMessageDigestType.SHA256, null), options);
+            document.Save(output, false);
+            return SignResult.Success;
         }
 
         /// <summary>
