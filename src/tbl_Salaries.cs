@@ -39,6 +39,15 @@ namespace Salary
         public int Mission { get; set; }
         public int MissionCosts { get; set; }
         public int Insurance { get; set; }
+        public int Loan { get; set; }
+        public int JarimehTaakhir { get; set; }
+        public int OtherPenalty { get; set; }
+        public double NormalLeave { get; set; }
+        public double WithoutWageLeave { get; set; }
+        public string Explain { get; set; }
+        public int Tax { get; set; }
+        public int BimehTakmili { get; set; }
+        public int Mosaedi { get; set; }
         /// <summary>
         /// Holds an InsuranceTypes value.
         /// </summary>

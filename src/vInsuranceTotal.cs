@@ -1,5 +1,6 @@
 namespace Salary
 {
+    using System;
     using System.Collections.ObjectModel;
     using System.ComponentModel;
     
@@ -8,6 +9,13 @@ namespace Salary
         public int Year { get; set; }
         public int Month { get; set; }
         public int CompanyId { get; set; }
+        public Nullable<int> NoRecords { get; set; }
+        public Nullable<decimal> TotalMashmool { get; set; }
+        public Nullable<decimal> TotalTotal { get; set; }
+        public Nullable<decimal> TotalEmployerInsurance { get; set; }
+        public Nullable<decimal> TotalEmployeeInsurance { get; set; }
+        public Nullable<decimal> TotalUnemploymentInsurance { get; set; }
+        public Nullable<decimal> TotalInsurance { get; set; }
     
         private ObservableCollection<vSubInsuranceTotal> _SubInsuranceTotal;
         /// <summary>

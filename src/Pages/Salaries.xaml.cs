@@ -123,10 +123,9 @@ namespace Salary.Pages
             }
 
             Telerik.Reporting.Report report;
-            // Years before 1402 never reach this point. Every other year goes by both conditions
-            // together, so a row from 1403 with month 10 gets SalaryFish1405 and FormalName, not
-            // SalaryFishNew.
-            if (row.Year <= 1404 && row.MonthNo <= 8)
+            // Years before 1402 never reach this point. SalaryFishNew covers 1402 until month 8 of
+            // 1404; later months get SalaryFish1405 and FormalName.
+            if (row.Year < 1404 || (row.Year == 1404 && row.MonthNo <= 8))
             {
                 report = new Reports.SalaryFishNew();
                 report.ReportParameters["CompanyName"].Value = Classes.User.CurrentCompany.ShortName;

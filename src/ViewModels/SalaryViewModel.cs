@@ -269,7 +269,7 @@ namespace Salary.ViewModels
             Hoghogh = hoghoghValue;
             Ezafekar = ezafekarValue;
             Mission = missionValue;
-            Dec = Salary.Insurance;
+            Dec = Salary.CalcDecs();
             Total = Adds - Dec;
         }
 
@@ -285,7 +285,9 @@ namespace Salary.ViewModels
                 return;
             try
             {
-                var person = Database.tbl_Persons.Include(x => x.tbl_WorkShift).First(x => x.pkID == Salary.fkPerson);
+                var person = Database.tbl_Persons.Include(x => x.tbl_WorkShift).Include(x => x.tbl_WorkerType).First(x => x.pkID == Salary.fkPerson);
+                Salary.PersonStartWork = person.EntranceDate;
+                Salary.InsuranceType = person.tbl_WorkerType.InsuranceType;
                 var shift = person.tbl_WorkShift;
                 var karSaati = shift.KarSaati == true;
                 var (minDate, maxDate) = Salary.CalcMinAndMaxDate(Salary.PersonStartWork);

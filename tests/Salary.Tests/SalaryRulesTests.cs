@@ -70,6 +70,16 @@ namespace Salary.Tests
         }
 
         [Fact]
+        public void Net_pay_takes_off_the_loan_and_the_penalty()
+        {
+            // The salary form's net pay, CalcAdds less CalcDecs; its view model cannot run here, as
+            // its error path takes a WPF control.
+            var salary = new SalaryRow { WorkDays = 30, DailyWage = 100_000, Insurance = 210_000, Loan = 500_000, JarimehTaakhir = 40_000 };
+
+            Assert.Equal(2_250_000, salary.CalcAdds(out _, out _, out _, out _, out _) - salary.CalcDecs());
+        }
+
+        [Fact]
         public void Insurance_daily_wage_follows_the_insurance_type()
         {
             SignIn();

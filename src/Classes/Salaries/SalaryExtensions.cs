@@ -143,6 +143,11 @@ namespace Salary.Classes.Salaries
                 salary.Spouse + salary.Benefit + salary.MealAllowance + salary.Karaneh + jomeKari;
         }
 
+        public static int CalcDecs(this tbl_Salaries salary)
+        {
+            return salary.Insurance + salary.Loan + salary.JarimehTaakhir + salary.OtherPenalty + salary.Tax + salary.Mosaedi + salary.BimehTakmili;
+        }
+
         /// <summary>
         /// Per-day or per-hour mission wage. Monthly staff use the month package over 30 days or
         /// over 176 hours; hourly staff use the rough figure.
