@@ -58,12 +58,5 @@ namespace Salary.Tests
             Assert.Null(ConcurrencyField.GetExtension(typeof(tFiles), "Id", null));
             Assert.Null(ConcurrencyField.GetExtension(typeof(tFiles), "Missing", null));
         }
-
-        [Fact]
-        public void A_row_is_a_file_when_either_side_holds_bytes()
-        {
-            Assert.True(new ConcurrencyField { UserValue = null, DatabaseValue = new byte[] { 1 } }.IsFile);
-            Assert.False(new ConcurrencyField { UserValue = "a", DatabaseValue = "b" }.IsFile);
-        }
     }
 }

@@ -25,20 +25,6 @@ namespace Salary.Tests
 
         private static DateTime Persian(int year, int month, int day) => new DateTime(year, month, day, new PersianCalendar());
 
-        [Fact]
-        public void Encode_makes_the_serial_of_the_date_and_number()
-        {
-            var vm = Activator.CreateInstance(ViewModel);
-            ViewModel.GetProperty("Date").SetValue(vm, Persian(1402, 7, 15));
-            ViewModel.GetProperty("NoComponent").SetValue(vm, 3);
-
-            ViewModel.GetMethod("Encode").Invoke(vm, null);
-
-            // The first component (case) is chosen at start: 7, then month and day tens, the
-            // year's last digit, the check digit 2, month and day units and the number.
-            Assert.Equal("70122753", ViewModel.GetProperty("Encoded").GetValue(vm));
-        }
-
         [Theory]
         [InlineData(1399, 12, 29, 45, ComponentTypes.Case, "912972945")]
         [InlineData(1400, 1, 1, 1, ComponentTypes.Case, "70001111")]

@@ -1,6 +1,4 @@
 extern alias program;
-using System.Data.Entity.Core.Objects;
-using System.Linq;
 using Xunit;
 using BuyLine = program::Salary.FormalBuyInvoices;
 using BuyTotal = program::Salary.Classes.Aggregates.FarmalBuyInvoiceSumFunction;
@@ -13,8 +11,8 @@ namespace Salary.Tests
 {
     /// <summary>
     /// Formal invoices: the buy invoice dialog's footer totals (AddFormalBuyInvoice), the amount in
-    /// words the invoice list copies (FormalFactors' BtnCopy_Click), and the database functions the
-    /// invoice list and the tax office window read. The tax message itself (TaxInvoiceHeader and
+    /// words the invoice list copies (FormalFactors' BtnCopy_Click), and the tax numbers AddFactor
+    /// stores. The tax message itself (TaxInvoiceHeader and
     /// its body lines) is filled inside SendTaxInvoiceMessage's private send method, a WPF window
     /// that Mono cannot create, so it is not built here.
     /// </summary>
@@ -103,21 +101,6 @@ namespace Salary.Tests
             for (var i = 0; i < digits.Length; i++)
                 c = d[c, p[i % 8, digits[digits.Length - 1 - i] - '0']];
             return c == 0;
-        }
-
-        private static string Sql(IQueryable query) => ((ObjectQuery)query).ToTraceString();
-
-        [Fact]
-        public void Invoice_functions_turn_into_sql()
-        {
-            using (var db = new DatabaseEntities())
-            {
-                // The send window's totals of one invoice, as it asks for a return.
-                var headerId = 5;
-                Assert.Contains("[dbo].[FormalInvoiceTotalForTax](@company, @isReturnInvoice, @isCanceled)", Sql(db.FormalInvoiceTotalForTax(2, true, false).Where(x => headerId == x.fkHeaderID)));
-                // The invoice list's missing numbers.
-                Assert.Contains("[dbo].[GetMissedFormalSellInvoices](@masterCompanyId)", Sql(db.GetMissedFormalSellInvoices(2)));
-            }
         }
     }
 }

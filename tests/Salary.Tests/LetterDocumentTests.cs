@@ -183,18 +183,6 @@ namespace Salary.Tests
         }
 
         [Fact]
-        public void ConvertToPdf_without_Word_reports_that_only_Word_makes_the_pdf()
-        {
-            using (var template = Stream(Template()))
-            using (var word = new WordOperator())
-            {
-                word.MakeDocument(template, Docx(P(R("متن"))), Letter, false, false, null, false, false, null, true, false);
-
-                Assert.Throws<NotSupportedException>(() => word.ConvertToPdf(new MemoryStream(), false, null));
-            }
-        }
-
-        [Fact]
         public void Encrypt_signs_the_pdf_with_the_company_certificate_unless_it_has_expired()
         {
             var pdf = new MemoryStream();

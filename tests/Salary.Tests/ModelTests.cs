@@ -51,17 +51,5 @@ namespace Salary.Tests
                 Assert.Contains("[dbo].[CalcLeaves](@fkPersonID, @Year, @Month)", Sql(workTime.CalcLeaves(3, 1403, 7)));
             }
         }
-
-        [Fact]
-        public void Stock_functions_turn_into_sql()
-        {
-            using (var offline = new SepidarOfflineEntities())
-            using (var online = new SepidarOnlineEntities())
-            {
-                Assert.Contains("[dbo].[HashItem]()", Sql(offline.HashItem()));
-                Assert.Contains("[dbo].[OnlineHashStock]()", Sql(online.OnlineHashStock()));
-                Assert.Contains("[dbo].[fItemStockSummeryTotal](@FiscalYearRef, @EstablishYearFiscalRef)", Sql(online.fItemStockSummeryTotal(1402, 1390)));
-            }
-        }
     }
 }

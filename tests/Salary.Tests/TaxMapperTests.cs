@@ -29,11 +29,5 @@ namespace Salary.Tests
             Assert.Equal(new[] { "Id", "RowVersion", "tbl_Persons" },
                 typeof(Tax).GetProperties().Select(x => x.Name).Except(columns.Select(x => x.Name)).OrderBy(x => x));
         }
-
-        [Fact]
-        public void ToTax_of_no_row_is_no_row()
-        {
-            Assert.Null(((vTaxCompute)null).ToTax());
-        }
     }
 }

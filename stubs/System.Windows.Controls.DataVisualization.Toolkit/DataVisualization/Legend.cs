@@ -1,10 +1,7 @@
-// Stand-in for the WPF Toolkit charting: Legend, written from the project's callers; the
-// HeaderedItemsControl a chart places beside its plot (Chart.LegendStyle is its Style).
+// Stand-in for the WPF Toolkit charting: Legend, written from the project's callers; the type that
+// Chart.LegendStyle targets.
 namespace System.Windows.Controls.DataVisualization
 {
-    /// <summary>
-    /// The stand-in chart puts an empty legend beside the plot: its series have no titles to list.
-    /// </summary>
     public class Legend : HeaderedItemsControl
     {
     }
