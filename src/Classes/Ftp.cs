@@ -47,8 +47,10 @@ namespace Salary.Classes
             {
                 return (await ListNames(path)).Contains(fileName);
             }
-            catch (WebException)
+            catch (WebException e)
             {
+                if (!Unavailable(e))
+                    Error?.Invoke(e.Message);
                 return false;
             }
         }
@@ -64,11 +66,21 @@ namespace Salary.Classes
                 using (var reader = new StreamReader(response.GetResponseStream()))
                     return await reader.ReadToEndAsync();
             }
-            catch (WebException)
+            catch (WebException e)
             {
-                // A folder not made yet lists as empty.
+                // A folder not made yet lists as empty; any other failure is reported.
+                if (!Unavailable(e))
+                    Error?.Invoke(e.Message);
                 return string.Empty;
             }
+        }
+
+        /// <summary>
+        /// The server's "file unavailable" answer (550), as for a folder not made yet.
+        /// </summary>
+        private static bool Unavailable(WebException e)
+        {
+            return (e.Response as FtpWebResponse)?.StatusCode == FtpStatusCode.ActionNotTakenFileUnavailable;
         }
 
         /// <summary>

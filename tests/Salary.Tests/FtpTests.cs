@@ -111,8 +111,18 @@ namespace Salary.Tests
             Assert.True(await ftp.FileExists("Docs/12", "100001.pdf"));
             Assert.False(await ftp.FileExists("Docs/12", "100001"));
             Assert.False(await ftp.FileExists("Docs/13", "100001.pdf"));
-            Assert.False(await Client(password: "wrong").FileExists("Docs/12", "100001.pdf"));
             Assert.Empty(events);
+        }
+
+        [Fact]
+        public async Task A_refused_login_is_reported_as_an_error_not_as_no_file()
+        {
+            Put("Docs/12/100001.pdf", "scan");
+            var ftp = Client(password: "wrong");
+
+            Assert.False(await ftp.FileExists("Docs/12", "100001.pdf"));
+            Assert.Equal(string.Empty, await ftp.GetDirectory("Docs/12"));
+            Assert.Equal(new[] { "error", "error" }, events);
         }
 
         [Fact]

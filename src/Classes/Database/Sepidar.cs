@@ -195,10 +195,12 @@ namespace Salary.Classes.Database
 
         /// <summary>
         /// Compares only the first a.Length bytes, so b must be at least as long as a. SHA1 hashes
-        /// from HASHBYTES are 20 bytes on both sides.
+        /// from HASHBYTES are 20 bytes on both sides. A NULL hash on either side counts as changed.
         /// </summary>
         static bool CompareByteArray(byte[] a, byte[] b)
         {
+            if (a == null || b == null)
+                return false;
             for (int i = 0; i < a.Length; i++)
             {
                 if (a[i] != b[i])
@@ -208,23 +210,24 @@ namespace Salary.Classes.Database
         }
 
         /// <summary>
-        /// This is a merge walk over two hash lists. It relies on both lists being in ascending
-        /// ItemID order. i moves through offline rows and j through online rows. Equal ids with
-        /// different hashes are updated. Online ids below the current offline id are deleted, and
-        /// offline ids below the current online id are added. For example, offline [1,3,4] against
-        /// online [1,2,4] updates 1 if needed, deletes 2, and keeps 3 and 4 in step. Nothing is
-        /// written until SaveChangesAsync at the end.
+        /// This is a merge walk over two hash lists, both read in ascending ItemID order. i moves
+        /// through offline rows and j through online rows. Equal ids with different hashes are
+        /// updated. Online ids below the current offline id, or left once the offline rows end, are
+        /// deleted, and offline ids below the current online id, or left once the online rows end,
+        /// are added. For example, offline [1,3,4] against online [2,3] adds 1, deletes 2, updates
+        /// 3 if needed and adds 4. Nothing is written until SaveChangesAsync at the end.
         /// </summary>
         static async System.Threading.Tasks.Task CompareItem(Models.SepidarOffline.SepidarOfflineEntities offlineDb, Models.SepidarOnline.SepidarOnlineEntities onlineDb)
         {
-            var offlineHash = await offlineDb.HashItem().ToListAsync();
-            var onlineHash = await onlineDb.OnlineHashItem().ToListAsync();
+            var offlineHash = await offlineDb.HashItem().OrderBy(x => x.ItemID).ToListAsync();
+            var onlineHash = await onlineDb.OnlineHashItem().OrderBy(x => x.ItemID).ToListAsync();
 
-            for (int i = 0, j = 0; i < offlineHash.Count; i++, j++)
+            int i = 0, j = 0;
+            while (i < offlineHash.Count || j < onlineHash.Count)
             {
-                // Once every online row has been consumed, each remaining offline row is new and
-                // is inserted.
-                if (j >= onlineHash.Count)
+                // An offline row below the current online id, or left once every online row has
+                // been consumed, is new and is inserted.
+                if (j >= onlineHash.Count || (i < offlineHash.Count && offlineHash[i].ItemID < onlineHash[j].ItemID))
                 {
                     var offId = offlineHash[i].ItemID;
                     var item = await offlineDb.Item.Where(x => x.ItemID == offId).FirstOrDefaultAsync();
@@ -236,10 +239,20 @@ namespace Salary.Classes.Database
                         IsActive = item.IsActive,
                         ShowInList = true
                     });
+                    i++;
+                }
+                else if (i >= offlineHash.Count || offlineHash[i].ItemID > onlineHash[j].ItemID)
+                {
+                    // A stub holding only the key is attached and removed, so the row is
+                    // deleted without being loaded first.
+                    var deleteOnRecord = new Models.SepidarOnline.tItem() { ItemID = onlineHash[j].ItemID };
+                    onlineDb.tItem.Attach(deleteOnRecord);
+                    onlineDb.tItem.Remove(deleteOnRecord);
+                    j++;
                 }
                 else
                 {
-                    if (offlineHash[i].ItemID == onlineHash[j].ItemID && CompareByteArray(offlineHash[i].Hash, onlineHash[j].Hash) == false)
+                    if (CompareByteArray(offlineHash[i].Hash, onlineHash[j].Hash) == false)
                     {
                         var offId = offlineHash[i].ItemID;
                         var onId = onlineHash[j].ItemID;
@@ -252,31 +265,8 @@ namespace Salary.Classes.Database
                         ee.Title = offlineItem.Title;
                         ee.IsActive = offlineItem.IsActive;
                     }
-                    while (j < onlineHash.Count && offlineHash[i].ItemID > onlineHash[j].ItemID)
-                    {
-                        // A stub holding only the key is attached and removed, so the row is
-                        // deleted without being loaded first.
-                        var deleteOnRecord = new Models.SepidarOnline.tItem() { ItemID = onlineHash[j].ItemID };
-                        onlineDb.tItem.Attach(deleteOnRecord);
-                        onlineDb.tItem.Remove(deleteOnRecord);
-                        j++;
-                    }
-                    // The i < Count check is needed because i advances inside this loop and could
-                    // otherwise read past the end of the offline list.
-                    while (j < onlineHash.Count && i < offlineHash.Count && offlineHash[i].ItemID < onlineHash[j].ItemID)
-                    {
-                        var offId = offlineHash[i].ItemID;
-                        var item = await offlineDb.Item.Where(x => x.ItemID == offId).FirstOrDefaultAsync();
-                        onlineDb.tItem.Add(new Models.SepidarOnline.tItem()
-                        {
-                            ItemID = item.ItemID,
-                            Code = item.Code,
-                            Title = item.Title,
-                            IsActive = item.IsActive,
-                            ShowInList = true
-                        });
-                        i++;
-                    }
+                    i++;
+                    j++;
                 }
             }
             // All adds, updates and deletes for items are sent in this single save.
@@ -290,12 +280,13 @@ namespace Salary.Classes.Database
         /// </summary>
         static async System.Threading.Tasks.Task CompareFiscalYear(Models.SepidarOffline.SepidarOfflineEntities offlineDb, Models.SepidarOnline.SepidarOnlineEntities onlineDb)
         {
-            var offlineHash = await offlineDb.HashFiscalYear().ToListAsync();
-            var onlineHash = await onlineDb.OnlineHashFiscalYear().ToListAsync();
+            var offlineHash = await offlineDb.HashFiscalYear().OrderBy(x => x.FiscalYearId).ToListAsync();
+            var onlineHash = await onlineDb.OnlineHashFiscalYear().OrderBy(x => x.FiscalYearId).ToListAsync();
 
-            for (int i = 0, j = 0; i < offlineHash.Count; i++, j++)
+            int i = 0, j = 0;
+            while (i < offlineHash.Count || j < onlineHash.Count)
             {
-                if (j >= onlineHash.Count)
+                if (j >= onlineHash.Count || (i < offlineHash.Count && offlineHash[i].FiscalYearId < onlineHash[j].FiscalYearId))
                 {
                     var offId = offlineHash[i].FiscalYearId;
                     var item = await offlineDb.FiscalYear.Where(x => x.FiscalYearId == offId).FirstOrDefaultAsync();
@@ -305,10 +296,18 @@ namespace Salary.Classes.Database
                         StartDate = item.StartDate,
                         EndDate = item.EndDate
                     });
+                    i++;
+                }
+                else if (i >= offlineHash.Count || offlineHash[i].FiscalYearId > onlineHash[j].FiscalYearId)
+                {
+                    var deleteOnRecord = new Models.SepidarOnline.tFiscalYear() { FiscalYearId = onlineHash[j].FiscalYearId };
+                    onlineDb.tFiscalYear.Attach(deleteOnRecord);
+                    onlineDb.tFiscalYear.Remove(deleteOnRecord);
+                    j++;
                 }
                 else
                 {
-                    if (offlineHash[i].FiscalYearId == onlineHash[j].FiscalYearId && CompareByteArray(offlineHash[i].Hash, onlineHash[j].Hash) == false)
+                    if (CompareByteArray(offlineHash[i].Hash, onlineHash[j].Hash) == false)
                     {
                         var offId = offlineHash[i].FiscalYearId;
                         var onId = onlineHash[j].FiscalYearId;
@@ -318,25 +317,8 @@ namespace Salary.Classes.Database
                         ee.StartDate = offlineItem.StartDate;
                         ee.EndDate = offlineItem.EndDate;
                     }
-                    while (j < onlineHash.Count && offlineHash[i].FiscalYearId > onlineHash[j].FiscalYearId)
-                    {
-                        var deleteOnRecord = new Models.SepidarOnline.tFiscalYear() { FiscalYearId = onlineHash[j].FiscalYearId };
-                        onlineDb.tFiscalYear.Attach(deleteOnRecord);
-                        onlineDb.tFiscalYear.Remove(deleteOnRecord);
-                        j++;
-                    }
-                    while (j < onlineHash.Count && i < offlineHash.Count && offlineHash[i].FiscalYearId < onlineHash[j].FiscalYearId)
-                    {
-                        var offId = offlineHash[i].FiscalYearId;
-                        var item = await offlineDb.FiscalYear.Where(x => x.FiscalYearId == offId).FirstOrDefaultAsync();
-                        onlineDb.tFiscalYear.Add(new Models.SepidarOnline.tFiscalYear()
-                        {
-                            FiscalYearId = item.FiscalYearId,
-                            StartDate = item.StartDate,
-                            EndDate = item.EndDate
-                        });
-                        i++;
-                    }
+                    i++;
+                    j++;
                 }
             }
             await onlineDb.SaveChangesAsync();
@@ -348,12 +330,13 @@ namespace Salary.Classes.Database
         /// </summary>
         static async System.Threading.Tasks.Task CompareStock(Models.SepidarOffline.SepidarOfflineEntities offlineDb, Models.SepidarOnline.SepidarOnlineEntities onlineDb)
         {
-            var offlineHash = await offlineDb.HashStock().ToListAsync();
-            var onlineHash = await onlineDb.OnlineHashStock().ToListAsync();
+            var offlineHash = await offlineDb.HashStock().OrderBy(x => x.StockId).ToListAsync();
+            var onlineHash = await onlineDb.OnlineHashStock().OrderBy(x => x.StockId).ToListAsync();
 
-            for (int i = 0, j = 0; i < offlineHash.Count; i++, j++)
+            int i = 0, j = 0;
+            while (i < offlineHash.Count || j < onlineHash.Count)
             {
-                if (j >= onlineHash.Count)
+                if (j >= onlineHash.Count || (i < offlineHash.Count && offlineHash[i].StockId < onlineHash[j].StockId))
                 {
                     var offId = offlineHash[i].StockId;
                     var item = await offlineDb.Stock.Where(x => x.StockID == offId).FirstOrDefaultAsync();
@@ -364,10 +347,18 @@ namespace Salary.Classes.Database
                         Title = item.Title,
                         IsActive = item.IsActive
                     });
+                    i++;
+                }
+                else if (i >= offlineHash.Count || offlineHash[i].StockId > onlineHash[j].StockId)
+                {
+                    var deleteOnRecord = new Models.SepidarOnline.tStock() { StockID = onlineHash[j].StockId };
+                    onlineDb.tStock.Attach(deleteOnRecord);
+                    onlineDb.tStock.Remove(deleteOnRecord);
+                    j++;
                 }
                 else
                 {
-                    if (offlineHash[i].StockId == onlineHash[j].StockId && CompareByteArray(offlineHash[i].Hash, onlineHash[j].Hash) == false)
+                    if (CompareByteArray(offlineHash[i].Hash, onlineHash[j].Hash) == false)
                     {
                         var offId = offlineHash[i].StockId;
                         var onId = onlineHash[j].StockId;
@@ -378,26 +369,8 @@ namespace Salary.Classes.Database
                         ee.Title = offlineItem.Title;
                         ee.IsActive = offlineItem.IsActive;
                     }
-                    while (j < onlineHash.Count && offlineHash[i].StockId > onlineHash[j].StockId)
-                    {
-                        var deleteOnRecord = new Models.SepidarOnline.tStock() { StockID = onlineHash[j].StockId };
-                        onlineDb.tStock.Attach(deleteOnRecord);
-                        onlineDb.tStock.Remove(deleteOnRecord);
-                        j++;
-                    }
-                    while (j < onlineHash.Count && i < offlineHash.Count && offlineHash[i].StockId < onlineHash[j].StockId)
-                    {
-                        var offId = offlineHash[i].StockId;
-                        var item = await offlineDb.Stock.Where(x => x.StockID == offId).FirstOrDefaultAsync();
-                        onlineDb.tStock.Add(new Models.SepidarOnline.tStock()
-                        {
-                            StockID = item.StockID,
-                            Code = item.Code,
-                            Title = item.Title,
-                            IsActive = item.IsActive
-                        });
-                        i++;
-                    }
+                    i++;
+                    j++;
                 }
             }
             await onlineDb.SaveChangesAsync();
@@ -408,12 +381,13 @@ namespace Salary.Classes.Database
         /// </summary>
         static async System.Threading.Tasks.Task CompareStockSummery(Models.SepidarOffline.SepidarOfflineEntities offlineDb, Models.SepidarOnline.SepidarOnlineEntities onlineDb)
         {
-            var offlineHash = await offlineDb.HashItemStockSummary().ToListAsync();
-            var onlineHash = await onlineDb.OnlineHashItemStockSummary().ToListAsync();
+            var offlineHash = await offlineDb.HashItemStockSummary().OrderBy(x => x.ItemStockSummaryId).ToListAsync();
+            var onlineHash = await onlineDb.OnlineHashItemStockSummary().OrderBy(x => x.ItemStockSummaryId).ToListAsync();
 
-            for (int i = 0, j = 0; i < offlineHash.Count; i++, j++)
+            int i = 0, j = 0;
+            while (i < offlineHash.Count || j < onlineHash.Count)
             {
-                if (j >= onlineHash.Count)
+                if (j >= onlineHash.Count || (i < offlineHash.Count && offlineHash[i].ItemStockSummaryId < onlineHash[j].ItemStockSummaryId))
                 {
                     var offId = offlineHash[i].ItemStockSummaryId;
                     var item = await offlineDb.ItemStockSummary.Where(x => x.ItemStockSummaryID == offId).FirstOrDefaultAsync();
@@ -427,10 +401,18 @@ namespace Salary.Classes.Database
                         StockRef = item.StockRef,
                         FiscalYearRef = item.FiscalYearRef
                     });
+                    i++;
+                }
+                else if (i >= offlineHash.Count || offlineHash[i].ItemStockSummaryId > onlineHash[j].ItemStockSummaryId)
+                {
+                    var deleteOnRecord = new Models.SepidarOnline.tItemStockSummary() { ItemStockSummaryID = onlineHash[j].ItemStockSummaryId };
+                    onlineDb.tItemStockSummary.Attach(deleteOnRecord);
+                    onlineDb.tItemStockSummary.Remove(deleteOnRecord);
+                    j++;
                 }
                 else
                 {
-                    if (offlineHash[i].ItemStockSummaryId == onlineHash[j].ItemStockSummaryId && CompareByteArray(offlineHash[i].Hash, onlineHash[j].Hash) == false)
+                    if (CompareByteArray(offlineHash[i].Hash, onlineHash[j].Hash) == false)
                     {
                         var offId = offlineHash[i].ItemStockSummaryId;
                         var onId = onlineHash[j].ItemStockSummaryId;
@@ -444,29 +426,8 @@ namespace Salary.Classes.Database
                         ee.StockRef = offlineItem.StockRef;
                         ee.FiscalYearRef = offlineItem.FiscalYearRef;
                     }
-                    while (j < onlineHash.Count && offlineHash[i].ItemStockSummaryId > onlineHash[j].ItemStockSummaryId)
-                    {
-                        var deleteOnRecord = new Models.SepidarOnline.tItemStockSummary() { ItemStockSummaryID = onlineHash[j].ItemStockSummaryId };
-                        onlineDb.tItemStockSummary.Attach(deleteOnRecord);
-                        onlineDb.tItemStockSummary.Remove(deleteOnRecord);
-                        j++;
-                    }
-                    while (j < onlineHash.Count && i < offlineHash.Count && offlineHash[i].ItemStockSummaryId < onlineHash[j].ItemStockSummaryId)
-                    {
-                        var offId = offlineHash[i].ItemStockSummaryId;
-                        var item = await offlineDb.ItemStockSummary.Where(x => x.ItemStockSummaryID == offId).FirstOrDefaultAsync();
-                        onlineDb.tItemStockSummary.Add(new Models.SepidarOnline.tItemStockSummary()
-                        {
-                            InputQuantity = item.InputQuantity,
-                            ItemRef = item.ItemRef,
-                            ItemStockSummaryID = item.ItemStockSummaryID,
-                            OutputQuantity = item.OutputQuantity,
-                            SaleQuantity = item.SaleQuantity,
-                            StockRef = item.StockRef,
-                            FiscalYearRef = item.FiscalYearRef
-                        });
-                        i++;
-                    }
+                    i++;
+                    j++;
                 }
             }
             await onlineDb.SaveChangesAsync();

@@ -140,8 +140,7 @@ namespace Salary.Pages.Documents
             // for the shown number before the save is refused.
             if (!fileUploaded)
             {
-                var result = await SearchFileInFTP();
-                if (result.Item1 != -1)
+                if (await SearchFileInFTP() != null)
                 {
                     fileUploaded = true;
                 }
@@ -176,15 +175,15 @@ namespace Salary.Pages.Documents
             Close();
         }
         /// <summary>
-        /// Returns the position of the shown number in the raw listing (-1 if absent) along with
-        /// the listing, so the caller can cut the file name out of it.
+        /// Returns the name in the listing whose name without its extension is the shown number,
+        /// or null if there is none.
         /// </summary>
-        private async Task<(int, string)> SearchFileInFTP()
+        private async Task<string> SearchFileInFTP()
         {
             string folderData = string.Empty;
             folderData = await ftp.GetDirectory(FTPPath);
-            int index = folderData.IndexOf(ViewModel.Document.ShownId.ToString());
-            return (index, folderData);
+            return folderData.Split(new string[] { "\r\n", "\r", "\n" }, System.StringSplitOptions.RemoveEmptyEntries).Select(System.IO.Path.GetFileName)
+                .FirstOrDefault(x => System.IO.Path.GetFileNameWithoutExtension(x) == ViewModel.Document.ShownId.ToString());
         }
         private async void BtnUpload_Click(object sender, RoutedEventArgs e)
         {
@@ -200,11 +199,9 @@ namespace Salary.Pages.Documents
 
                 if (ViewModel.Document.ShownId != 0)
                 {
-                    var result = await SearchFileInFTP();
-                    int index = result.Item1;
-                    string folderData = result.Item2;
+                    var str = await SearchFileInFTP();
 
-                    if (index != -1)
+                    if (str != null)
                     {
                         if (ModernDialog.ShowMessage(@"فایلی برای این سند قبلاً بارگذاری شده است." +Environment.NewLine + 
                             "آیا مایل به روز رسانی آن هستید؟", "Upload", MessageBoxButton.YesNo) == MessageBoxResult.No)
@@ -213,9 +210,6 @@ namespace Salary.Pages.Documents
                             return;
                         }
 
-                        // The file name runs from the match to the end of its listing line; any
-                        // line break style is accepted.
-                        var str = folderData.Substring(index).Split(new string[] { "\r\n", "\r", "\n" }, System.StringSplitOptions.None)[0];
                         if (!await ftp.DeleteFile(FTPPath, str))
                         {
                             Classes.Alert.Show("خطا در حذف فایل قبلی", "حذف فایل", this);
