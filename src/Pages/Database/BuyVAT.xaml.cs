@@ -174,6 +174,7 @@ namespace Salary.Pages.Database
                     catch (Exception ex)
                     {
                         Alert.Show(ex.Message, "ذخیره فایل اکسس", this);
+                        return;
                     }
                     finally
                     {
@@ -182,8 +183,8 @@ namespace Salary.Pages.Database
                     }
 
                 }
-                // The success alert appears only when there were no validation errors. A failed
-                // Access write still reaches it after its own error alert.
+                // The success alert appears only when there were no validation errors and the
+                // Access write succeeded; a failed write has returned after its own error alert.
                 if (messageList.Count > 0)
                 {
                     VATTTMSErrors errors = new VATTTMSErrors(messageList);

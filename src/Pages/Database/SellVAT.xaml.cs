@@ -124,6 +124,7 @@ namespace Salary.Pages.Database
                     catch (Exception exception)
                     {
                         Alert.Show(exception.Message, "ذخیره فایل اکسس", this);
+                        return;
                     }
                     finally
                     {
@@ -133,8 +134,8 @@ namespace Salary.Pages.Database
                 }
 
                 // If validation failed, the error dialog is shown and nothing was written. A write
-                // exception also reaches this point, and the success message still follows the
-                // exception alert.
+                // exception has returned after its own alert, so the success message follows only
+                // a successful write.
                 if (messageList.Count > 0)
                 {
                     var dialog = new VATTTMSErrors( messageList);
