@@ -3,10 +3,8 @@ extern alias program;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
-using System.Data.Entity;
 using System.IO;
 using System.Linq;
-using System.Linq.Expressions;
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.Serialization;
@@ -347,23 +345,6 @@ namespace Salary.Tests
             {
                 listener.Close();
             }
-        }
-
-        /// <summary>
-        /// A context set over in-memory rows, queried with LINQ as the program queries it.
-        /// </summary>
-        private class Rows<T> : DbSet<T>, IQueryable<T> where T : class
-        {
-            private readonly IQueryable<T> rows;
-
-            public Rows(params T[] items)
-            {
-                rows = items.AsQueryable();
-            }
-
-            Expression IQueryable.Expression => rows.Expression;
-
-            IQueryProvider IQueryable.Provider => rows.Provider;
         }
     }
 }

@@ -2,14 +2,9 @@ extern alias program;
 
 using System;
 using System.Collections.Generic;
-using System.Data.Entity;
-using System.Data.Entity.Infrastructure;
 using System.Globalization;
 using System.Linq;
-using System.Linq.Expressions;
 using System.Runtime.Serialization;
-using System.Threading;
-using System.Threading.Tasks;
 using program::Salary.Classes.Salaries;
 using Xunit;
 
@@ -152,37 +147,6 @@ namespace Salary.Tests
         {
             Assert.Equal(81 / 60.0, Calculator.CalculateHours(new TimeSpan(8, 0, 0), new TimeSpan(9, 20, 40)), 10);
             Assert.Equal(0, Calculator.CalculateHours(new TimeSpan(9, 0, 0), new TimeSpan(8, 0, 0)));
-        }
-
-        /// <summary>
-        /// A context set over in-memory rows. The rules query it with LINQ, which builds on its
-        /// expression and provider; the provider also answers Entity Framework's async calls
-        /// (FirstOrDefaultAsync asks for an IDbAsyncQueryProvider), at once.
-        /// </summary>
-        private class Rows<T> : DbSet<T>, IQueryable<T>, IDbAsyncQueryProvider where T : class
-        {
-            private readonly IQueryable<T> rows;
-
-            public Rows(params T[] items)
-            {
-                rows = items.AsQueryable();
-            }
-
-            Expression IQueryable.Expression => rows.Expression;
-
-            IQueryProvider IQueryable.Provider => this;
-
-            public IQueryable CreateQuery(Expression expression) => rows.Provider.CreateQuery(expression);
-
-            public IQueryable<TElement> CreateQuery<TElement>(Expression expression) => rows.Provider.CreateQuery<TElement>(expression);
-
-            public object Execute(Expression expression) => rows.Provider.Execute(expression);
-
-            public TResult Execute<TResult>(Expression expression) => rows.Provider.Execute<TResult>(expression);
-
-            public Task<object> ExecuteAsync(Expression expression, CancellationToken token) => Task.FromResult(Execute(expression));
-
-            public Task<TResult> ExecuteAsync<TResult>(Expression expression, CancellationToken token) => Task.FromResult(Execute<TResult>(expression));
         }
     }
 }
