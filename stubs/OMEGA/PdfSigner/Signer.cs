@@ -24,9 +24,11 @@ namespace OMEGA.PdfSigner
             X509Certificate2 certificate;
             try
             {
-                var data = new MemoryStream();
-                pfx.CopyTo(data);
-                certificate = new X509Certificate2(data.ToArray(), password, X509KeyStorageFlags.Exportable);
+                using (var data = new MemoryStream())
+                {
+                    pfx.CopyTo(data);
+                    certificate = new X509Certificate2(data.ToArray(), password, X509KeyStorageFlags.Exportable);
+                }
             }
             catch (CryptographicException)
             {
@@ -54,10 +56,11 @@ namespace OMEGA.PdfSigner
 
             input.Seek(0, SeekOrigin.Begin);
             var document = PdfReader.Open(input, PdfDocumentOpenMode.Modify);
+            var signerName = certificate.GetNameInfo(X509NameType.SimpleName, false);
             var options = new DigitalSignatureOptions
             {
-                ContactInfo = certificate.GetNameInfo(X509NameType.SimpleName, false),
-                Reason = certificate.GetNameInfo(X509NameType.SimpleName, false),
+                ContactInfo = signerName,
+                Reason = signerName,
                 AppName = "Salary"
             };
             DigitalSignatureHandler.ForDocument(document, new PdfSharpDefaultSigner(certificate, PdfMessageDigestType.SHA256, null), options);
