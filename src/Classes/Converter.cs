@@ -52,9 +52,10 @@ namespace Salary.Classes
             var image = value as BitmapImage;
             var width = image.PixelWidth;
             var height = image.PixelHeight;
-            // Bytes per pixel are rounded up, e.g. 24 bits gives (24+7)/8 = 3, so a 100 pixel row
-            // is 300 bytes.
-            var pixelStride = width * ((image.Format.BitsPerPixel + 7) / 8);
+            // Bytes per pixel are rounded up; Bgra32's 32 bits give (32+7)/8 = 4, so a 100 pixel
+            // row is 400 bytes.
+            var converted = new FormatConvertedBitmap(image, PixelFormats.Bgra32, null, 0);
+            var pixelStride = width * ((converted.Format.BitsPerPixel + 7) / 8);
 
             Bitmap bitmap;
             var imagePtr = IntPtr.Zero;
@@ -62,10 +63,10 @@ namespace Salary.Classes
             {
                 imagePtr = Marshal.AllocHGlobal(height * pixelStride);
 
-                image.CopyPixels(new System.Windows.Int32Rect(0, 0, width, height), imagePtr,
+                converted.CopyPixels(new System.Windows.Int32Rect(0, 0, width, height), imagePtr,
                     height * pixelStride, pixelStride);
 
-                // The buffer is read as 32bpp ARGB whatever the source format is. The copy made
+                // The buffer holds the pixels converted to Bgra32, which is read as 32bpp ARGB. The copy made
                 // next owns its own pixels, so the unmanaged buffer can be freed in finally.
                 using (var source = new Bitmap(width, height, pixelStride, PixelFormat.Format32bppArgb, imagePtr))
                 {
