@@ -126,10 +126,21 @@ namespace Salary.Classes
                     return ret;
                 }
 
-                // This retry is not inside a try block, so a second conflict or a database error
-                // here propagates to the caller instead of becoming a message.
-                await db.SaveChangesAsync();
-                ret.Success = true;
+                // A second conflict or a database error on this retry is reported as a failure
+                // message.
+                try
+                {
+                    await db.SaveChangesAsync();
+                    ret.Success = true;
+                }
+                catch (Exception ex)
+                {
+                    string retryMessage = ex.InnerException?.InnerException?.Message ??
+                                          ex.InnerException?.Message ??
+                                          ex.Message;
+                    ret.Messages.AddRange(await TranslateSqlServerMessage(db, retryMessage));
+                    ret.Success = false;
+                }
             }
             catch (Exception e)
             {
@@ -283,9 +294,9 @@ namespace Salary.Classes
                 }
                 if (message.Contains("UNIQUE") || message.Contains("duplicate"))
                 {
-                    // The first single-quoted token is taken as the index or constraint name; both
-                    // unique indexes and unique constraints are searched for a description.
-                    Regex re = new Regex("'([^']+)'");
+                    // The single-quoted token after "index" or "constraint" is taken as the index or
+                    // constraint name; both unique indexes and unique constraints are searched for a description.
+                    Regex re = new Regex("(?:index|constraint) '([^']+)'", RegexOptions.IgnoreCase);
 
                     Match m = re.Match(message);
                     if (m.Success)
@@ -318,11 +329,11 @@ namespace Salary.Classes
                         }
                     }
                 }
-                // If the message also contains "UNIQUE" or "duplicate", the same quoted name is
+                // If the message also contains "UNIQUE" or "duplicate", a quoted name is
                 // looked up here too.
                 if (message.Contains("FOREIGN KEY"))
                 {
-                    Regex re = new Regex("'([^']+)'");
+                    Regex re = new Regex("\\\"(.+?)\\\"");
 
                     Match m = re.Match(message);
                     if (m.Success)
@@ -457,6 +468,7 @@ namespace Salary.Classes
                         else
                             newList = (IList)Activator.CreateInstance(type);
                         if (newList == null) continue;
+                        int index = 0;
                         foreach (object newListOld in target)
                         {
                             // Elements without a parameterless constructor are reused as they are,
@@ -464,7 +476,7 @@ namespace Salary.Classes
                             object newListNew = HasDefaultConstructor(newListOld.GetType()) ? Activator.CreateInstance(newListOld.GetType()) : newListOld;
                             DeepCopy(newListOld, newListNew);
                             if (type.BaseType == typeof(Array))
-                                newList[target.IndexOf(newListOld)] = newListNew;
+                                newList[index++] = newListNew;
                             else
                                 newList.Add(newListNew);
                         }
