@@ -99,30 +99,31 @@ namespace Salary
                 styleLegend.Setters.Add(new Setter(Control.VisibilityProperty, Visibility.Collapsed)); // hide
                 // Visibility alone may be overridden by the legend template, so zero size is set
                 // as well.
-                styleLegend.Setters.Add(new Setter(Control.WidthProperty, 0)); // force bad position = it won't show
-                styleLegend.Setters.Add(new Setter(Control.HeightProperty, 0)); // force bad position = it won't show
+                styleLegend.Setters.Add(new Setter(Control.WidthProperty, 0.0)); // force bad position = it won't show
+                styleLegend.Setters.Add(new Setter(Control.HeightProperty, 0.0)); // force bad position = it won't show
 
                 chart1.LegendStyle = styleLegend;
 
                 // title config
                 Style styleTitle = new Style(typeof(System.Windows.Controls.DataVisualization.Title));
-                styleTitle.Setters.Add(new Setter(Control.ForegroundProperty, "#0004BD")); // color
-                styleTitle.Setters.Add(new Setter(Control.FontSizeProperty, 12));
-                styleTitle.Setters.Add(new Setter(Control.FontWeightProperty, "bold"));
-                styleTitle.Setters.Add(new Setter(Control.HorizontalAlignmentProperty, "left"));
+                styleTitle.Setters.Add(new Setter(Control.ForegroundProperty, new System.Windows.Media.BrushConverter().ConvertFromString("#0004BD"))); // color
+                styleTitle.Setters.Add(new Setter(Control.FontSizeProperty, 12.0));
+                styleTitle.Setters.Add(new Setter(Control.FontWeightProperty, FontWeights.Bold));
+                styleTitle.Setters.Add(new Setter(Control.HorizontalAlignmentProperty, HorizontalAlignment.Left));
 
                 chart1.TitleStyle = styleTitle;
 
                 // point config
                 Style stylePoint = new Style(typeof(DataPoint));
                 stylePoint.Setters.Add(new Setter(Control.VisibilityProperty, Visibility.Visible));
-                stylePoint.Setters.Add(new Setter(Control.WidthProperty, 10));
-                stylePoint.Setters.Add(new Setter(Control.HeightProperty, 10));
+                stylePoint.Setters.Add(new Setter(Control.WidthProperty, 10.0));
+                stylePoint.Setters.Add(new Setter(Control.HeightProperty, 10.0));
                 // Used by the point tooltips. A median of 1789 shows as "1 789 GBP".
                 stylePoint.Setters.Add(new Setter(DataPoint.DependentValueStringFormatProperty, "{0:# ###} GBP"));
 
                 serieLine.DataPointStyle = stylePoint;
 
+                chart1.Series.Clear(); // drop the previous branch's series
                 chart1.Series.Add(serieLine); // add series
                 // Assigned after the series is added, so the inherited binding picks up the new
                 // points.
