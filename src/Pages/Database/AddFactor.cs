@@ -67,7 +67,7 @@ namespace Salary.Pages.Database
         private async void AddFactor_Loaded(object sender, RoutedEventArgs e)
         {
             await InitAsync();
-            Title = ViewModel.Factor.IsReturnInvoice? "فاکتور برگشت از فروش" : "فاکتور فروش";
+            Title = ViewModel.Factor?.IsReturnInvoice == true ? "فاکتور برگشت از فروش" : "فاکتور فروش";
         }
 
         async Task InitAsync()
@@ -142,7 +142,7 @@ namespace Salary.Pages.Database
                     var description = item.Description;
                     // A description counts as Persian as soon as one character is an OtherLetter;
                     // only then are its digits converted, so purely Latin text keeps its digits.
-                    for (int i = 0; i < description.Length; i++)
+                    for (int i = 0; i < (description?.Length ?? 0); i++)
                     {
                         if (char.GetUnicodeCategory(description[i]) == UnicodeCategory.OtherLetter)
                         {
