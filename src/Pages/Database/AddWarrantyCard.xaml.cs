@@ -61,9 +61,9 @@ namespace Salary.Pages.Database
                         .SingleOrDefaultAsync(x => x.Id == Id);
                 else
                 {
-                    // The new id is the largest existing id plus one, read at load time; MaxAsync
-                    // throws on an empty table, which lands in the connection-error path.
-                    Card.Id = await ViewModel.Database.WarrantyCards.MaxAsync(x => x.Id) + 1;
+                    // The new id is the largest existing id plus one, read at load time; an empty
+                    // table starts at one.
+                    Card.Id = (await ViewModel.Database.WarrantyCards.MaxAsync(x => (int?)x.Id) ?? 0) + 1;
                     // Customers of type 6 default to hiding the buyer on the report.
                     if (Card.customers.fkCustomerTypeID == 6)
                         Card.showBuyerInReport = false;
@@ -129,9 +129,10 @@ namespace Salary.Pages.Database
                 try
                 {
                     var row = e.Row.DataContext as WarrantyCardsComponents;
+                    var newId = Convert.ToInt32(e.NewValue);
 
-                    // Greater than one because the row being edited is already in the collection.
-                    if (ViewModel.WarrantyCard.WarrantyCardsComponents.Count(x => x.fkComponentId == row.fkComponentId) > 1)
+                    // Other rows only, because the row being edited still holds its previous value.
+                    if (ViewModel.WarrantyCard.WarrantyCardsComponents.Count(x => x != row && x.fkComponentId == newId) > 0)
                     {
                         e.IsValid = false;
                         e.ErrorMessage = "شماره وارد شده تکراری است";
@@ -140,7 +141,7 @@ namespace Salary.Pages.Database
 
                     // Excluding the row's own Id lets an existing row keep its component; any
                     // other card holding it blocks the entry.
-                    var w = ViewModel.Database.WarrantyCardsComponents.FirstOrDefault(x => x.fkComponentId == row.fkComponentId && x.Id != row.Id);
+                    var w = ViewModel.Database.WarrantyCardsComponents.FirstOrDefault(x => x.fkComponentId == newId && x.Id != row.Id);
                     if (w != null)
                     {
                         e.IsValid = false;
