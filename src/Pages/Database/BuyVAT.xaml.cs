@@ -114,7 +114,7 @@ namespace Salary.Pages.Database
             };
 
             // Waiting is set before the dialog opens. It is cleared at the end of the success
-            // path; if the user cancels the dialog, it stays set.
+            // path, and also when the user cancels the dialog.
             ViewModel.Waiting = true;
             if (dialog.ShowDialog() == true)
             {
@@ -195,6 +195,10 @@ namespace Salary.Pages.Database
 
                     Alert.Show("با موفقیت انجام شد", "ذخیره فایل اکسس", this);
                 }
+                ViewModel.Waiting = false;
+            }
+            else
+            {
                 ViewModel.Waiting = false;
             }
         }
