@@ -140,6 +140,7 @@ namespace Salary.Pages.Database
 			}
             catch (Exception ex)
             {
+                ViewModel.Waiting = false;
                 // The error is marshalled to the UI thread before the alert is shown.
                 Application.Current.Dispatcher.Invoke(() =>
                 {
@@ -156,12 +157,13 @@ namespace Salary.Pages.Database
 			{
 				int pkId = (int)(sender as Button).CommandParameter;
 				ViewModel.Waiting = true;
-				// On failure the handler returns before reloading, so Waiting is left as it was
-				// set here.
+				// On failure the handler returns before reloading, so Waiting is cleared in the
+				// catch.
 				await ViewModel.DataBase.Database.ExecuteSqlCommandAsync("DELETE FROM [dbo].[Cheques] WHERE pkId = ({0})", pkId);
 			}
 			catch
 			{
+				ViewModel.Waiting = false;
 				DatabaseOperator.ConnectError();
 				return;
 			}
@@ -186,6 +188,7 @@ namespace Salary.Pages.Database
 			}
 			catch
 			{
+				ViewModel.Waiting = false;
 				DatabaseOperator.ConnectError();
 				return;
 			}
@@ -208,6 +211,7 @@ namespace Salary.Pages.Database
 			}
 			catch
 			{
+				ViewModel.Waiting = false;
 				DatabaseOperator.ConnectError();
 				return;
 			}
