@@ -449,8 +449,7 @@ namespace Salary.Pages.Database
      {
       if (ModernDialog.ShowMessage("برای این مشتری در روز جاری ارسال ثبت شده است.\nآیا تمایل به روزرسانی این رسید دارید?", "ارسال بار", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
       {
-       // The update copies only these fields. Value, Explain, CompanyNameReplacement and the date
-       // on today's row keep their old values.
+       // The update copies only these fields. The date on today's row keeps its old value.
        todayTr.Address1 = tr.Address1;
        todayTr.Address2 = tr.Address2;
        todayTr.Address3 = tr.Address3;
@@ -461,6 +460,9 @@ namespace Salary.Pages.Database
        todayTr.Person = tr.Person;
        todayTr.fkDoor2DoorTransferMethod = tr.fkDoor2DoorTransferMethod;
        todayTr.fkTransferMethod = tr.fkTransferMethod;
+       todayTr.Value = tr.Value;
+       todayTr.Explain = tr.Explain;
+       todayTr.CompanyNameReplacement = tr.CompanyNameReplacement;
 
        // Password is cleared on the customer before both saves in this method.
        ViewModel.SelectedCustomer.Password = null;
