@@ -195,9 +195,9 @@ namespace Salary.Pages.Database
         {
             if (User.GetPermission(Classes.Actions.AddFormalFactor))
             {
-                // Only the invoice with the highest ShownId can be deleted. Taking First() on an
-                // empty list throws here, before the try block.
-                if (ViewModel.Factors.OrderByDescending(x => x.ShownId).First().IsSentToTax)
+                // Only the invoice with the highest ShownId can be deleted. An empty list skips
+                // this check.
+                if (ViewModel.Factors.OrderByDescending(x => x.ShownId).FirstOrDefault()?.IsSentToTax == true)
                 {
                     Salary.Classes.Alert.Show("امکان حذف صورت‌حساب ارسال شده وجود ندارد", "سامانه مودیان", this);
                     return;
@@ -485,7 +485,7 @@ namespace Salary.Pages.Database
                 fileName = $"{rows.First().CampanyName} - {rows.First().ShownId}";
             else
                 if (rows.All(x => x.CustomerNo == rows.First().CustomerNo))
-                fileName = rows.First().CampanyName ?? "";
+                fileName = rows.FirstOrDefault()?.CampanyName ?? "";
 
             Microsoft.Win32.SaveFileDialog saveFileDialog = new Microsoft.Win32.SaveFileDialog
             {
