@@ -13,9 +13,11 @@ public partial class TelegramCode
 
     private void BtnOK_Click(object sender, RoutedEventArgs e)
     {
-        // An empty input leaves Value null, so unwrapping it here throws. The cast also drops any
+        // An empty input leaves Value null, so the dialog stays open. The cast also drops any
         // fraction.
-        Code = (int)NumericInputNo.Value.Value;
+        if (NumericInputNo.Value is not { } value)
+            return;
+        Code = (int)value;
         // The caller should read Code only after the dialog returns true.
         DialogResult = true;
         Close();
