@@ -51,7 +51,10 @@ public partial class UploadFile : FirstFloor.ModernUI.Windows.Controls.ModernWin
                             MessageBoxButton.YesNo);
                     // Declining leaves the file untouched and skips the upload.
                     if (res == MessageBoxResult.No)
+                    {
+                        waiting.IsActive = false;
                         return;
+                    }
                 }
 
                 try
