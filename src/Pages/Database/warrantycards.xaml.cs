@@ -106,9 +106,14 @@ namespace Salary.Pages.Database
             if (FirstFloor.ModernUI.Windows.Controls.ModernDialog.ShowMessage("آیا از حذف این کارت مطمئن هستید?", "حذف کارت", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
             {
                 var id = (int)(sender as Button).CommandParameter;
-                // Single throws if no card with this Id is loaded in the context, and nothing here
-                // catches it.
-                var t = ViewModel.DataBase.WarrantyCards.Single(x => x.Id == id);
+                // SingleOrDefault yields null if the card no longer exists; the list is then
+                // reloaded and nothing is removed.
+                var t = ViewModel.DataBase.WarrantyCards.SingleOrDefault(x => x.Id == id);
+                if (t == null)
+                {
+                    await ViewModel.FillData();
+                    return;
+                }
                 ViewModel.DataBase.WarrantyCards.Remove(t);
                 // The grid is reloaded only when the save reports success, so a failed delete
                 // leaves the list unchanged.
