@@ -682,7 +682,16 @@ namespace Salary.Pages.Letters
         private async void BtnLoad_Click(object sender, RoutedEventArgs e)
         {
             ViewModel.Waiting = true;
-            await this.FillComboBoxes();
+            try
+            {
+                await this.FillComboBoxes();
+            }
+            catch
+            {
+                DatabaseOperator.ConnectError();
+                ViewModel.Waiting = false;
+                return;
+            }
             if (cmbGroups.SelectedItem != null)
             {
                 int groupId = (cmbGroups.SelectedItem as Groups).GroupId;
