@@ -140,8 +140,8 @@ namespace Salary.Pages.Letters
                     }
                     catch (Exception ex)
                     {
-                        // This alert is raised from the worker thread.
-                        Alert.Show(ex.Message, $"انتخاب {fileName}", this);
+                        // This alert is passed to the UI thread.
+                        Dispatcher.Invoke(() => Alert.Show(ex.Message, $"انتخاب {fileName}", this));
                     }
 
                 });
