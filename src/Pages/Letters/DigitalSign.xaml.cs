@@ -125,10 +125,20 @@ namespace Salary.Pages.Letters
                 // the three handled cases leaves outStream undisposed and the file unchanged.
                 ret = SignResult.Success;
                 ViewModel.Waiting = true;
-                await Task.Run(() =>
+                try
                 {
-                    ret = PdfSigner.WithPfx(ViewModel.File, outStream, pfxStream, User.CurrentCompany.CertificatePassword, true);
-                });
+                    await Task.Run(() =>
+                    {
+                        ret = PdfSigner.WithPfx(ViewModel.File, outStream, pfxStream, User.CurrentCompany.CertificatePassword, true);
+                    });
+                }
+                catch (Exception ex)
+                {
+                    ViewModel.Waiting = false;
+                    outStream.Dispose();
+                    Alert.Show(ex.Message, "مهر فایل", this);
+                    return;
+                }
                 ViewModel.Waiting = false;
             }
             switch (ret)
@@ -188,11 +198,21 @@ namespace Salary.Pages.Letters
             }
             var outStream = new MemoryStream();
 
-            await Task.Run(() =>
+            try
             {
-                // The PDF is signed on a worker thread so the progress ring keeps animating.
-                ret = PdfSigner.WithCertificate(ViewModel.File, outStream, cert, true, false);
-            });
+                await Task.Run(() =>
+                {
+                    // The PDF is signed on a worker thread so the progress ring keeps animating.
+                    ret = PdfSigner.WithCertificate(ViewModel.File, outStream, cert, true, false);
+                });
+            }
+            catch (Exception ex)
+            {
+                ViewModel.Waiting = false;
+                outStream.Dispose();
+                Alert.Show(ex.Message, "امضای فایل", this);
+                return;
+            }
             ViewModel.Waiting = false;
 
             switch (ret)
