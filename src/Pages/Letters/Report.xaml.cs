@@ -146,7 +146,13 @@ namespace Salary.Pages.Letters
                     SignItem.ItemClick += SignItem_ItemClick;
                 }
             }
-            catch { }
+            catch
+            {
+                if (codeBehindPdfView == null)
+                {
+                    MakeViewer(HasText);
+                }
+            }
             WindowLoaded?.Invoke();
             // The document is assigned after WindowLoaded so listeners run before the PDF is
             // shown.
@@ -162,6 +168,7 @@ namespace Salary.Pages.Letters
         {
             // Define styling and common properties
             var padding = new Thickness(8, 0, 8, 0);
+            var previousViewer = codeBehindPdfView;
             codeBehindPdfView = new PdfViewerControl { CommandBarStyle = CommandBarStyle.Ribbon, AsyncDocumentLoad = false };
 
             // Create Update Ribbon and Groups
@@ -266,6 +273,15 @@ namespace Salary.Pages.Letters
             else
             {
                 codeBehindPdfView.CommandProvider.RibbonActions.Add(new InsertAction() { Index = 2, ContainerName = "rcMain", Element = copyPage });
+            }
+
+            // Drop key bindings that still target the previous viewer
+            if (previousViewer != null)
+            {
+                foreach (var binding in window.InputBindings.OfType<KeyBinding>().Where(x => x.Command == previousViewer.PrintDocumentCommand || x.Command == previousViewer.SaveAsCommand).ToList())
+                {
+                    window.InputBindings.Remove(binding);
+                }
             }
 
             // Remove printing for letters with background, otherwise bind keyboard printing
