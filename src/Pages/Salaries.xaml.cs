@@ -602,7 +602,8 @@ namespace Salary.Pages
                     {
                         var salary = await db.tbl_Salaries.Where(s => s.fkPerson == row.PersonId && s.Year == row.Year && s.Month == row.MonthNo).FirstAsync();
                         salary.IsApproved = isApproved;
-                        await Classes.DatabaseOperator.SaveDatabase(db);
+                        if (!await Classes.DatabaseOperator.SaveDatabase(db))
+                            return;
                     }
                     // Set only after saving succeeds, so the grid never shows an approval that
                     // wasn't stored.
