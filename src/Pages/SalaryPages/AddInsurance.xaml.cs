@@ -200,7 +200,7 @@ namespace Salary.Pages.SalaryPages
             // Expected people are the company's active persons whose worker type is not
             // WithoutInsurace.
             var insuredPersons = db.tbl_Persons
-                .Where(x => x.IsActive && (InsuranceTypes)x.tbl_WorkerType.InsuranceType != InsuranceTypes.WithoutInsurace)
+                .Where(x => x.CompanyId == User.CompanyId && x.IsActive && (InsuranceTypes)x.tbl_WorkerType.InsuranceType != InsuranceTypes.WithoutInsurace)
                 .Select(x => new { x.pkID, x.FullName })
                 .ToArray();
             var insurancePersonIds = ViewModel.Insurances
@@ -385,7 +385,7 @@ namespace Salary.Pages.SalaryPages
             if (gridRow.CommitEdit())
             {
                 // A zero day count is skipped and leaves the row unchanged.
-                if (subInsuranceRow.WorkDays > 0)
+                if (subInsuranceRow.WorkDays > 0 && ((insuranceRow as GridViewRow).DataContext as tInsurance).WorkDays > 0)
                 {
                     tInsurance inc = (insuranceRow as GridViewRow).DataContext as tInsurance;
                     subInsuranceRow.Benefit = CalcRelation(inc.Benefit, subInsuranceRow, inc);
