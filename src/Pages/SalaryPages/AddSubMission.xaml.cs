@@ -1,6 +1,7 @@
 using DevExpress.Xpf.Core;
 using Salary.Classes;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using Telerik.Windows.Controls;
@@ -11,6 +12,7 @@ namespace Salary.Pages.SalaryPages
     {
         WorkTimeDatabaseEntities _db;
         tbl_Presences _presence;
+        readonly List<tSubMissions> _deletedSubMissions = new List<tSubMissions>();
 
         /// <summary>
         /// Sub-missions are edited in place on presence.tSubMissions through the caller's context.
@@ -47,12 +49,12 @@ namespace Salary.Pages.SalaryPages
         }
 
         /// <summary>
-        /// Cancel reverts every sub-mission still in the collection. The loop runs over a ToList
+        /// Cancel reverts every sub-mission still in the collection and every one deleted in the grid. The loop runs over a ToList
         /// copy so it stays valid if undoing detaches or removes items.
         /// </summary>
         private void BtnCancel_Click(object sender, RoutedEventArgs e)
         {
-            foreach (var subMission in ViewModel.SubMissions.ToList())
+            foreach (var subMission in ViewModel.SubMissions.Concat(_deletedSubMissions).Distinct().ToList())
             {
                 UndoChangesHelper.UndoDbEntity(_db, subMission);
             }
@@ -82,6 +84,7 @@ namespace Salary.Pages.SalaryPages
                 try
                 {
                     _db.tSubMissions.Remove(subMission);
+                    _deletedSubMissions.Add(subMission);
                 }
                 catch { }
             }
