@@ -105,7 +105,7 @@ namespace Salary.Pages.SalaryPages
 
         private async void btnOK_Click_1(object sender, RoutedEventArgs e)
         {
-            var persons = db.tbl_Persons.Where(x => x.IsActive).Select(x => new { x.pkID, x.FullName }).ToArray();
+            var persons = db.tbl_Persons.Where(x => x.IsActive && x.CompanyId == User.CompanyId).Select(x => new { x.pkID, x.FullName }).ToArray();
             var taxPersonIds = ViewModel.Taxes.OrderBy(x => x.PersonId).Select(x => x.PersonId).ToArray();
             // An empty list returns silently without saving or closing.
             if (taxPersonIds.Length == 0)
