@@ -1,6 +1,7 @@
 using DevExpress.Xpf.Core;
 using Salary.Classes;
 using System;
+using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.Windows;
@@ -12,6 +13,7 @@ namespace Salary.Pages.SalaryPages
     {
         WorkTimeDatabaseEntities Database;
         tbl_Persons Person;
+        readonly List<tBankAccounts> deletedAccounts = new List<tBankAccounts>();
 
         /// <summary>
         /// Bank accounts are edited through the caller's context, and nothing is saved here.
@@ -76,13 +78,13 @@ namespace Salary.Pages.SalaryPages
         }
 
         /// <summary>
-        /// Cancel reverts every account of the person. It loops over a copy so undoing can change
+        /// Cancel reverts every account of the person and every one deleted in the grid. It loops over a copy so undoing can change
         /// the collection.
         /// </summary>
         private void BtnCancel_Click(object sender, RoutedEventArgs e)
         {
             DialogResult = false;
-            foreach (var bankAccount in Person.tBankAccounts.ToList())
+            foreach (var bankAccount in Person.tBankAccounts.Concat(deletedAccounts).Distinct().ToList())
             {
                 UndoChangesHelper.UndoDbEntity(Database, bankAccount);
             }
@@ -100,6 +102,7 @@ namespace Salary.Pages.SalaryPages
                 try
                 {
                     Database.tBankAccounts.Remove(item);
+                    deletedAccounts.Add(item);
                 }
                 catch { }
             }
