@@ -135,7 +135,7 @@ namespace Salary.Pages.SalaryPages
             var w=new tbl_Presences();
             // A new row starts on the current date and, when one is chosen, the default person, so
             // that person and date rarely need typing.
-            w.Date=DateTime.Now;
+            w.Date=DateTime.Today;
             if (ViewModel.DefaultPerson != null)
                 w.fkPerson = ViewModel.DefaultPerson.pkID;
             e.NewObject = w;
