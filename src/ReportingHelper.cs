@@ -127,7 +127,7 @@ public class ReportingHelper
                     {
                         System.Web.UI.HtmlControls.HtmlTableCell td = new System.Web.UI.HtmlControls.HtmlTableCell();
                         td.Attributes.Add("class", "tbheader hd");
-                        td.Controls.Add(new LiteralControl(dtSum.Rows[i - 1]["name"].ToString()));  //姓名
+                        td.Controls.Add(new LiteralControl(HttpUtility.HtmlEncode(dtSum.Rows[i - 1]["name"].ToString())));  //姓名
                         tr.Cells.Add(td);
                     }
                     else if (j == colNum - 1)  //last cell
