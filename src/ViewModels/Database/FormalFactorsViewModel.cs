@@ -249,9 +249,9 @@ namespace Salary.ViewModels.Database
                     // memory, so the column expression below is evaluated on the client against
                     // this array.
                     Agreements = new WorkTimeDatabaseEntities().tAgreements.AsNoTracking().Where(x => x.CompanyId == User.CompanyId).ToArray();
-                    // Reading Desctiption throws for a row whose AgreementId matches no loaded
-                    // agreement, because FirstOrDefault then returns null.
-                    Expression<Func<FormalFactorView, string>> expression = x => Agreements.FirstOrDefault(a => a.Id == x.AgreementId).Desctiption;
+                    // A row whose AgreementId matches no loaded agreement shows no description,
+                    // because FirstOrDefault then returns null.
+                    Expression<Func<FormalFactorView, string>> expression = x => Agreements.Where(a => a.Id == x.AgreementId).Select(a => a.Desctiption).FirstOrDefault();
                    
                     column.Expression = expression;
 
