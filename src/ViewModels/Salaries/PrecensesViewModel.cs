@@ -150,6 +150,7 @@ namespace Salary.ViewModels.Salaries
                         .Include(x => x.tbl_Persons)
                         .Where(x => x.fkPerson == DefaultPerson.pkID)
                         .LoadAsync();
+                    Presences = this.Database.tbl_Presences.Local;
                     return;
                 }
                 //اگر ماه مشخص است
