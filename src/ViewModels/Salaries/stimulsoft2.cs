@@ -331,7 +331,7 @@ namespace Salary.ViewModels.Salaries
                 // here, so the invoice totals shown stay as they were at load time until this
                 // method runs again.
                 System.Linq.Expressions.Expression < Func<vInsuraceAgreementTotal, long>> totalExpressionFunc =
-                    (x => invoices.FirstOrDefault(a => a.AgreementId == x.AgreementId).Total);
+                    (x => invoices.Where(a => a.AgreementId == x.AgreementId).Select(a => a.Total).FirstOrDefault());
 
                 ((Telerik.Windows.Controls.GridViewExpressionColumn)grid.Columns["totalInvoicesCol"]).Expression =
                     totalExpressionFunc;
@@ -340,7 +340,7 @@ namespace Salary.ViewModels.Salaries
                 // for example, a price of 1,000,000 with 400,000 invoiced leaves 600,000.
                 System.Linq.Expressions.Expression<Func<vInsuraceAgreementTotal, long>>
                     remindExpressionFunc =
-                        (x => x.AgreementPrice - invoices.FirstOrDefault(a => a.AgreementId == x.AgreementId).Total);
+                        (x => x.AgreementPrice - invoices.Where(a => a.AgreementId == x.AgreementId).Select(a => a.Total).FirstOrDefault());
 
                 ((Telerik.Windows.Controls.GridViewExpressionColumn)grid.Columns["remindInvoicesCol"]).Expression =
                     remindExpressionFunc;
