@@ -66,20 +66,20 @@ namespace profile.profile
 
             ddl_year.Text = item["year"].ToString();
             ddl_month.Text = item["month"].ToString();
-            basic.Text = float.Parse(item["basic"].ToString()).ToString("#.##");
-            overtime.Text = float.Parse(item["overtime"].ToString()).ToString("#.##");
-            bonus.Text = float.Parse(item["bonus"].ToString()).ToString("#.##");
-            othersubsidy.Text = float.Parse(item["othersubsidy"].ToString()).ToString("#.##");
-            highsubsidy.Text = float.Parse(item["highsubsidy"].ToString()).ToString("#.##");
-            retire.Text = float.Parse(item["retire"].ToString()).ToString("#.##");
-            medical.Text = float.Parse(item["medical"].ToString()).ToString("#.##");
-            unemployeed.Text = float.Parse(item["unemployeed"].ToString()).ToString("#.##");
-            housing.Text = float.Parse(item["housing"].ToString()).ToString("#.##");
-            nosalary.Text = float.Parse(item["nosalary"].ToString()).ToString("#.##");
-            tax.Text = float.Parse(item["tax"].ToString()).ToString("#.##");
-            adjust.Text = float.Parse(item["adjust"].ToString()).ToString("#.##");
-            fullday.Text = float.Parse(item["fullday"].ToString()).ToString("#.##");
-            total.Text = float.Parse(item["total"].ToString()).ToString("#.##");
+            basic.Text = decimal.Parse(item["basic"].ToString()).ToString("#.##");
+            overtime.Text = decimal.Parse(item["overtime"].ToString()).ToString("#.##");
+            bonus.Text = decimal.Parse(item["bonus"].ToString()).ToString("#.##");
+            othersubsidy.Text = decimal.Parse(item["othersubsidy"].ToString()).ToString("#.##");
+            highsubsidy.Text = decimal.Parse(item["highsubsidy"].ToString()).ToString("#.##");
+            retire.Text = decimal.Parse(item["retire"].ToString()).ToString("#.##");
+            medical.Text = decimal.Parse(item["medical"].ToString()).ToString("#.##");
+            unemployeed.Text = decimal.Parse(item["unemployeed"].ToString()).ToString("#.##");
+            housing.Text = decimal.Parse(item["housing"].ToString()).ToString("#.##");
+            nosalary.Text = decimal.Parse(item["nosalary"].ToString()).ToString("#.##");
+            tax.Text = decimal.Parse(item["tax"].ToString()).ToString("#.##");
+            adjust.Text = decimal.Parse(item["adjust"].ToString()).ToString("#.##");
+            fullday.Text = decimal.Parse(item["fullday"].ToString()).ToString("#.##");
+            total.Text = decimal.Parse(item["total"].ToString()).ToString("#.##");
 
         }
 
