@@ -20,7 +20,7 @@ namespace profile.profile
 
             if (!Page.IsPostBack)
             {
-                lbl_title.Text = y + "年"+m+"月员工工资.xlsx";
+                lbl_title.Text = Server.HtmlEncode(y + "年"+m+"月员工工资.xlsx");
             }
         }
 
