@@ -109,6 +109,11 @@ namespace Salary.Web.Tests
                 Assert.Equal(new object[] { "2002", "pw", "赵六", "销售部", "否" }, row2002().ItemArray);
                 Assert.Contains("<td>赵六</td>", browser.Html);
 
+                browser.Post("profile/salary_salary_staff.aspx", (Content + "txt_key", "赵六"), (Content + "btn_search", "查询"));
+                browser.Post("profile/salary_salary_staff.aspx", ("__EVENTTARGET", Content + "gv_lists"), ("__EVENTARGUMENT", "Edit$0"), (Content + "txt_key", "赵六"));
+                Assert.Equal(new[] { "pw", "赵六", "销售部", "否" }, browser.Inputs(Content + "gv_lists$").Select(b => b.Value));
+                browser.Get("profile/salary_salary_staff.aspx");
+
                 browser.Post("profile/salary_salary_staff.aspx", ("__EVENTTARGET", Content + "gv_lists"), ("__EVENTARGUMENT", "Edit$2"));
                 var boxes = browser.Inputs(Content + "gv_lists$");
                 Assert.Equal(new[] { "pw", "赵六", "销售部", "否" }, boxes.Select(b => b.Value));

@@ -14,12 +14,12 @@ namespace salary.profile
         public string vFile = "../app_data/员工列表.xlsx";
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["isadmin"] == null || Session["isadmin"].ToString() != "1")
+            {
+                Response.Redirect("salary_salary_intro.aspx");
+            }
             if (!Page.IsPostBack)
             {
-                if (Session["isadmin"] == null || Session["isadmin"].ToString() != "1")
-                {
-                    Response.Redirect("salary_salary_intro.aspx");
-                }
                 Bind();
             }
         }
@@ -49,7 +49,14 @@ namespace salary.profile
         protected void gv_lists_RowEditing(object sender, GridViewEditEventArgs e)
         {
             gv_lists.EditIndex = e.NewEditIndex;
-            Bind();
+            if (txt_key.Text != "")
+            {
+                btn_search_Click(sender, e);
+            }
+            else
+            {
+                Bind();
+            }
         }
 
         protected void gv_lists_RowUpdating(object sender, GridViewUpdateEventArgs e)
