@@ -4,8 +4,8 @@ using Sarir.Database.Annonations;
 namespace Salary
 {
     /// <summary>
-    /// Range starts at 0, so zero passes and only negatives or values above int.MaxValue fail,
-    /// still with the "cannot be empty" text.
+    /// Range starts at 0, so zero passes and only negatives fail, still with the "cannot be
+    /// empty" text.
     /// </summary>
     public class InsuranceDataAnnonation
     {
@@ -20,19 +20,19 @@ namespace Salary
 
         [Display(Name = "مزایا")]
         [Required(ErrorMessage = "{0} نمی تواند خالی باشد")]
-        [Range(0, int.MaxValue, ErrorMessage = "{0} نمی تواند خالی باشد")]
+        [Range(0, double.MaxValue, ErrorMessage = "{0} نمی تواند خالی باشد")]
         public decimal Benefit {get; set;}
 
 
         [Display(Name = "مبلغ مشمول")]
         [Required(ErrorMessage = "{0} نمی تواند خالی باشد")]
-        [Range(0, int.MaxValue, ErrorMessage = "{0} نمی تواند خالی باشد")]
+        [Range(0, double.MaxValue, ErrorMessage = "{0} نمی تواند خالی باشد")]
         public decimal Mashmool { get; set; }
 
 
         [Display(Name = "مبلغ کل")]
         [Required(ErrorMessage = "{0} نمی تواند خالی باشد")]
-        [Range(0, int.MaxValue, ErrorMessage = "{0} نمی تواند خالی باشد")]
+        [Range(0, double.MaxValue, ErrorMessage = "{0} نمی تواند خالی باشد")]
         public decimal Total { get; set; }
     }
 }

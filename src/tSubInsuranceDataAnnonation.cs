@@ -29,19 +29,19 @@ namespace Salary
 
         [Display(Name = "مزایا")]
         [Required(ErrorMessage = "{0} نمی تواند خالی باشد")]
-        [Range(0, int.MaxValue, ErrorMessage = "{0} نمی تواند خالی باشد")]
+        [Range(0, double.MaxValue, ErrorMessage = "{0} نمی تواند خالی باشد")]
         public decimal Benefit { get; set; }
 
 
         [Display(Name = "مبلغ مشمول")]
         [Required(ErrorMessage = "{0} نمی تواند خالی باشد")]
-        [Range(0, int.MaxValue, ErrorMessage = "{0} نمی تواند خالی باشد")]
+        [Range(0, double.MaxValue, ErrorMessage = "{0} نمی تواند خالی باشد")]
         public decimal Mashmool { get; set; }
 
 
         [Display(Name = "مبلغ کل")]
         [Required(ErrorMessage = "{0} نمی تواند خالی باشد")]
-        [Range(0, int.MaxValue, ErrorMessage = "{0} نمی تواند خالی باشد")]
+        [Range(0, double.MaxValue, ErrorMessage = "{0} نمی تواند خالی باشد")]
         public decimal Total { get; set; }
     }
 }

@@ -176,5 +176,28 @@ namespace Salary.Tests
             Assert.Equal(0, new Table(work).Count);
             Assert.False(await DBF.InsertWork(work + ".missing", new vSubInsuranceTotal()));
         }
+
+        /// <summary>
+        /// Saving the month's list (AddInsurance) validates each row through the annotation
+        /// classes that the program registers at start; rial amounts pass two billion.
+        /// </summary>
+        [Fact]
+        public void Rows_of_more_than_two_billion_rials_pass_validation()
+        {
+            program::Salary.Classes.DatabaseOperator.AddDataAnnonationClass(typeof(tInsurance), typeof(InsuranceDataAnnonation));
+            program::Salary.Classes.DatabaseOperator.AddDataAnnonationClass(typeof(tSubInsurance), typeof(tSubInsuranceDataAnnonation));
+            using (var db = new WorkTimeDatabaseEntities())
+            {
+                var row = new tInsurance { WorkDays = 31, Benefit = 2_500_000_000, Mashmool = 3_000_000_000, Total = 3_200_000_000 };
+                row.tSubInsurance.Add(new tSubInsurance { AgreementId = 1, WorkDays = 31, Benefit = 2_500_000_000, Mashmool = 3_000_000_000, Total = 3_200_000_000 });
+                db.tInsurance.Add(row);
+
+                var errors = db.GetValidationErrors().SelectMany(x => x.ValidationErrors).Select(x => x.PropertyName);
+
+                Assert.DoesNotContain("Benefit", errors);
+                Assert.DoesNotContain("Mashmool", errors);
+                Assert.DoesNotContain("Total", errors);
+            }
+        }
     }
 }
