@@ -113,8 +113,8 @@ namespace Salary.Pages.Database
                 Filter = String.Format("{1} files |*.{0}", "mdb", "Microsoft Access Files"),
             };
 
-            // Waiting is set before the dialog opens. It is cleared at the end of the success
-            // path, and also when the user cancels the dialog.
+            // Waiting is set before the dialog opens and cleared at the end, also when the user
+            // cancels the dialog.
             ViewModel.Waiting = true;
             if (dialog.ShowDialog() == true)
             {
@@ -195,12 +195,8 @@ namespace Salary.Pages.Database
 
                     Alert.Show("با موفقیت انجام شد", "ذخیره فایل اکسس", this);
                 }
-                ViewModel.Waiting = false;
             }
-            else
-            {
-                ViewModel.Waiting = false;
-            }
+            ViewModel.Waiting = false;
         }
         private void AddErrorToList(BuyVATReport_Result row, ICollection<ValidationResult> results, List<TTMSError> messageList)
         {

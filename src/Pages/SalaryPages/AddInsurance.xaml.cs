@@ -384,10 +384,10 @@ namespace Salary.Pages.SalaryPages
             // split.
             if (gridRow.CommitEdit())
             {
-                // A zero day count is skipped and leaves the row unchanged.
-                if (subInsuranceRow.WorkDays > 0 && ((insuranceRow as GridViewRow).DataContext as tInsurance).WorkDays > 0)
+                tInsurance inc = (insuranceRow as GridViewRow).DataContext as tInsurance;
+                // A zero day count, on the row or its parent, is skipped and leaves the row unchanged.
+                if (subInsuranceRow.WorkDays > 0 && inc.WorkDays > 0)
                 {
-                    tInsurance inc = (insuranceRow as GridViewRow).DataContext as tInsurance;
                     subInsuranceRow.Benefit = CalcRelation(inc.Benefit, subInsuranceRow, inc);
                     subInsuranceRow.Mashmool = CalcRelation(inc.Mashmool, subInsuranceRow, inc);
                     subInsuranceRow.Total = CalcRelation(inc.Total, subInsuranceRow, inc);
