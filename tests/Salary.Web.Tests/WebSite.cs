@@ -134,8 +134,8 @@ namespace Salary.Web.Tests
             client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = site.Address };
         }
 
-        /// <summary>The last page's HTML.</summary>
-        public string Html { get; private set; } = "";
+        /// <summary>The last page's HTML; set, it is a form that another browser loaded.</summary>
+        public string Html { get; set; } = "";
 
         public string Get(string path) => Read(client.GetAsync(path).Result);
 

@@ -83,6 +83,12 @@ namespace Salary.Web.Tests
                 Assert.Contains("Pop('upload_salary.aspx?y=" + y + "&m=" + m + "',600,450,'上传工资')", browser.Html);
 
                 browser.Get("profile/upload_salary.aspx?y=" + y + "&m=" + m);
+                // Only an admin's session uploads, even with the page's form.
+                using (Browser anonymous = new Browser(site) { Html = browser.Html })
+                {
+                    anonymous.PostFile("profile/upload_salary.aspx?y=" + y + "&m=" + m, "ctl00$ContentPlaceHolder1$f", workbook, ("ctl00$ContentPlaceHolder1$Button1", "上传"));
+                    Assert.False(File.Exists(file));
+                }
                 browser.PostFile("profile/upload_salary.aspx?y=" + y + "&m=" + m, "ctl00$ContentPlaceHolder1$f", workbook, ("ctl00$ContentPlaceHolder1$Button1", "上传"));
                 Assert.Contains("alert('操作成功');", browser.Html);
                 Assert.Equal(workbook, File.ReadAllBytes(file));
@@ -142,6 +148,14 @@ namespace Salary.Web.Tests
             using (Browser browser = LogIn("9000", "boss"))
             {
                 browser.Get("profile/salary_salary_paper.aspx");
+                // A staff member's session that posts the page's form back saves nothing.
+                using (Browser staff = LogIn("1001", "secret"))
+                {
+                    string saved = File.ReadAllText(site.File("template/paper.html"));
+                    staff.Html = browser.Html;
+                    staff.Post("profile/salary_salary_paper.aspx", (Content + "HtmlEdit1$content", "<p>{姓名}</p>"), (Content + "btn_save", "保存"));
+                    Assert.Equal(saved, File.ReadAllText(site.File("template/paper.html")));
+                }
                 browser.Post("profile/salary_salary_paper.aspx", (Content + "HtmlEdit1$content", template), (Content + "btn_save", "保存"));
                 Assert.Equal(template, File.ReadAllText(site.File("template/paper.html")));
                 Assert.Equal(template, Editor(browser));

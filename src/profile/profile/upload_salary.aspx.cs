@@ -15,6 +15,10 @@ namespace profile.profile
         public string m = "";
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["isadmin"] == null || Session["isadmin"].ToString() != "1")
+            {
+                Response.Redirect("salary_salary_intro.aspx");
+            }
             y = Request.QueryString["y"];
             m = Request.QueryString["m"];
 
