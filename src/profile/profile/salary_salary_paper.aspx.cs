@@ -14,12 +14,12 @@ namespace profile.profile
     {
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (Session["isadmin"] == null || Session["isadmin"].ToString() != "1")
+            {
+                Response.Redirect("salary_salary_intro.aspx");
+            }
             if (!Page.IsPostBack)
             {
-                if (Session["isadmin"] == null || Session["isadmin"].ToString() != "1")
-                {
-                    Response.Redirect("salary_salary_intro.aspx");
-                }
                 lbl_tip.Text = " 1.在用户查询工资时，会用Excel里的数据替换 {} 里面的内容。 <br />\r\n" +
                     "    2.本系统由<a target=\"_blank\" href=http://www.vendor.example>示例工作室</a>开发 <br />\r\n" +
                     "    ";
