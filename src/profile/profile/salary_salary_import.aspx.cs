@@ -48,10 +48,6 @@ namespace profile.profile
             {
                 row_path = "../app_data/" + DateTime.Now.ToString("yyMMddHHmmss") + System.IO.Path.GetExtension(FileUpload1.PostedFile.FileName);
                 FileUpload1.SaveAs(Server.MapPath(row_path));
-                if (cb_del.Checked)
-                {
-                    DBHelper.Instance.ExeNonquery(" delete from hr_salary where year=" + ddl_year.Text + " and month=" + ddl_month.Text);
-                }
 
             }
             if (row_path == "")
@@ -59,6 +55,11 @@ namespace profile.profile
 
             DataTable dt = ExcelHelper.ExcelToTable(row_path);
             BuckCopy("hr_salary", dt);
+            // 新导入的行还没有年份和月份，所以这里只删除该月原有的记录
+            if (cb_del.Checked)
+            {
+                DBHelper.Instance.ExeNonquery(" delete from hr_salary where year=" + ddl_year.Text + " and month=" + ddl_month.Text);
+            }
 
             string sql = "";
             sql = @" delete from hr_salary where staffcode='0' and displayname='0' ; update hr_salary set year=" + ddl_year.Text + " , month=" + ddl_month.Text + " where year is null and month is null ";
