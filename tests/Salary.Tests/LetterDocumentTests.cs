@@ -136,6 +136,48 @@ namespace Salary.Tests
         }
 
         [Fact]
+        public void MakeDocument_brings_the_texts_parts_and_links_into_a_letter_without_them()
+        {
+            byte[] text;
+            using (var stream = new MemoryStream())
+            {
+                using (var document = WordprocessingDocument.Create(stream, WordprocessingDocumentType.Document))
+                {
+                    var main = document.AddMainDocumentPart();
+                    main.AddNewPart<FootnotesPart>().Footnotes = new Footnotes(new Footnote(P(R("پانویس"))) { Id = 1 });
+                    main.AddNewPart<NumberingDefinitionsPart>().Numbering = new Numbering(new AbstractNum { AbstractNumberId = 7 });
+                    main.AddNewPart<StyleDefinitionsPart>().Styles = new Styles(new Style { StyleId = "Title" });
+                    main.AddNewPart<FontTablePart>().Fonts = new Fonts(new Font { Name = "B Nazanin" });
+                    main.AddHyperlinkRelationship(new Uri("http://localhost/letter"), true, "rIdLink");
+                    main.AddNewPart<DocumentFormat.OpenXml.Packaging.ChartPart>("rIdChart").ChartSpace = new DocumentFormat.OpenXml.Drawing.Charts.ChartSpace();
+                    main.Document = new Document(new Body(P(new Hyperlink(R("پیوند")) { Id = "rIdLink" }),
+                        P(new Run(new Drawing("<w:drawing xmlns:w=\"http://schemas.openxmlformats.org/wordprocessingml/2006/main\"><wp:inline xmlns:wp=\"http://schemas.openxmlformats.org/drawingml/2006/wordprocessingDrawing\">" +
+                            "<wp:extent cx=\"1\" cy=\"1\"/><wp:docPr id=\"2\" name=\"chart\"/><a:graphic xmlns:a=\"http://schemas.openxmlformats.org/drawingml/2006/main\"><a:graphicData uri=\"http://schemas.openxmlformats.org/drawingml/2006/chart\">" +
+                            "<c:chart xmlns:c=\"http://schemas.openxmlformats.org/drawingml/2006/chart\" r:id=\"rIdChart\" xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\"/></a:graphicData></a:graphic></wp:inline></w:drawing>")))));
+                }
+                text = stream.ToArray();
+            }
+            var template = Stream(Template());
+
+            using (var word = new WordOperator())
+            {
+                word.MakeDocument(template, text, Letter, false, false, null, false, false, null, true, false);
+            }
+
+            using (var document = WordprocessingDocument.Open(template, false))
+            {
+                var main = document.MainDocumentPart;
+                Assert.Equal("پانویس", main.FootnotesPart.Footnotes.InnerText);
+                Assert.Equal("Title", main.StyleDefinitionsPart.Styles.GetFirstChild<Style>().StyleId.Value);
+                Assert.Equal("B Nazanin", main.FontTablePart.Fonts.GetFirstChild<Font>().Name.Value);
+                Assert.Equal(7, main.NumberingDefinitionsPart.Numbering.GetFirstChild<AbstractNum>().AbstractNumberId.Value);
+                var link = main.HyperlinkRelationships.Single(x => x.Id == main.Document.Descendants<Hyperlink>().Single().Id);
+                Assert.Equal(new Uri("http://localhost/letter"), link.Uri);
+                Assert.IsType<DocumentFormat.OpenXml.Packaging.ChartPart>(main.GetPartById(main.Document.Descendants<DocumentFormat.OpenXml.Drawing.Charts.ChartReference>().Single().Id));
+            }
+        }
+
+        [Fact]
         public void Preview_signature_is_written_grey_at_its_size()
         {
             const string embedId = "rIdSign";

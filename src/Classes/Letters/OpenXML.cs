@@ -223,7 +223,7 @@ namespace Salary.Classes.Letters
                 {
                     // A footnotes part is created when missing. Footnote ids are appended
                     // unchanged, so ids already present in the letter can collide.
-                    CurrentDocument.MainDocumentPart.AddNewPart<FootnotesPart>();
+                    CurrentDocument.MainDocumentPart.AddNewPart<FootnotesPart>().Footnotes = new Footnotes();
                 }
 
                 foreach (OpenXmlElement e in fp.Footnotes)
@@ -256,6 +256,8 @@ namespace Salary.Classes.Letters
             var dsp = textDoc.MainDocumentPart.DiagramStyleParts;
             if (dsp != null)
                 diagramParts.AddRange(dsp);
+
+            diagramParts.AddRange(textDoc.MainDocumentPart.ChartParts);
 
             DiagramDic = new Dictionary<string, string>();
             foreach (var part in diagramParts)
@@ -298,6 +300,11 @@ namespace Salary.Classes.Letters
                 var newId = CurrentDocument.MainDocumentPart.GetIdOfPart(p);
 
                 EmbedDic.Add(oldId, newId);
+            }
+            // Links are relationships without a part; each gets its own id in the letter too.
+            foreach (HyperlinkRelationship link in text.MainDocumentPart.HyperlinkRelationships)
+            {
+                EmbedDic.Add(link.Id, CurrentDocument.MainDocumentPart.AddHyperlinkRelationship(link.Uri, link.IsExternal).Id);
             }
         }
 
@@ -555,8 +562,12 @@ namespace Salary.Classes.Letters
                     if (remplate.MainDocumentPart.NumberingDefinitionsPart is not null)
                     {
                         // The letter's numbering definitions are fully replaced by the source's,
-                        // so that list ids in the inserted paragraphs resolve. This assumes the
-                        // letter already has a numbering part.
+                        // so that list ids in the inserted paragraphs resolve. A letter without a
+                        // numbering part gets one.
+                        if (CurrentDocument.MainDocumentPart.NumberingDefinitionsPart is null)
+                        {
+                            CurrentDocument.MainDocumentPart.AddNewPart<NumberingDefinitionsPart>().Numbering = new Numbering();
+                        }
                         CurrentDocument.MainDocumentPart.NumberingDefinitionsPart.RootElement.InnerXml = remplate.MainDocumentPart.NumberingDefinitionsPart.RootElement.InnerXml;
                     }
                     IEnumerable<Style> remplateStyles = null;
@@ -626,7 +637,7 @@ namespace Salary.Classes.Letters
                         }
                         if (CurrentDocument.MainDocumentPart.StyleDefinitionsPart is null)
                         {
-                            CurrentDocument.MainDocumentPart.AddNewPart<StyleDefinitionsPart>();
+                            CurrentDocument.MainDocumentPart.AddNewPart<StyleDefinitionsPart>().Styles = new Styles();
                         }
                         var docStyles = CurrentDocument.MainDocumentPart.StyleDefinitionsPart.Styles.OfType<Style>();
                         // The template's own Normal style is left alone unless the inserted text
@@ -657,7 +668,7 @@ namespace Salary.Classes.Letters
                     {
                         if (CurrentDocument.MainDocumentPart.FontTablePart is null)
                         {
-                            CurrentDocument.MainDocumentPart.AddNewPart<FontTablePart>();
+                            CurrentDocument.MainDocumentPart.AddNewPart<FontTablePart>().Fonts = new Fonts();
                         }
                         Fonts destFonts = CurrentDocument.MainDocumentPart.FontTablePart.Fonts;
                         Fonts sourceFonts = remplate.MainDocumentPart.FontTablePart.Fonts;
