@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -120,10 +121,9 @@ namespace Salary.Classes.Letters
         {
             try
             {
-                // The window is closed by posting WM_CLOSE, which returns immediately without
-                // waiting for Word to process it.
-                this.ForceCloseWordWindow(TempleteDocument.ActiveWindow.Hwnd);
-                ReleaseCOMObject(TempleteDocument);
+                // The document is closed through Word, which returns once it is closed, so Word
+                // can then be quit and the files deleted.
+                CloseDocument(TempleteDocument);
                 CloseMSWord();
                 // Both the template and body files are deleted, so callers must not expect them to
                 // exist after editing is closed.
@@ -507,7 +507,9 @@ namespace Salary.Classes.Letters
         // متد جایگزینی داخلی روی Fields
         private void ReplaceInFields(Fields fields, Dictionary<string, string> data, Application wordApp)
         {
-            foreach (Microsoft.Office.Interop.Word.Field field in fields)
+            // A list is taken first, because each replaced field is unlinked and leaves the
+            // collection; walking the collection itself would skip the field after it.
+            foreach (Microsoft.Office.Interop.Word.Field field in fields.Cast<Microsoft.Office.Interop.Word.Field>().ToList())
             {
                 try
                 {
