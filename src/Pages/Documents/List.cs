@@ -174,12 +174,6 @@ namespace Salary.Pages.Documents
             }
 
             (bool result, string message) = await fileUploader.StartDownload(downloadList);
-            // The temp file is opened only after a successful download.
-            if (!result)
-                Alert.Show(message, "دانلود فایل", this);
-            else if (downloadToTemp)
-                System.Diagnostics.Process.Start(tempFileName);
-
             // Streams are closed only after the download finishes, since the downloader writes
             // into them.
             foreach (UploadDownloadArg f in downloadList)
@@ -188,6 +182,12 @@ namespace Salary.Pages.Documents
                 f.Stream.Dispose();
 
             }
+
+            // The temp file is opened only after a successful download, once it is closed.
+            if (!result)
+                Alert.Show(message, "دانلود فایل", this);
+            else if (downloadToTemp)
+                System.Diagnostics.Process.Start(tempFileName);
         }
 
         private async void BtnDownload_Click(object sender, RoutedEventArgs e)
