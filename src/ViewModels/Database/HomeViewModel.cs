@@ -107,6 +107,11 @@ public class HomeViewModel : NotifyPropertyChanged, IDataErrorInfo
                         // already changed.
                         SelectedAddress =  value.Addresses.First(x=>x.pkID == value.DefaultAddressIndex);
                     }
+                    else
+                    {
+                        // The previous customer's address is not kept for this one.
+                        SelectedAddress = null;
+                    }
                 }
 
                 OnPropertyChanged("SelectedCustomer");
@@ -751,8 +756,8 @@ public class HomeViewModel : NotifyPropertyChanged, IDataErrorInfo
     }
 
     /// <summary>
-    /// Adds an archive receipt for the selected customer, saves it, then prints it. A customer must
-    /// be selected, because the property access happens before the try block.
+    /// Adds an archive receipt for the selected customer, saves it, then prints it. Without a
+    /// selected customer nothing is added and the error is reported.
     /// </summary>
     public async void AddArchive(object obj)
     {
@@ -761,17 +766,17 @@ public class HomeViewModel : NotifyPropertyChanged, IDataErrorInfo
             return;
         }
 
-        DataBase.tbl_Archieves.Add(new tbl_Archieves
-        {
-            EntranceDate = ArchiveRecieveDate,
-            ExitFromArchive = false,
-            customers = SelectedCustomer,
-            fkCustomerID = SelectedCustomer.customerID,
-            ReceiptNo = ArchiveNo
-        });
-
         try
         {
+            DataBase.tbl_Archieves.Add(new tbl_Archieves
+            {
+                EntranceDate = ArchiveRecieveDate,
+                ExitFromArchive = false,
+                customers = SelectedCustomer,
+                fkCustomerID = SelectedCustomer.customerID,
+                ReceiptNo = ArchiveNo
+            });
+
             Waiting = true;
             await DatabaseOperator.SaveDatabase(DataBase);
             var myReport = new Archive();
@@ -1432,16 +1437,15 @@ public class HomeViewModel : NotifyPropertyChanged, IDataErrorInfo
     public async void AddAccDeposite(object obj)
     {
         Waiting = true;
-        // This check runs outside the try block, so an exception from the FTP lookup is not turned
-        // into an alert here.
-        if (!await DepositeImageFileCheck())
-        {
-            Waiting = false;
-            return;
-        }
-
         try
         {
+            // An exception from the FTP lookup is shown as an alert, like the send's own.
+            if (!await DepositeImageFileCheck())
+            {
+                Waiting = false;
+                return;
+            }
+
             var message = string.Empty;
             // The default enum value uses the bank-deposit text, Sahab uses its own text, and
             // every other type falls back to the Paya text.
@@ -1476,14 +1480,14 @@ public class HomeViewModel : NotifyPropertyChanged, IDataErrorInfo
     public async void AddAccDepositeAuto(object obj)
     {
         Waiting = true;
-        if (!await DepositeImageFileCheck())
-        {
-            Waiting = false;
-            return;
-        }
-
         try
         {
+            if (!await DepositeImageFileCheck())
+            {
+                Waiting = false;
+                return;
+            }
+
             var message = Properties.Settings.Default.AutoDeposit;
             // An account number must be selected first. SelectedAccountNumber is nulled on every
             // customer change, and a null value throws into the catch.
