@@ -270,14 +270,14 @@ namespace Salary.Pages.Database
                     ttms.HCKharidarTypeCode = 1;
                     if (!string.IsNullOrEmpty(row.formal_Name))
                     {
-                        // Only the first two space-separated words are used: "Ali Reza Ahmadi"
-                        // gives first name "Ali" and last name "Reza". Any extra words are
-                        // dropped.
+                        // The first space-separated word is the first name and the rest the last
+                        // name: "Ali Reza Ahmadi" gives first name "Ali" and last name "Reza
+                        // Ahmadi".
                         string[] name = row.formal_Name.Split(' ');
                         ttms.KharidarName = name[0];
                         if (name.Length >= 2)
                         {
-                            ttms.KharidarLastNameSherkatName = name[1];
+                            ttms.KharidarLastNameSherkatName = string.Join(" ", name, 1, name.Length - 1);
                         }
 
                     }

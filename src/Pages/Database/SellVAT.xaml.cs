@@ -183,14 +183,14 @@ namespace Salary.Pages.Database
                 ttms.HCKharidarTypeCode =1;
                 if (!string.IsNullOrEmpty(row.formal_Name))
                 {
-                    // The name is split on single spaces, and only the first two parts are used.
-                    // For "Ali Reza Ahmadi", the first name becomes "Ali", the last name becomes
-                    // "Reza", and "Ahmadi" is dropped.
+                    // The name is split on single spaces: the first part is the first name and the
+                    // rest the last name. For "Ali Reza Ahmadi", the first name becomes "Ali" and
+                    // the last name becomes "Reza Ahmadi".
                     var names = row.formal_Name.Split(' ');
                     ttms.KharidarName = names[0];
                     if (names.Length >= 2)
                     {
-                        ttms.KharidarLastNameSherkatName = names[1];
+                        ttms.KharidarLastNameSherkatName = string.Join(" ", names, 1, names.Length - 1);
                     }
                 }
             }
