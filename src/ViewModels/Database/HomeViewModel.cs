@@ -1442,7 +1442,6 @@ public class HomeViewModel : NotifyPropertyChanged, IDataErrorInfo
             // An exception from the FTP lookup is shown as an alert, like the send's own.
             if (!await DepositeImageFileCheck())
             {
-                Waiting = false;
                 return;
             }
 
@@ -1484,7 +1483,6 @@ public class HomeViewModel : NotifyPropertyChanged, IDataErrorInfo
         {
             if (!await DepositeImageFileCheck())
             {
-                Waiting = false;
                 return;
             }
 
