@@ -4,6 +4,7 @@ using FirstFloor.ModernUI.Windows.Navigation;
 using Salary.Classes;
 using System;
 using System.Data.SqlClient;
+using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows;
@@ -92,11 +93,17 @@ namespace Salary.Pages
         }
 
         /// <summary>
-        /// Sets canNavigate before navigating, or OnNavigatingFrom would cancel the move to the
-        /// customers page.
+        /// Checks the user name and its authenticator code, then sets canNavigate before
+        /// navigating, or OnNavigatingFrom would cancel the move to the customers page.
         /// </summary>
         private void btnEntrance_Click(object sender, RoutedEventArgs e)
         {
+            var user = db.Users.FirstOrDefault(x => x.Username == txtUserName.Text);
+            if (user == null || !User.Verify(user.GoogleAutheticatorKey, txtPassword.Password).Item1)
+            {
+                Alert.Show("نام کاربری یا کلمه عبور صحیح نمی باشد", "ورود به برنامه", this);
+                return;
+            }
             canNavigate = true;
             FirstFloor.ModernUI.Windows.Navigation.LinkCommands.NavigateLink.Execute("/Pages/Database/Customers.xaml", null);
         }
